@@ -187,15 +187,15 @@ namespace Commander.Managed
 			foreach (string key in variableMap.Keys)
 			{
 				string val = variableMap[key];
-				// Empty or null values are dropped and keys go in unencoded. Example: {a:"x y",
-				// b:""} gives "a=x%20y".
+				// Empty or null values are dropped and keys go in unencoded. Example: {a:"x y&z",
+				// b:""} gives "a=x+y%26z".
 				if (!string.IsNullOrEmpty(val))
 				{
 					if (!string.IsNullOrEmpty(content))
 					{
 						content += '&';
 					}
-					content += key + "=" + HttpUtility.UrlPathEncode(val);
+					content += key + "=" + HttpUtility.UrlEncode(val);
 				}
 			}
 

@@ -11,8 +11,8 @@ namespace Commander.Managed {
 		internal static readonly int ColumnNum = 2;
 		
 		/// <summary>
-		/// Clone makes a new list but not new rows, so both copies share the same RowVariable
-		/// objects. listVariables must not be null.
+		/// Clone makes a new list of new rows, so edits to one copy leave the other alone.
+		/// listVariables must not be null.
 		/// </summary>
 		public class TaskListParam : ICloneable {
 
@@ -25,7 +25,10 @@ namespace Commander.Managed {
 				TaskListParam param = new TaskListParam();
 				param.listVariables = new List<RowVariable>();
 				for (int nIndex = 0; nIndex < listVariables.Count; nIndex += 1) {
-					param.listVariables.Add(listVariables[nIndex]);
+					RowVariable variable = new RowVariable();
+					variable.sName = listVariables[nIndex].sName;
+					variable.sValue = listVariables[nIndex].sValue;
+					param.listVariables.Add(variable);
 				}
 				param.nSelectedIndex = nSelectedIndex;
 				param.sTaskListComments = sTaskListComments;

@@ -1,0 +1,117 @@
+#!/usr/bin/env bash
+# The suite's one script.
+#   ./run.sh test         install what a clean machine lacks, build the solution, run every test
+#   ./run.sh build        build the solution only
+#   ./run.sh start NAME   start a program, service or example (names in README.md)
+set -euo pipefail
+cd "$(dirname "$0")"
+ROOT=$(pwd)
+export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 DOTNET_SKIP_FIRST_TIME_EXPERIENCE=1
+SOLUTION=Suite.slnx
+CONFIG=Release
+APT_PACKAGES="mono-complete xvfb xauth mariadb-server"
+
+SUDO=""
+[ "$(id -u)" = 0 ] || SUDO=sudo
+
+# The SQL Server stand-in (stubs/SqlServer): a private MariaDB in SQL Server mode, on this machine only,
+# data in .db/ (git-ignored). Port and account come from MARIADB_PORT / MARIADB_USER / MARIADB_PASSWORD
+# (defaults: 3306 when free, else the next free port; btsystem/btsystem); the stand-in reads the same
+# variables. db_start exports them for what runs after it.
+DB_DIR="$ROOT/.db"
+DB_SOCK="$DB_DIR/mariadb.sock"
+export MARIADB_HOST=${MARIADB_HOST:-127.0.0.1} MARIADB_USER=${MARIADB_USER:-btsystem} MARIADB_PASSWORD=${MARIADB_PASSWORD:-btsystem}
+DB_STARTED=""
+
+port_free() { ! (exec 3<>"/dev/tcp/$MARIADB_HOST/$1") 2>/dev/null; }
+
+db_client() { mariadb --no-defaults --socket="$DB_SOCK" -u "$(id -un)" "$@"; }
+
+db_start() {
+  local sbin=/usr/sbin port i
+  if [ -S "$DB_SOCK" ] && db_client -e "SELECT 1" >/dev/null 2>&1; then
+    export MARIADB_PORT=$(cat "$DB_DIR/port"); return 0
+  fi
+  port=${MARIADB_PORT:-3306}
+  if [ -z "${MARIADB_PORT:-}" ]; then
+    while ! port_free "$port"; do port=$((port + 1)); done
+  fi
+  mkdir -p "$DB_DIR"
+  if [ ! -d "$DB_DIR/data/mysql" ]; then
+    "$sbin/mariadb-install-db" --no-defaults --datadir="$DB_DIR/data" --user="$(id -un)" \
+      --auth-root-authentication-method=socket >"$DB_DIR/install.log" 2>&1 \
+      || mariadb-install-db --no-defaults --datadir="$DB_DIR/data" --user="$(id -un)" >"$DB_DIR/install.log" 2>&1
+  fi
+  "$sbin/mariadbd" --no-defaults --datadir="$DB_DIR/data" --socket="$DB_SOCK" --pid-file="$DB_DIR/mariadb.pid" \
+    --port="$port" --bind-address="$MARIADB_HOST" --sql-mode=MSSQL --user="$(id -un)" \
+    --log-error="$DB_DIR/mariadb.log" >/dev/null 2>&1 &
+  for i in $(seq 1 60); do
+    db_client -e "SELECT 1" >/dev/null 2>&1 && break
+    sleep 0.5
+  done
+  db_client -e "CREATE USER IF NOT EXISTS '$MARIADB_USER'@'localhost' IDENTIFIED BY '$MARIADB_PASSWORD';
+    CREATE USER IF NOT EXISTS '$MARIADB_USER'@'127.0.0.1' IDENTIFIED BY '$MARIADB_PASSWORD';
+    GRANT ALL PRIVILEGES ON *.* TO '$MARIADB_USER'@'localhost';
+    GRANT ALL PRIVILEGES ON *.* TO '$MARIADB_USER'@'127.0.0.1';" \
+    || { echo "MariaDB did not start; see $DB_DIR/mariadb.log" >&2; return 1; }
+  echo "$port" >"$DB_DIR/port"
+  export MARIADB_PORT=$port
+  DB_STARTED=1
+  echo "MariaDB (SQL Server stand-in) on $MARIADB_HOST:$port, account $MARIADB_USER"
+}
+
+db_stop() { # stops the server only if db_start started it
+  [ -n "$DB_STARTED" ] || return 0
+  mariadb-admin --no-defaults --socket="$DB_SOCK" -u "$(id -un)" shutdown >/dev/null 2>&1 \
+    || kill "$(cat "$DB_DIR/mariadb.pid")" 2>/dev/null || true
+  DB_STARTED=""
+}
+
+install_missing() {
+  local missing="" p
+  for p in $APT_PACKAGES; do
+    dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
+  done
+  if [ -n "$missing" ]; then
+    echo "installing:$missing"
+    $SUDO apt-get update -qq || true
+    DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq $missing
+  fi
+}
+
+build() {
+  dotnet build "$SOLUTION" -c $CONFIG -nologo -v:q -clp:ErrorsOnly
+}
+
+# Runs a WinForms program on the current display, or on a virtual one when there is none.
+gui() {
+  if [ -n "${DISPLAY:-}" ]; then "$@"; else xvfb-run -a "$@"; fi
+}
+
+exe() { # exe PROJECT_DIR ASSEMBLY: the built program's path
+  echo "$ROOT/$1/bin/$CONFIG/$2.exe"
+}
+
+start() {
+  local name=${1:-}; shift || true
+  case "$name" in
+    commander)  build; gui mono "$(exe examples/Commander Commander)" "$@" ;;
+    clustering) build; mono "$(exe examples/Clustering Clustering)" "$@" ;;
+    db)         db_start ;;
+    *) echo "unknown program '$name'; see README.md for the names" >&2; exit 2 ;;
+  esac
+}
+
+case "${1:-test}" in
+  test)
+    install_missing
+    build
+    db_start
+    trap db_stop EXIT
+    xvfb-run -a dotnet test "$SOLUTION" -c $CONFIG --no-build -nologo -v:q
+    ;;
+  build) install_missing; build ;;
+  stop) [ "${2:-}" = db ] && DB_STARTED=1 && db_stop ;;
+  start) shift; install_missing; start "$@" ;;
+  *) echo "usage: $0 test | build | start NAME [ARGS] | stop db" >&2; exit 2 ;;
+esac

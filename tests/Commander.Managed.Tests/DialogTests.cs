@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Commander.Managed;
+using Xunit;
+using RowVariable = Commander.Managed.TaskListOptionsForm.TaskListParam.RowVariable;
+
+namespace Commander.Managed.Tests
+{
+    public class DialogTests
+    {
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        static RowVariable Row(string name, string value)
+        {
+            RowVariable row = new RowVariable();
+            row.sName = name;
+            row.sValue = value;
+            return row;
+        }
+
+        static TaskListOptionsForm.TaskListParam Param(params RowVariable[] rows)
+        {
+            TaskListOptionsForm.TaskListParam param = new TaskListOptionsForm.TaskListParam();
+            param.sTaskListComments = "Check stock";
+            param.cbPopup = CheckState.Checked;
+            param.listVariables = new List<RowVariable>(rows);
+            return param;
+        }
+
+        /// <summary>Shows the dialog modally, as the host does, and runs the steps once it is up.</summary>
+        static DialogResult ShowDialog(Form form, Action steps)
+        {
+            Exception failure = null;
+            form.Shown += delegate
+            {
+                form.BeginInvoke((MethodInvoker)delegate
+                {
+                    try { steps(); }
+                    catch (Exception e) { failure = e; form.Close(); }
+                });
+            };
+            DialogResult result = form.ShowDialog();
+            if (failure != null)
+                throw new Exception("dialog step failed", failure);
+            return result;
+        }
+
+        [Fact]
+        public void TaskListOptions_OkGivesBackEditedCommentsAndVariables()
+        {
+            TaskListOptionsForm.TaskListParam param = Param(Row("Printer", "Office"));
+            using (TaskListOptionsForm form = new TaskListOptionsForm())
+            {
+                form.DataIn(param);
+                DialogResult result = ShowDialog(form, delegate
+                {
+                    Field<RichTextBox>(Field<CommentsControl>(form, "m_commentsControl"), "m_rbComments").Text = "Use roll 2";
+                    Field<Button>(form, "m_buttonOK").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, result);
+                TaskListOptionsForm.TaskListParam output = null;
+                form.DataOut(ref output);
+                Assert.Equal("Use roll 2", output.sTaskListComments);
+                Assert.Equal(CheckState.Checked, output.cbPopup);
+                Assert.Equal("Office", Assert.Single(output.listVariables).sValue);
+            }
+        }
+
+        [Fact]
+        public void TaskListOptions_CancelLeavesTheCallersVariablesAlone()
+        {
+            TaskListOptionsForm.TaskListParam param = Param(Row("Printer", "Office"));
+            using (TaskListOptionsForm form = new TaskListOptionsForm())
+            {
+                form.DataIn(param);
+                ShowDialog(form, delegate
+                {
+                    DataGridView grid = Field<DataGridView>(form, "m_dataGridViewVariables");
+                    grid.Rows[0].Cells[0].Value = " Renamed ";
+                    typeof(TaskListOptionsForm).GetMethod("m_dataGridViewVariables_CellEndEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(0, 0) });
+                    Assert.Equal("Renamed", grid.Rows[0].Cells[0].Value);
+                    Field<Button>(form, "m_buttonCancel").PerformClick();
+                });
+            }
+            Assert.Equal("Printer", param.listVariables[0].sName);
+        }
+
+        [Theory]
+        [InlineData("A", "1", "A", "2")]   // duplicate name
+        [InlineData("A", "1", "", "2")]    // value without a name
+        public void TaskListOptions_InvalidVariablesKeepTheDialogOpenOnTheVariablesTab(string name1, string value1, string name2, string value2)
+        {
+            using (TaskListOptionsForm form = new TaskListOptionsForm())
+            {
+                form.DataIn(Param(Row(name1, value1), Row(name2, value2)));
+                bool stayedOpen = false;
+                int tab = -1;
+                DataGridViewCell current = null;
+                ShowDialog(form, delegate
+                {
+                    Field<Button>(form, "m_buttonOK").PerformClick();
+                    stayedOpen = form.Visible;
+                    tab = Field<TabControl>(form, "m_tabControlMain").SelectedIndex;
+                    current = Field<DataGridView>(form, "m_dataGridViewVariables").CurrentCell;
+                    Field<Button>(form, "m_buttonCancel").PerformClick();
+                });
+                Assert.True(stayedOpen);
+                Assert.Equal(1, tab);
+                Assert.Equal(1, current.RowIndex);
+            }
+        }
+
+        [Fact]
+        public void TaskListOptions_EmptyRowsAreDroppedAndTheHostMayRejectOne()
+        {
+            using (TaskListOptionsForm form = new TaskListOptionsForm())
+            {
+                form.DataIn(Param(Row("", ""), Row("A", "1")));
+                int calls = 0;
+                form.OnTrigger += delegate (object sender, TaskListVariablesTriggerEventArgs args) { return calls++ == 0 ? 0 : -1; };
+                DialogResult result = ShowDialog(form, delegate
+                {
+                    Field<Button>(form, "m_buttonOK").PerformClick();   // the host flags row 0
+                    Assert.True(form.Visible);
+                    Field<Button>(form, "m_buttonOK").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, result);
+                TaskListOptionsForm.TaskListParam output = null;
+                form.DataOut(ref output);
+                Assert.Equal("A", Assert.Single(output.listVariables).sName);
+            }
+        }
+
+        [Fact]
+        public void CommentsDialog_OkGivesBackCommentsAndPopupFlag()
+        {
+            CommentsControl.CommentsParam param = new CommentsControl.CommentsParam();
+            param.sTaskListComments = "Old";
+            param.cbPopup = CheckState.Unchecked;
+            using (CommentsDialog dialog = new CommentsDialog())
+            {
+                dialog.DataIn(param);
+                DialogResult result = ShowDialog(dialog, delegate
+                {
+                    CommentsControl control = Field<CommentsControl>(dialog, "m_commentsControl");
+                    Assert.Equal("Old", Field<RichTextBox>(control, "m_rbComments").Text);
+                    Field<RichTextBox>(control, "m_rbComments").Text = "New";
+                    Field<CheckBox>(control, "m_cbPopupComments").Checked = true;
+                    Field<Button>(dialog, "m_buttonOK").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, result);
+                dialog.DataOut(ref param);
+            }
+            Assert.Equal("New", param.sTaskListComments);
+            Assert.Equal(CheckState.Checked, param.cbPopup);
+        }
+    }
+}
