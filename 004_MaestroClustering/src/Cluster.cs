@@ -182,7 +182,7 @@ namespace Maestro.Clustering
                 if (spoolerResource != null)
                 {
                     spoolerResource.DefaultSpoolDirectory = spoolDirectory;
-                    this.PrintSpoolerResource.JobCompletionTimeout = 160000;
+                    spoolerResource.JobCompletionTimeout = 160000;
                     spoolerResource.UpdateDependencies();
                     return spoolerResource;
                 }
@@ -1334,8 +1334,10 @@ namespace Maestro.Clustering
             if (o != null)
             {
                 // FinalReleaseComObject drops every reference the runtime wrapper holds. Any other
-                // managed reference to the same COM object stops working after this.
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(o);
+                // managed reference to the same COM object stops working after this. An object
+                // that is not a COM object has no wrapper to release.
+                if (System.Runtime.InteropServices.Marshal.IsComObject(o))
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(o);
 
                 // Clearing the caller's field makes a second dispose a no-op instead of releasing
                 // the object again.
