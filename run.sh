@@ -3,6 +3,7 @@
 #   ./run.sh test         install what a clean machine lacks, build the solution, run every test
 #   ./run.sh build        build the solution only
 #   ./run.sh start NAME   start a program, service or example (names in README.md)
+#   ./run.sh stop db      stop the MariaDB that ./run.sh start db left running
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)

@@ -4,7 +4,7 @@ namespace Seagull.BtSystem.DataAccess
     /// Maps stored format contents: a binary blob with a checksum, tied to a format through its
     /// GUID.
     /// </summary>
-    public class BtFormatBlobsEntity : BaseDataEntity
+    public partial class BtFormatBlobsEntity : BaseDataEntity
     {
         #region fields of this table
         /// <summary>

@@ -3,7 +3,7 @@ namespace Seagull.BtSystem.DataAccess
     /// <summary>
     /// Maps file names to ids. BtFormatsEntity keeps such ids in FileNameID and BaseFileNameID.
     /// </summary>
-    public class BtFormatFileNamesEntity : BaseDataEntity
+    public partial class BtFormatFileNamesEntity : BaseDataEntity
     {
         #region fields of this table
         private DbField<int> m_fileNameID = new DbField<int>(cnsFileNameID, System.Int32.MinValue, (int)DbFieldFlags.Key);

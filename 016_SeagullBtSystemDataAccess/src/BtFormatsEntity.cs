@@ -4,7 +4,7 @@ namespace Seagull.BtSystem.DataAccess
     /// Maps the formats table: format GUID, file-name ids, version, flags, revision, modification
     /// time, and a checksum for each part of the format.
     /// </summary>
-    public class BtFormatsEntity : BaseDataEntity
+    public partial class BtFormatsEntity : BaseDataEntity
     {
         #region fields of this table
         private DbField<int> m_formatID = new DbField<int>(cnsFormatID, System.Int32.MinValue, (int)DbFieldFlags.Key);

@@ -171,6 +171,7 @@ namespace Seagull.BtSystem.DataAccess
                 return -1;
             }
             int nRowsAffected = 0;
+            bool bOwnTransaction = false;
             try
             {
                 // Reset on each call because Exists replaces CommandText with its existence query.
@@ -182,13 +183,14 @@ namespace Seagull.BtSystem.DataAccess
                 }
                 if (Transactional)
                 {
-                    // The transaction can only start after the connection is open.
-                    Connection.BeginTransaction();
+                    // The transaction can only start after the connection is open. Inside the
+                    // caller's transaction none starts, and that one is left to the caller.
+                    bOwnTransaction = Connection.BeginTransaction();
                 }
                 // If the procedure uses SET NOCOUNT ON, SQL Server reports -1 here rather than a
                 // row count.
                 nRowsAffected = _command.ExecuteNonQuery();
-                if (Transactional)
+                if (bOwnTransaction)
                 {
                     Connection.CommitTransaction();
                 }

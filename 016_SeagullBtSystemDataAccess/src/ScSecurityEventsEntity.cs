@@ -3,7 +3,7 @@ namespace Seagull.BtSystem.DataAccess
     /// <summary>
     /// Maps the security events table. The key column receives the identity assigned on insert.
     /// </summary>
-    public class ScSecurityEventsEntity : BaseDataEntity
+    public partial class ScSecurityEventsEntity : BaseDataEntity
     {
         #region fields of this table
         /// <summary>

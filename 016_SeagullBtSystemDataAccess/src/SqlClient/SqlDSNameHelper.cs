@@ -162,12 +162,12 @@ namespace Seagull.BtSystem.DataAccess.SqlClient
                 m_sInstance = string.Empty;
                 return;
             }
-            if (sSqlInstanceName.IndexOf(Path.DirectorySeparatorChar) >= 0)
+            if (sSqlInstanceName.IndexOf('\\') >= 0)
             {
                 // The value was trimmed, so a separator found here is inside it and at least two
                 // parts exist. "SRV\INST\X" gives server SRV and instance INST. Later parts are
                 // ignored.
-                string[] sParts = sSqlInstanceName.Split(Path.DirectorySeparatorChar);
+                string[] sParts = sSqlInstanceName.Split('\\');
                 ServerName = sParts[0];
                 InstanceName = sParts[1];
                 return;
@@ -187,7 +187,7 @@ namespace Seagull.BtSystem.DataAccess.SqlClient
             {
                 // Only leading and trailing separators and whitespace are removed. Inner ones are
                 // kept for parsing.
-                sOutput = sInput.Trim(new char[] { Path.DirectorySeparatorChar, ' ', '\t', '\r', '\n' });
+                sOutput = sInput.Trim(new char[] { '\\', ' ', '\t', '\r', '\n' });
             }
         }
 
@@ -198,7 +198,7 @@ namespace Seagull.BtSystem.DataAccess.SqlClient
             {
                 return server;
             }
-            return (server + Path.DirectorySeparatorChar + instance);
+            return (server + '\\' + instance);
         }
 
         internal static readonly string LOCALHOST = "localhost";

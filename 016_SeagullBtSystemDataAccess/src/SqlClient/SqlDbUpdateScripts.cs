@@ -78,14 +78,14 @@ namespace Seagull.BtSystem.DataAccess.SqlClient
         private void Initialize151()
         {
             // The scripts run in list order, folder move first, then space used. Both use ALTER
-            // PROC, so the procedures must already exist. Both entries carry VersionUpdateTable,
-            // not Version151, as their version id. The space-used script multiplies page counts by
+            // PROC, so the procedures must already exist. Both entries carry Version151 as their
+            // version id. The space-used script multiplies page counts by
             // 8192, so 10 pages report as 81920 bytes. It casts file size to bigint because 262144
             // pages times 8192 is 2^31, which would overflow int for a 2 GB file.
             _updates.Add(Version151, new List<DbUpdateSql>()
             {
-                new DbUpdateSql(VersionUpdateTable, _updateMoveFoldersSql, false),
-                new DbUpdateSql(VersionUpdateTable, _updateSpaceUsedSql, false)
+                new DbUpdateSql(Version151, _updateMoveFoldersSql, false),
+                new DbUpdateSql(Version151, _updateSpaceUsedSql, false)
             });
         }
 

@@ -1,0 +1,139 @@
+-- The system database's schema, for the SQL Server stand-in (MariaDB in MSSQL mode, reached through
+-- stubs/SqlServer, which turns IDENTITY(1,1) into AUTO_INCREMENT and drops the dbo schema).
+-- Run in blocks split on GO lines, with $(dbname) and $(instanceName) replaced, on an existing database.
+-- Types MariaDB lacks are written in its own: uniqueidentifier as char(36), varbinary(max) as longblob,
+-- datetime as datetime(3), tinyint as tinyint unsigned.
+-- Instance: $(instanceName)
+USE [$(dbname)]
+GO
+CREATE TABLE [dbo].[MessageLog] (
+    [MessageEventID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ApplicationID] int NULL,
+    [CategoryStringID] int NULL,
+    [EventDateTime] bigint NULL,
+    [EventDaylightSavings] bit NULL,
+    [GUID] char(36) NULL,
+    [InstanceGUID] char(36) NULL,
+    [InstanceId] int NULL,
+    [MessageStringID] int NULL,
+    [Number] int NULL,
+    [ResponseStringID] int NULL,
+    [ServerID] int NULL,
+    [SeverityStringID] int NULL,
+    [TimeZone] int NULL,
+    [UTC] bigint NULL
+)
+GO
+CREATE TABLE [dbo].[MessageStrings] (
+    [StringId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SecondaryKey] varbinary(900) NULL,
+    [Text] nvarchar(4000) NULL
+)
+GO
+CREATE TABLE [dbo].[StringResourceCategories] (
+    [CategoryID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Name] nvarchar(255) NULL
+)
+GO
+CREATE TABLE [dbo].[StringResources] (
+    [StringID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [CategoryID] int NULL,
+    [Enumeration] int NULL,
+    [ResourceName] nvarchar(255) NULL,
+    [String] nvarchar(4000) NULL
+)
+GO
+CREATE TABLE [dbo].[DsScheduledTasks] (
+    [TaskID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ErrorMessage] nvarchar(4000) NULL,
+    [LastAttemptedTime] datetime(3) NULL,
+    [LastAttemptPassed] bit NULL,
+    [LastSuccessfulTime] datetime(3) NULL,
+    [Name] nvarchar(255) NULL,
+    [NextScheduledTime] datetime(3) NULL,
+    [PlanID] int NULL,
+    [Recurrence] int NULL,
+    [ScheduledDayOfWeek] int NULL,
+    [ScheduledTimeOfDay] datetime(3) NULL
+)
+GO
+CREATE TABLE [dbo].[BtFormatFileNames] (
+    [FileNameID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Name] nvarchar(260) NULL,
+    [SecondaryKey] varbinary(900) NULL
+)
+GO
+CREATE TABLE [dbo].[BtFormats] (
+    [FormatID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [BaseFileNameID] int NULL,
+    [BTVersion] int NULL,
+    [ChecksumAll] int NULL,
+    [ChecksumPageSetup] int NULL,
+    [ChecksumPCMActions] int NULL,
+    [ChecksumPCMScript] int NULL,
+    [ChecksumPrintMethod] int NULL,
+    [ChecksumRegionalSettings] int NULL,
+    [FileNameID] int NULL,
+    [Flags] tinyint unsigned NULL,
+    [FormatGUID] char(36) NULL,
+    [ModifiedDateTime] datetime(3) NULL,
+    [Revision] int NULL
+)
+GO
+CREATE TABLE [dbo].[BtFormatBlobs] (
+    [BlobID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Blob] longblob NULL,
+    [ChecksumAll] int NULL,
+    [FormatGUID] char(36) NULL
+)
+GO
+CREATE TABLE [dbo].[ScSecurityEvents] (
+    [SecurityEventID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Application] int NULL,
+    [DigitalSignatureID] int NULL,
+    [EventDateTime] bigint NULL,
+    [EventTypeID] int NULL,
+    [EventUTC] bigint NULL,
+    [LoginOverrideID] int NULL,
+    [Permission] int NULL,
+    [ServerID] int NULL,
+    [UserID] int NULL
+)
+GO
+CREATE TABLE [dbo].[JobStates] (
+    [JobStateID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Code] nvarchar(4) NULL
+)
+GO
+CREATE TABLE [dbo].[PrinterStatus] (
+    [PrinterStatusID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Status] nvarchar(255) NULL
+)
+GO
+CREATE TABLE [dbo].[BtPrintJobs] (
+    [PrintJobID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [GUID] char(36) NULL,
+    [CurrentJobStatusID] int NULL,
+    [CurrentJobStateID] int NULL,
+    [ErrorOccurred] bit NULL
+)
+GO
+CREATE TABLE [dbo].[BtJobStatus] (
+    [JobStatusID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PrintJobID] int NULL,
+    [JobStateID] int NULL,
+    [PrinterStatusID] int NULL,
+    [ChangeDateTime] bigint NULL,
+    [UTC] bigint NULL
+)
+GO
+CREATE TABLE [dbo].[DsDbVersionUpdates] (
+    [UpdateID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [VersionID] int NOT NULL
+)
+GO
+INSERT INTO [dbo].[JobStates] ([Code]) VALUES (N'CREA'), (N'SPOO'), (N'STAR'), (N'PAUS'), (N'RESU'), (N'CANC'), (N'SENT'), (N'PRIN'), (N'COMP'), (N'ERRO'), (N'UNKO')
+GO
+-- The schema version that the data access library checks on every connection.
+CREATE PROCEDURE [dbo].[SpGetDBVersion]() SELECT N'15.1.0.0' AS [DBVersion]
+GO

@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Security.Principal;
+
+namespace Seagull.Security
+{
+    /// <summary>
+    /// Answers what the current user may do, from the security settings as they are stored when it is
+    /// made: the local document, or the shared file it points to. When that file cannot be read, its
+    /// cached copy is used (ErrorHandling Use_Cache) or everything is denied (Deny_All); the system
+    /// database (Method Database) is not read by this library, so the same rule applies to it. An
+    /// unreadable local document also denies everything. With security off, every permission is
+    /// granted.
+    /// </summary>
+    public class SecurityManager : IDisposable
+    {
+        private const string EveryoneSid = "S-1-1-0";
+
+        private readonly bool _enabled = true;
+        /// <summary>The settings in force; null when they could not be read.</summary>
+        private readonly SecurityXmlDoc _settings;
+        private readonly WindowsIdentity _identity = WindowsIdentity.GetCurrent();
+
+        public SecurityManager()
+        {
+            try
+            {
+                SecurityXmlDoc local = StorageManager.GetSecurityXmlDocument();
+                _enabled = local.Security.SecurityEnabled;
+                _settings = _enabled ? ReadStoredSettings(local) : local;
+            }
+            catch (Exception)
+            {
+                _settings = null;
+            }
+        }
+
+        /// <summary>
+        /// The keys label formats can be encrypted with: key number n is item n - 1. Null when the
+        /// settings cannot be read.
+        /// </summary>
+        public ReadOnlyCollection<EncryptionKey> FormatEncryptionKeys
+        {
+            get { return _settings == null ? null : _settings.EncryptionKeys.AsReadOnly(); }
+        }
+
+        /// <summary>
+        /// Whether the current user has the permission: some account of the user (the user, a group
+        /// the user is in, or Everyone) allows it and none denies it.
+        /// </summary>
+        public bool HasPermission(SecurityPermission permission)
+        {
+            if (!_enabled)
+            {
+                return true;
+            }
+            if (_settings == null)
+            {
+                return false;
+            }
+
+            SecurityApplication application = GetSecurityApplication(permission);
+            uint bit = GetPermissionBit(permission);
+            bool allowed = false;
+            foreach (UserRightElement account in _settings.UserRights.Values)
+            {
+                if (IsCurrentUser(account))
+                {
+                    ApplicationRightElement rights = account.Application[application];
+                    if ((rights.Deny & bit) != 0)
+                    {
+                        return false;
+                    }
+                    allowed |= (rights.Allow & bit) != 0;
+                }
+            }
+            return allowed;
+        }
+
+        public void Dispose()
+        {
+            _identity.Dispose();
+        }
+
+        public static SecurityApplication GetSecurityApplication(SecurityPermission permission)
+        {
+            return (SecurityApplication)((int)permission / 32);
+        }
+
+        public static uint GetPermissionBit(SecurityPermission permission)
+        {
+            return 1u << ((int)permission % 32);
+        }
+
+        public static string SecurityPermissionText(SecurityPermission permission)
+        {
+            return SecurityPermissions.PermissionMap[permission];
+        }
+
+        /// <summary>Display name of the permission's application.</summary>
+        public static string SecurityApplicationText(SecurityPermission permission)
+        {
+            return SecurityApplicationText(GetSecurityApplication(permission));
+        }
+
+        public static string SecurityApplicationText(SecurityApplication application)
+        {
+            return SecurityPermissions.ApplicationMap[application];
+        }
+
+        private static SecurityXmlDoc ReadStoredSettings(SecurityXmlDoc local)
+        {
+            string error;
+            switch (local.SecurityStorage.Method)
+            {
+                case "Local":
+                    return local;
+                case "File":
+                    SecurityXmlDoc shared = StorageManager.GetSecurityXmlFile(local.SecurityStorage.FileName, out error);
+                    if (shared != null)
+                    {
+                        try
+                        {
+                            File.Copy(local.SecurityStorage.FileName, StorageManager.CacheFile, true);
+                        }
+                        catch (Exception)
+                        {
+                            // Without a fresh cache the older one stays in use.
+                        }
+                        return shared;
+                    }
+                    break;
+            }
+            return local.SecurityStorage.ErrorHandling == "Use_Cache"
+                ? StorageManager.GetSecurityXmlFile(StorageManager.CacheFile, out error)
+                : null;
+        }
+
+        /// <summary>
+        /// Whether the account is the current user or a group of the user's: by SID where the system
+        /// gives SIDs, else by name (an empty domain or this machine's name means a local account).
+        /// </summary>
+        private bool IsCurrentUser(UserRightElement account)
+        {
+            if (account.SID == EveryoneSid || (account.SID.Length > 0 && CurrentSids().Contains(account.SID)))
+            {
+                return true;
+            }
+
+            bool local = account.Domain.Length == 0 || string.Equals(account.Domain, Environment.MachineName, StringComparison.OrdinalIgnoreCase);
+            if (account.AccountType == AccountType.Group)
+            {
+                try
+                {
+                    return new WindowsPrincipal(_identity).IsInRole(local ? account.Name : account.Domain + "\\" + account.Name);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
+            }
+
+            string userName = _identity.Name;
+            int slash = userName.IndexOf('\\');
+            bool sameDomain = local ? slash < 0 || string.Equals(userName.Substring(0, slash), Environment.MachineName, StringComparison.OrdinalIgnoreCase)
+                                    : string.Equals(userName.Substring(0, Math.Max(slash, 0)), account.Domain, StringComparison.OrdinalIgnoreCase);
+            return sameDomain && string.Equals(userName.Substring(slash + 1), account.Name, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The SIDs of the current user and the user's groups; none where the system gives none (Mono).</summary>
+        private List<string> CurrentSids()
+        {
+            List<string> sids = new List<string>();
+            try
+            {
+                sids.Add(_identity.User.Value);
+                foreach (IdentityReference group in _identity.Groups)
+                {
+                    sids.Add(group.Value);
+                }
+            }
+            catch (NotImplementedException)
+            {
+            }
+            return sids;
+        }
+    }
+}
