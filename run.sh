@@ -4,6 +4,7 @@
 #   ./run.sh build        build the solution only
 #   ./run.sh start NAME   start a program, service or example (names in README.md)
 #   ./run.sh stop db      stop the MariaDB that ./run.sh start db left running
+#   ./run.sh stop service stop the data service that ./run.sh start service left running
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
@@ -99,6 +100,10 @@ start() {
     commander)  build; gui mono "$(exe examples/Commander Commander)" "$@" ;;
     clustering) build; mono "$(exe examples/Clustering Clustering)" "$@" ;;
     db)         db_start ;;
+    service)    build; db_start; rm -f "$ROOT/.service.lock"
+                mono-service -l:"$ROOT/.service.lock" -d:"$(dirname "$(exe 010_SeagullBtSystem Seagull.BtSystem)")" \
+                  "$(exe 010_SeagullBtSystem Seagull.BtSystem)" "$@"
+                echo "data service running (pid $(cat "$ROOT/.service.lock" 2>/dev/null)); ./run.sh stop service stops it" ;;
     *) echo "unknown program '$name'; see README.md for the names" >&2; exit 2 ;;
   esac
 }
@@ -112,7 +117,11 @@ case "${1:-test}" in
     xvfb-run -a dotnet test "$SOLUTION" -c $CONFIG --no-build -nologo -v:q
     ;;
   build) install_missing; build ;;
-  stop) [ "${2:-}" = db ] && DB_STARTED=1 && db_stop ;;
+  stop)
+    case "${2:-}" in
+      db) DB_STARTED=1; db_stop ;;
+      service) [ -f "$ROOT/.service.lock" ] && kill "$(cat "$ROOT/.service.lock")" && rm -f "$ROOT/.service.lock" ;;
+    esac ;;
   start) shift; install_missing; start "$@" ;;
-  *) echo "usage: $0 test | build | start NAME [ARGS] | stop db" >&2; exit 2 ;;
+  *) echo "usage: $0 test | build | start NAME [ARGS] | stop db|service" >&2; exit 2 ;;
 esac

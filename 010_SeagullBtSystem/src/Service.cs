@@ -18,6 +18,7 @@ using Seagull.BtSystem.BtStringResources;
 using Seagull.BtSystem.UI;
 using Seagull.BtSystem.Support;
 using Seagull.BtSystem.Diagnostics;
+using Seagull.Framework.Utility;
 using System.Runtime.Serialization.Formatters;
 
 
@@ -88,6 +89,24 @@ namespace Seagull.BtSystem
         }
 
         /// <summary>
+        /// Mono has no IpcServerChannel constructor that takes a security descriptor (and fails the
+        /// whole calling method when it is compiled), so that form is built in its own method and
+        /// called on .NET only; under Mono the channel's socket file gets the file system's access.
+        /// </summary>
+        private static IpcServerChannel CreateIpcChannel(IDictionary properties, IServerChannelSinkProvider provider, CommonSecurityDescriptor securityDescriptor)
+        {
+            if (Type.GetType("Mono.Runtime") != null)
+                return new IpcServerChannel(properties, provider);
+            return CreateIpcChannelWithDescriptor(properties, provider, securityDescriptor);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static IpcServerChannel CreateIpcChannelWithDescriptor(IDictionary properties, IServerChannelSinkProvider provider, CommonSecurityDescriptor securityDescriptor)
+        {
+            return new IpcServerChannel(properties, provider, securityDescriptor);
+        }
+
+        /// <summary>
         /// Overrides OnStart to create our registered TcpIp and Ipc channels.
         /// </summary>
         /// <param name="args"></param>
@@ -149,7 +168,7 @@ namespace Seagull.BtSystem
                 {
                     ipcProperties["authorizedGroup"] = ServiceProperties.DataServiceSettings.IpcAuthorizedGroupDataService;
                 }
-                m_IPCChannel = new IpcServerChannel(ipcProperties, ipcChannelProvider, securityDescriptor);
+                m_IPCChannel = CreateIpcChannel(ipcProperties, ipcChannelProvider, securityDescriptor);
                 ChannelServices.RegisterChannel(m_IPCChannel, false);
             }
 			catch(System.Exception e)
@@ -188,7 +207,8 @@ namespace Seagull.BtSystem
             ServerState.State = ServerState.States.Stopping;
 
 			// MKS152640 - Stop monitoring the registry for changes to the language code
-            m_thread.Abort();
+            if (m_thread != null)
+                m_thread.Abort();
 
 			// MKS137265, MKS134878 BarTender should not try to delete its print jobs if the data service is getting stopped
 			BtRequestManager.Stop();
@@ -229,18 +249,35 @@ namespace Seagull.BtSystem
                 while (true)
                 {
                     RegNotifyChangeKeyValue(hRegKey, true, REG_NOTIFY_CHANGE_LAST_SET, hEvent, false);
-                    CultureInfo newLanguageCulture = UiHelper.ReadRegistryLanguagePath();
-                    if (newLanguageCulture.LCID != BtStrings.Culture.LCID)
-                    {
-                        DataServiceSingleton.SuspendAllThreads();
-                        DataServiceSingleton.ClearAllCaches();
-                        BtStrings.Culture = newLanguageCulture;
-                        DataServiceSingleton.ResumeAllThreads();
-                    }
+                    ApplyRegistryLanguage();
+                }
+            }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+            {
+                // No advapi32 (Mono on Linux): look at the registry (Mono's own) every few seconds instead.
+                while (true)
+                {
+                    Thread.Sleep(LanguagePollInterval);
+                    ApplyRegistryLanguage();
                 }
             }
             catch
             {
+            }
+        }
+
+        /// <summary>How often the language is looked up where the registry cannot notify a change.</summary>
+        public static TimeSpan LanguagePollInterval = TimeSpan.FromSeconds(5);
+
+        private static void ApplyRegistryLanguage()
+        {
+            CultureInfo newLanguageCulture = UiHelper.ReadRegistryLanguagePath();
+            if (newLanguageCulture != null && newLanguageCulture.LCID != BtStrings.Culture.LCID)
+            {
+                DataServiceSingleton.SuspendAllThreads();
+                DataServiceSingleton.ClearAllCaches();
+                BtStrings.Culture = newLanguageCulture;
+                DataServiceSingleton.ResumeAllThreads();
             }
         }
 

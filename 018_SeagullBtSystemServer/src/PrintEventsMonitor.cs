@@ -430,13 +430,13 @@ namespace Seagull.BtSystem.Server
 				m_connection.BeginTransaction();
 
 				// A null status is looked up as an empty string.
-				if ( this.PrinterStatus == null )
+				if ( workItem.PrinterStatus == null )
 				{
-					this.PrinterStatus = String.Empty;
+					workItem.PrinterStatus = String.Empty;
 				}
 
 				PrinterStatusCache printerStatusCache = PrinterStatusCache.Instance;
-				jobStatusEntity.PrinterStatusID = printerStatusCache.FindId( this.PrinterStatus, m_connection );
+				jobStatusEntity.PrinterStatusID = printerStatusCache.FindId( workItem.PrinterStatus, m_connection );
 
 				// When the submission guid has no print job row, or the state code has no
 				// JobStates row, no status row is saved. Then the current-status update below is

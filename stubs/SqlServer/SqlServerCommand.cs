@@ -84,6 +84,10 @@ namespace SqlServerStandIn
 
         public override int ExecuteNonQuery()
         {
+            if (SqlServerBackup.TryRun(m_text, m_inner.Parameters, m_connection))
+            {
+                return -1;
+            }
             Translate();
             return m_inner.ExecuteNonQuery();
         }

@@ -3,7 +3,7 @@ namespace Seagull.BtSystem.BtStringResources
     /// <summary>
     /// The suite's shared strings.
     /// </summary>
-    public static class BtStrings
+    public static partial class BtStrings
     {
         public static string IDS_NONE { get { return "None"; } }
         public static string IDS_UNKNOWN { get { return "Unknown"; } }

@@ -1,0 +1,28 @@
+namespace Seagull.BtSystem
+{
+    /// <summary>
+    /// The edition and trial state that the label engine's licensing leaves for the suite. That
+    /// licensing does not exist on this machine, so nothing is licensed: no edition, and the trial
+    /// counts as over. The checks that use it stay in force.
+    /// </summary>
+    public static class BarTenderLicensingRegistryInfo
+    {
+        private static bool m_bLicensed;
+
+        /// <summary>Reads the licence state again; without the engine's licensing there is none.</summary>
+        public static void Refresh()
+        {
+            m_bLicensed = false;
+        }
+
+        public static bool IsPro()
+        {
+            return m_bLicensed;
+        }
+
+        public static bool IsExpiredTrial()
+        {
+            return !m_bLicensed;
+        }
+    }
+}
