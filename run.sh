@@ -100,6 +100,7 @@ start() {
     commander)  build; gui mono "$(exe examples/Commander Commander)" "$@" ;;
     clustering) build; mono "$(exe examples/Clustering Clustering)" "$@" ;;
     db)         db_start ;;
+    db-wizard)  build; db_start; gui mono "$(exe 017_SeagullBtSystemWizardLogDb SystemDatabaseWizard)" "$@" ;;
     service)    build; db_start; rm -f "$ROOT/.service.lock"
                 mono-service -l:"$ROOT/.service.lock" -d:"$(dirname "$(exe 010_SeagullBtSystem Seagull.BtSystem)")" \
                   "$(exe 010_SeagullBtSystem Seagull.BtSystem)" "$@"

@@ -368,7 +368,9 @@ namespace Seagull.BtSystem.Wizard.LogDb
         /// <param name="e">Event parameters.</param>
         private void m_btnCancel_Click(object sender, EventArgs e)
         {
-            // Escape also arrives here, because this button is the form's CancelButton.
+            // Escape also arrives here, because this button is the form's CancelButton. The form
+            // ends with the button's result.
+            DialogResult = m_btnCancel.DialogResult;
             Close();
         }
         #endregion
@@ -444,6 +446,11 @@ namespace Seagull.BtSystem.Wizard.LogDb
                 button.Visible = msg.Visible.Value;
                 bLayoutChange = true;
             }
+
+            // The result the wizard ends with when the button is clicked (the exit page's OK or
+            // Cancel).
+            if (msg.Result != DialogResult.None)
+                button.DialogResult = msg.Result;
             return bLayoutChange;
         }
 

@@ -146,7 +146,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
 		{
 			InitializeComponent();
 			// The designer image is replaced at runtime with the overview frame image.
-			_picBoxLeft.Image = Resources.OverviewFrame_Image;
+			_picBoxLeft.Image = Seagull.BtSystem.UI.Properties.Resources.OverviewFrame_Image;
 			// The title image starts hidden, so a caller must set ShowTitleImage to true to show
 			// TitleImage.
 			ShowTitleImage = false;

@@ -95,7 +95,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
 			}
 
 			//See if this script snippet is flagged as a "use database" type.
-			block.HasSelectDatabase = ContainsUse(sLineToParse);
+			block.HasSelectDatabase |= ContainsUse(sLineToParse);
 
 			string sMessageID = GetMessageID(sLineToParse);
 			if (!string.IsNullOrEmpty(sMessageID)) {

@@ -16,6 +16,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
 	using Seagull.Framework.Logging;
 
 	using Seagull.BtSystem.Wizard.LogDb.Common;
+	using Seagull.BtSystem.DataAccess;
 
 	/// <summary>
 	/// SQL Server helper
@@ -23,8 +24,8 @@ namespace Seagull.BtSystem.Wizard.LogDb
 	internal static class SqlServerHelper
 	{
 		/// <summary>
-		/// A DbException whose ErrorCode equals this value is swallowed in ExecuteDBCommand.
-		/// Nothing is logged or reported for it.
+		/// A DbException with this ErrorCode that tells of a FOREIGN KEY conflict is swallowed in
+		/// ExecuteDBCommand. Nothing is logged or reported for it.
 		/// </summary>
 		private static int E_FAIL = -2147467259;
 		private const string cnsGetDbVersion01 = "[{0}].[dbo].[sp_GetDBVersion]";
@@ -297,7 +298,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
 			try
 			{
 				// build up the connection to sql via the db factory
-				factory = DbProviderFactories.GetFactory("System.Data.SqlClient");
+				factory = EntityFactory.DbFactory;
 				Conn = factory.CreateConnection();
 				Conn.ConnectionString = sConnection;
 
@@ -426,7 +427,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
 			catch (DbException e_)
 			{
 				// Ignore the error "The DROP statement conflicted with the FOREIGN KEY constraint"
-				if (e_.ErrorCode != E_FAIL)
+				if (e_.ErrorCode != E_FAIL || e_.Message.IndexOf("FOREIGN KEY", StringComparison.OrdinalIgnoreCase) < 0)
 				{
 					// Other provider errors are logged with the block's line range and also
 					// advance the progress display by one step.
@@ -445,6 +446,33 @@ namespace Seagull.BtSystem.Wizard.LogDb
 			return bResults;
 		}
 		
+		/// <summary>
+		/// The version the database's version procedure answers (the current name first, then the
+		/// older one); null when it has neither or the answer is not a version.
+		/// </summary>
+		public static Version GetDatabaseVersion(DbConnection connection, string sDatabase)
+		{
+			foreach (string procedure in new string[] { cnsGetDbVersion02, cnsGetDbVersion01 })
+			{
+				try
+				{
+					using (DbCommand command = connection.CreateCommand())
+					{
+						command.CommandType = CommandType.StoredProcedure;
+						command.CommandText = string.Format(procedure, sDatabase);
+						Version version;
+						object value = command.ExecuteScalar();
+						if (value != null && Version.TryParse(value.ToString(), out version))
+							return version;
+					}
+				}
+				catch (DbException)
+				{
+				}
+			}
+			return null;
+		}
+
 		/// <summary>
 		/// Method that cleans a database connection string so it doesnt show
 		/// any of the secure information in a common string.

@@ -45,10 +45,11 @@ namespace Seagull.BtSystem.Wizard.LogDb
 		private static readonly string m_databasePath = string.Empty;
 		private static readonly string m_createDBSqlFile = string.Empty;
 		private static readonly string m_upgradeDBSqlFile = string.Empty;
-		private static readonly string m_defaultLogPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Seagull\\System\\";
+		private static readonly string m_defaultLogPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Seagull", "System") + Path.DirectorySeparatorChar;
 		private static readonly char[] m_dataSourceTrimChars = new char[] { Path.DirectorySeparatorChar, ' ' };
 		private static readonly Peer m_defaultPeer = new Peer(Utils.LocalMachineName);
-		private static readonly Assembly m_programAssembly = Assembly.GetEntryAssembly();
+		// Without an entry assembly (the wizard run inside another host) its own assembly stands for the program.
+		private static readonly Assembly m_programAssembly = Assembly.GetEntryAssembly() ?? typeof(WizardConfiguration).Assembly;
 		/// <summary>
 		/// Type.GetType with a bare name looks only in this assembly and mscorlib. If the class is
 		/// renamed or moved, it returns null and the type initializer throws.
