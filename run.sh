@@ -104,6 +104,7 @@ start() {
     service)    build; db_start; rm -f "$ROOT/.service.lock"
                 mono-service -l:"$ROOT/.service.lock" -d:"$(dirname "$(exe 010_SeagullBtSystem Seagull.BtSystem)")" \
                   "$(exe 010_SeagullBtSystem Seagull.BtSystem)" "$@"
+                for i in $(seq 1 20); do [ -s "$ROOT/.service.lock" ] && break; sleep 0.25; done
                 echo "data service running (pid $(cat "$ROOT/.service.lock" 2>/dev/null)); ./run.sh stop service stops it" ;;
     *) echo "unknown program '$name'; see README.md for the names" >&2; exit 2 ;;
   esac
