@@ -106,6 +106,8 @@ start() {
                   "$(exe 010_SeagullBtSystem Seagull.BtSystem)" "$@"
                 for i in $(seq 1 20); do [ -s "$ROOT/.service.lock" ] && break; sleep 0.25; done
                 echo "data service running (pid $(cat "$ROOT/.service.lock" 2>/dev/null)); ./run.sh stop service stops it" ;;
+    db-setup)   if [ -f "$ROOT/.service.lock" ]; then build; else start service; fi
+                gui mono "$(exe 008_SeagullBtSystemSetup Seagull.BtSystem.Setup)" "$@" ;;
     *) echo "unknown program '$name'; see README.md for the names" >&2; exit 2 ;;
   esac
 }

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data.Common;
 using System.Diagnostics;
 using System.Drawing;
-using System.Security;
 using System.Security.Principal;
 using System.Threading;
 using System.Windows.Forms;
@@ -744,9 +743,7 @@ namespace Seagull.BtSystem.Setup
       bool bPass;
       using (SecurityManager security = new SecurityManager())
       {
-        bool _unused;
-        IntPtr owner = Application.OpenForms.Count == 0 ? IntPtr.Zero : Application.OpenForms[0].Handle;
-        bPass = security.HasPermission(SecurityPermission.Administer, owner, false, out _unused /* in this instance we don't care about the readonly pref or the reason */);
+        bPass = security.HasPermission(SecurityPermission.Administer);
       }
 
       if ( !bPass )
@@ -944,7 +941,7 @@ namespace Seagull.BtSystem.Setup
       }
 
       lock (m_serviceInfo)
-        m_serviceInfo.UpdateValues("IDS_DATASERVICE_NAME", version, status, serviceAcct);
+        m_serviceInfo.UpdateValues(BtStrings.IDS_DATASERVICE_NAME, version, status, serviceAcct);
     }
     #endregion
     #region Windows Form Designer generated code

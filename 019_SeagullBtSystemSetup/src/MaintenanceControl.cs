@@ -932,6 +932,7 @@ namespace Seagull.BtSystem.Setup
                 switch (info.Recurrence)
                 {
                     case EMaintenancePeriods.Monthly:
+                        m_Schedule.Text = string.Format(BtStrings.IDS_MONTHLY, info.ScheduledTime.ToShortTimeString());
                         break;
 
                     case EMaintenancePeriods.Weekly:

@@ -20,8 +20,8 @@ namespace Seagull.BtSystem.BtStringResources
         public static string IDS_SCHEDULEDAILY { get { return "Daily at {0}"; } }
         /// <summary>{0} day of the week, {1} time of day.</summary>
         public static string IDS_WEEKLY { get { return "Every {0} at {1}"; } }
-        /// <summary>{0} day of the month, {1} time of day.</summary>
-        public static string IDS_MONTHLY { get { return "Monthly on day {0} at {1}"; } }
+        /// <summary>{0} time of day.</summary>
+        public static string IDS_MONTHLY { get { return "Monthly at {0}"; } }
         public static string IDS_PLAN_MAINTENANCE { get { return "Maintenance Plan"; } }
         public static string IDS_PLAN_UPDATESTATISTICS { get { return "Update Statistics"; } }
         public static string IDS_PLAN_BACKUP { get { return "Backup"; } }
