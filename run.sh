@@ -108,6 +108,8 @@ start() {
                 echo "data service running (pid $(cat "$ROOT/.service.lock" 2>/dev/null)); ./run.sh stop service stops it" ;;
     db-setup)   if [ -f "$ROOT/.service.lock" ]; then build; else start service; fi
                 gui mono "$(exe 008_SeagullBtSystemSetup Seagull.BtSystem.Setup)" "$@" ;;
+    security-center) build; gui mono "$(exe 011_SeagullSecurityConfiguration SecurityCenter)" "$@" ;;
+    encryptor)  build; gui mono "$(exe 005_SeagullSecurityEncryptor Seagull.Security.Encryptor)" "$@" ;;
     *) echo "unknown program '$name'; see README.md for the names" >&2; exit 2 ;;
   esac
 }

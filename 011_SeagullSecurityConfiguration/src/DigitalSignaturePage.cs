@@ -74,14 +74,13 @@ namespace Seagull.Security.Configuration
         private void UpdateSecurityDoc()
         {
             // Looks up every SecurityApplication value, so the dictionary needs an entry for each
-            // one and DataIn must run before any check event. Modified is raised without a null
-            // check and needs a subscriber.
+            // one and DataIn must run before any check event.
             foreach (SecurityApplication application in Enum.GetValues( typeof( SecurityApplication ) ))
             {
                 _applicationSignatures[application].Actions 
                     = digitalSignatureReportControl.GetPermissions( application, CheckIndex.Action );
             }
-            Modified( this, null );
+            Modified?.Invoke( this, null );
         }
 
         protected override void Dispose( bool disposing )

@@ -22,7 +22,7 @@ namespace Seagull.Security.Configuration
             string path = Path.GetDirectoryName( assembly.Location );
 
             // Callers pass only the topic part; the file path is added here.
-            string helpFile = Path.Combine( path, @"Help\SecurityCenter.chm");
+            string helpFile = Path.Combine( path, "Help", "SecurityCenter.chm");
 
             Help.ShowHelp(parent, helpFile, url );
         }

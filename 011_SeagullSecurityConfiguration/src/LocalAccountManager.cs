@@ -90,9 +90,10 @@ namespace Seagull.Security.Configuration
 				// For example, "adm" on host PC1 gives "Domain='PC1' AND Name LIKE 'adm%'".
 				condition += String.Format(NamePatternCondition, EscapeWql(name));
 			}
-			SelectQuery query = new SelectQuery(className, condition);
 			try
 			{
+				// Mono has no WMI: already the query throws there, and no account is found.
+				SelectQuery query = new SelectQuery(className, condition);
 				ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
 				string acctName;
 				foreach (ManagementObject obj in searcher.Get())
@@ -155,6 +156,7 @@ namespace Seagull.Security.Configuration
 			if (!String.IsNullOrEmpty(name))
 			{
 				userAccount.Name = name;
+				userAccount.LogonName = name;
 			}
 			if (!String.IsNullOrEmpty(caption))
 			{

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Seagull.Framework.Licensed;
 
 namespace Seagull.Security.Configuration
 {
@@ -93,14 +92,13 @@ namespace Seagull.Security.Configuration
         private void UpdateSecurityDoc()
         {
             // Looks up every SecurityApplication value, so the dictionary needs an entry for each
-            // one and DataIn must have run first. Modified is raised without a null check and
-            // needs a subscriber.
+            // one and DataIn must have run first.
             foreach (SecurityApplication application in Enum.GetValues( typeof( SecurityApplication ) ))
             {
                 _loggingElements[application].Actions 
                     = loggingReportControl.GetPermissions( application, CheckIndex.Action );
             }
-            Modified( this, null );
+            Modified?.Invoke( this, null );
         }
 
         private void buttonDatabaseSetup_Click( object sender, EventArgs e )

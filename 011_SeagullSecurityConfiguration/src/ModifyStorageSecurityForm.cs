@@ -368,7 +368,6 @@ namespace Seagull.Security.Configuration
 
 		private void Apply()
 		{
-			_xmlDoc.Security.SecurityEnabled = checkBoxEnableSecurity.Checked;
 			// Turning security off always forces local storage, whatever storage option is
 			// selected.
 			if (radioButtonLocalFile.Checked || !checkBoxEnableSecurity.Checked)
@@ -379,8 +378,8 @@ namespace Seagull.Security.Configuration
 					// Load the local configuration file only if it needs to be reloaded. 
 					if (_configForm != null && _configForm.ReloadLocalXml)
 					{
-						_configForm.LoadSecurityXmlDoc(
-							StorageManager.GetSecurityXmlDocument());
+						_xmlDoc = StorageManager.GetSecurityXmlDocument();
+						_configForm.LoadSecurityXmlDoc(_xmlDoc);
 					}
 					// Switch to local file either way.
 					_xmlDoc.SecurityStorage.Method = "Local";
@@ -430,6 +429,8 @@ namespace Seagull.Security.Configuration
 						errorHandlingDenyRadioButton.Checked ? "Deny_All" : "Use_Cache";
 				}
 			}
+			// Set last, on the document the parent now edits.
+			_xmlDoc.Security.SecurityEnabled = checkBoxEnableSecurity.Checked;
 		}
 
 		#endregion
@@ -485,15 +486,15 @@ namespace Seagull.Security.Configuration
 			RegistryKey key = Registry.CurrentUser.CreateSubKey(
 				@"SOFTWARE\Seagull Scientific\Security Center");
 			// CreateSubKey opens the key, or creates it under HKEY_CURRENT_USER if it is absent.
-			// With no saved directory, the local file path is used instead.
+			// With no saved directory, the local file's folder is used instead.
 			_initialSharedFileDir = key.GetValue("Shared File Directory") as string;
 			if (String.IsNullOrEmpty(_initialSharedFileDir))
-				_initialSharedFileDir = StorageManager.LocalFile;
+				_initialSharedFileDir = Path.GetDirectoryName(StorageManager.LocalFile);
 			openFileDialog.InitialDirectory = _initialSharedFileDir;
 			if (openFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				// Save the initial directory setting for the next time.
-				_initialSharedFileDir = Directory.GetCurrentDirectory();
+				_initialSharedFileDir = Path.GetDirectoryName(openFileDialog.FileName);
 				key.SetValue("Shared File Directory", _initialSharedFileDir);
 				textBoxSharedFileName.Text = openFileDialog.FileName;
 			}
@@ -670,8 +671,8 @@ namespace Seagull.Security.Configuration
 					if (SecurityMessage.Show(SecurityMessage.MsgNum.OverwriteDBSettings)
 						!= DialogResult.Yes)
 						return false;
-					// Only ErrorHandling is set on the database document. The shared-file path
-					// also sets SecurityEnabled, Method and FileName.
+					xmlDoc.Security.SecurityEnabled = true;
+					xmlDoc.SecurityStorage.Method = "Database";
 					xmlDoc.SecurityStorage.ErrorHandling =
 						(errorHandlingDenyRadioButton.Checked) ? "Deny_All" : "Use_Cache";
 					_dbDoc = xmlDoc;

@@ -132,29 +132,25 @@ namespace Seagull.Security.Configuration
 
                     // Determine ForeColor to use for non checkbox fields
                     Color backColor = enable ? SystemColors.ControlText : SystemColors.GrayText;
-                    // The ARGB value has its alpha byte masked off, leaving only the 24-bit RGB
-                    // value that is assigned to ForeColor.
-                    uint color = (uint)(backColor.ToArgb() & 0x00FFFFFF);
+                    // ForeColor takes an OLE_COLOR (0x00BBGGRR).
+                    uint color = (uint)ColorTranslator.ToOle(backColor);
 
                     // Enable/Disable checkbox
-                    foreach (XtremeReportControl.ReportRow row in reportControl.Rows)
+                    foreach (XtremeReportControl.ReportRecord record in reportControl.Records)
                     {
-                        if (row.GroupRow == false)
+                        foreach (XtremeReportControl.ReportRecordItem item in record)
                         {
-                            foreach (XtremeReportControl.ReportRecordItem item in row.Record)
+                            if (item.HasCheckbox)
                             {
-                                if (item.HasCheckbox)
+                                item.Editable = enable;
+                                if (!enable)
                                 {
-                                    item.Editable = enable;
-                                    if (!enable)
-                                    {
-                                        item.Checked = false;
-                                    }
+                                    item.Checked = false;
                                 }
-                                else
-                                {
-                                    item.ForeColor = color;
-                                }
+                            }
+                            else
+                            {
+                                item.ForeColor = color;
                             }
                         }
                     }
@@ -162,16 +158,13 @@ namespace Seagull.Security.Configuration
                 }
         }
         /// <summary>
-        /// Only rows currently in Rows are made read-only.
+        /// Every record's box in the column is made read-only, in collapsed groups too.
         /// </summary>
         public void ReadOnlyActionBoxes(int columnIndex)
         {
-            foreach (XtremeReportControl.ReportRow row in reportControl.Rows)
+            foreach (XtremeReportControl.ReportRecord record in reportControl.Records)
             {
-                if (row.GroupRow == false)
-                {
-                    row.Record[columnIndex].Editable = false;
-                }
+                record[columnIndex].Editable = false;
             }
         }
 
@@ -182,15 +175,12 @@ namespace Seagull.Security.Configuration
         /// </summary>
         public void CheckAll(bool check, int columnIndex)
         {
-            foreach (XtremeReportControl.ReportRow row in reportControl.Rows)
+            foreach (XtremeReportControl.ReportRecord record in reportControl.Records)
             {
-                if (!row.GroupRow)
+                XtremeReportControl.ReportRecordItem item = record[columnIndex];
+                if (item.HasCheckbox)
                 {
-                    XtremeReportControl.ReportRecordItem item = row.Record[columnIndex];
-                    if (item.HasCheckbox)
-                    {
-                        item.Checked = check;
-                    }
+                    item.Checked = check;
                 }
             }
 
@@ -272,43 +262,40 @@ namespace Seagull.Security.Configuration
             }
 
 
-            foreach (XtremeReportControl.ReportRow row in reportControl.Rows)
+            foreach (XtremeReportControl.ReportRecord record in reportControl.Records)
             {
-                if (!row.GroupRow)
+                SecurityPermission perm = (SecurityPermission)record.Tag;
+                if (SecurityManager.GetSecurityApplication(perm) == application)
                 {
-                    SecurityPermission perm = (SecurityPermission)row.Record.Tag;
-                    if (SecurityManager.GetSecurityApplication(perm) == application)
+                    uint permission = SecurityManager.GetPermissionBit(perm);
+                    // The effective rights column has no checkbox. It shows the allow or deny
+                    // icon instead, and both need AddEffectiveRightsIcons to have loaded them.
+                    if (columnIndex ==ColumnIndex.EffectiveRights)
                     {
-                        uint permission = SecurityManager.GetPermissionBit(perm);
-                        // The effective rights column has no checkbox. It shows the allow or deny
-                        // icon instead, and both need AddEffectiveRightsIcons to have loaded them.
-                        if (columnIndex ==ColumnIndex.EffectiveRights)
+                        try
                         {
-                            try
+                            if ((permissions & permission) == permission)
                             {
-                                if ((permissions & permission) == permission)
-                                {
-                                    row.Record[columnIndex].Icon = EffectiveRightsIcons.allowAction;
+                                record[columnIndex].Icon = EffectiveRightsIcons.allowAction;
 
-                                }
-                                else
-                                {
-                                    row.Record[columnIndex].Icon = EffectiveRightsIcons.denyAction;
-                                }
                             }
-                            catch (Exception)
+                            else
                             {
+                                record[columnIndex].Icon = EffectiveRightsIcons.denyAction;
                             }
                         }
-                        else
+                        catch (Exception)
                         {
-                            row.Record[columnIndex].Checked = ((permissions & permission) == permission);
                         }
-
-                        // The change only becomes visible once Populate() runs; this flag lets
-                        // Populate() skip the work when nothing was set.
-                        _populate = true;
                     }
+                    else
+                    {
+                        record[columnIndex].Checked = ((permissions & permission) == permission);
+                    }
+
+                    // The change only becomes visible once Populate() runs; this flag lets
+                    // Populate() skip the work when nothing was set.
+                    _populate = true;
                 }
             }
         }
@@ -318,12 +305,9 @@ namespace Seagull.Security.Configuration
         /// </summary>
         public void ClearEffectivePermissions()
         {
-            foreach (XtremeReportControl.ReportRow row in reportControl.Rows)
+            foreach (XtremeReportControl.ReportRecord record in reportControl.Records)
             {
-                if (!row.GroupRow)
-                {
-                    row.Record[ColumnIndex.EffectiveRights].Icon = 0;
-                }
+                record[ColumnIndex.EffectiveRights].Icon = 0;
             }
 
 
@@ -573,7 +557,7 @@ namespace Seagull.Security.Configuration
         private void reportControl_ItemCheck(object sender, AxXtremeReportControl._DReportControlEvents_ItemCheckEvent e)
         {
             EnforcePermissionLinks(e.item);
-            ItemChecked(this, null);
+            ItemChecked?.Invoke(this, null);
         }
 
         private void reportControl_MouseDownEvent(object sender, AxXtremeReportControl._DReportControlEvents_MouseDownEvent e)
@@ -721,7 +705,7 @@ namespace Seagull.Security.Configuration
                 SetPermissions(GetSecurityApplicationFromString(_application), uint.MaxValue, ColumnIndex.ActionCheckbox);
             }
 
-            ItemChecked(this, null);
+            ItemChecked?.Invoke(this, null);
             this.Populate();
         }
 
@@ -741,7 +725,7 @@ namespace Seagull.Security.Configuration
                 }
             }
 
-            ItemChecked(this, null);
+            ItemChecked?.Invoke(this, null);
             this.Populate();
         }
         private void DenyAllForApplication(object sender, EventArgs ev)
@@ -756,7 +740,7 @@ namespace Seagull.Security.Configuration
             SetPermissions(GetSecurityApplicationFromString(_application), uint.MaxValue, ColumnIndex.DenyCheckbox);
             SetPermissions(GetSecurityApplicationFromString(_application), 0, ColumnIndex.AllowCheckbox);
 
-            ItemChecked(this, null);
+            ItemChecked?.Invoke(this, null);
             this.Populate();
         }
 
@@ -768,7 +752,7 @@ namespace Seagull.Security.Configuration
                 SetPermissions(value, 0, ColumnIndex.AllowCheckbox);
             }
 
-            ItemChecked(this, null);
+            ItemChecked?.Invoke(this, null);
             this.Populate();
         }
 
@@ -790,7 +774,7 @@ namespace Seagull.Security.Configuration
                 SetPermissions(GetSecurityApplicationFromString(_application), 0, ColumnIndex.ActionCheckbox);
             }
 
-            ItemChecked(this, null);
+            ItemChecked?.Invoke(this, null);
             this.Populate();
         }
 
@@ -811,7 +795,7 @@ namespace Seagull.Security.Configuration
                 }
             }
 
-            ItemChecked(this, null);
+            ItemChecked?.Invoke(this, null);
             this.Populate();
         }
 
@@ -830,7 +814,7 @@ namespace Seagull.Security.Configuration
             SetPermissions(app, permissions, ColumnIndex.AllowCheckbox);
             SetPermissions(app, 0, ColumnIndex.DenyCheckbox);
 
-            ItemChecked(this, null);
+            ItemChecked?.Invoke(this, null);
             this.Populate();
         }
 
@@ -844,7 +828,7 @@ namespace Seagull.Security.Configuration
                 SetPermissions(value, 0, ColumnIndex.DenyCheckbox);
             }
 
-            ItemChecked(this, null);
+            ItemChecked?.Invoke(this, null);
             this.Populate();
         }
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Seagull.Framework.Controls;
-using Seagull.Framework.FrameworkApplication;
-using Seagull.Framework.Localization;
 using Seagull.BtSystem.Support;
 
 namespace Seagull.Security.Configuration
@@ -361,12 +359,16 @@ namespace Seagull.Security.Configuration
         }
 
         /// <summary>
-        /// The button's DialogResult closes the form after this handler returns. Apply shows save
-        /// errors itself and does not rethrow.
+        /// The button's DialogResult closes the form after this handler returns, unless the save
+        /// failed: then the form stays open with the edits. Apply shows save errors itself.
         /// </summary>
         private void buttonOK_Click( object sender, EventArgs e )
         {
             Apply();
+            if ( _newHashCode != _oldHashCode )
+            {
+                DialogResult = DialogResult.None;
+            }
         }
 
         private void OnModified()

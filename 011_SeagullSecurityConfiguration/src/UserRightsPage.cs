@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using System.Xml.Schema;
 using System.Drawing;
 using Seagull.Security;
-using Seagull.Framework.Win32.Security;
 using System.Security.Principal;
-using Seagull.Framework.License;
 using Seagull.Framework.Utility;
 
 namespace Seagull.Security.Configuration
@@ -231,7 +229,7 @@ namespace Seagull.Security.Configuration
             SetPermissions(_userRights[_currentSelectedSecurityGroup]);
 
          // notify the main dialog to enable the OK/Apply buttons
-         Modified(this, null);
+         Modified?.Invoke(this, null);
       }
 
       /// <summary>
@@ -372,7 +370,7 @@ namespace Seagull.Security.Configuration
             }
 
             UpdateListViewItemText();
-            Modified(this, null);
+            Modified?.Invoke(this, null);
          }
       }
 
@@ -429,13 +427,13 @@ namespace Seagull.Security.Configuration
 
          ResizeListColumn();
 
-         Modified(this, null);
+         Modified?.Invoke(this, null);
       }
 
       private void checkBoxLoginOverride_CheckedChanged(object sender, EventArgs e)
       {
          _securityOptions.AllowLoginOverride = checkBoxLoginOverride.Checked;
-         Modified(this, null);
+         Modified?.Invoke(this, null);
       }
 
       //
@@ -502,7 +500,7 @@ namespace Seagull.Security.Configuration
 
          LoadPermissions(_userRights[key]);
          UpdateSelectedIndexUI(true);
-         Modified(this, null);
+         Modified?.Invoke(this, null);
       }
 
       private void resetToDefaultsMenuItem_Click(object sender, EventArgs e)
@@ -561,7 +559,7 @@ namespace Seagull.Security.Configuration
 
          LoadPermissions(_userRights[key]);
          UpdateSelectedIndexUI(true);
-         Modified(this, null);
+         Modified?.Invoke(this, null);
       }
 
       private void denyAllMenuItem_Click(object sender, EventArgs e)
@@ -580,7 +578,7 @@ namespace Seagull.Security.Configuration
 
          LoadPermissions(_userRights[key]);
          UpdateSelectedIndexUI(true);
-         Modified(this, null);
+         Modified?.Invoke(this, null);
       }
 
       private void uncheckAllMenuItem_Click(object sender, EventArgs e)
@@ -599,7 +597,7 @@ namespace Seagull.Security.Configuration
 
          LoadPermissions(_userRights[key]);
          UpdateSelectedIndexUI(true);
-         Modified(this, null);
+         Modified?.Invoke(this, null);
       }
    }
 }

@@ -743,7 +743,9 @@ namespace Seagull.BtSystem.Setup
       bool bPass;
       using (SecurityManager security = new SecurityManager())
       {
-        bPass = security.HasPermission(SecurityPermission.Administer);
+        bool _unused;
+        IntPtr owner = Application.OpenForms.Count == 0 ? IntPtr.Zero : Application.OpenForms[0].Handle;
+        bPass = security.HasPermission(SecurityPermission.Administer, owner, false, out _unused /* in this instance we don't care about the readonly pref or the reason */);
       }
 
       if ( !bPass )

@@ -15,6 +15,12 @@ namespace Seagull.BtSystem
             m_bLicensed = false;
         }
 
+        /// <summary>The licensed edition: none without the engine's licensing.</summary>
+        public static Support.BtEdition Edition
+        {
+            get { return Support.BtEdition.None; }
+        }
+
         public static bool IsPro()
         {
             return m_bLicensed;

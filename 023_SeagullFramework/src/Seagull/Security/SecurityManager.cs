@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Security.Principal;
+using System.Windows.Forms;
 
 namespace Seagull.Security
 {
@@ -77,6 +78,64 @@ namespace Seagull.Security
                 }
             }
             return allowed;
+        }
+
+        /// <summary>
+        /// HasPermission for a program that can go on read-only: without the permission,
+        /// readOnlyPreferred tells it to, and with prompt the denial is shown over the owner window
+        /// first. With the permission nothing is shown and readOnlyPreferred is false.
+        /// </summary>
+        public bool HasPermission(SecurityPermission permission, IntPtr owner, bool prompt, out bool readOnlyPreferred)
+        {
+            bool granted = HasPermission(permission);
+            readOnlyPreferred = !granted;
+            if (!granted && prompt)
+            {
+                SecurityMessage.Show(owner == IntPtr.Zero ? null : Control.FromHandle(owner), SecurityMessage.MsgNum.PermDenied,
+                    _identity.Name, SecurityPermissionText(permission), SecurityApplicationText(permission));
+            }
+            return granted;
+        }
+
+        /// <summary>
+        /// The permissions of the list that an account has: by its SID (bySID) or by the name of a
+        /// local account, together with Everyone; the account's other groups are not known here.
+        /// A denial wins, as in HasPermission. With security off all are granted; with settings
+        /// that cannot be read, none.
+        /// </summary>
+        public List<SecurityPermission> UserHasPermissions(string lookupValue, bool bySID, List<SecurityPermission> permissions)
+        {
+            if (!_enabled)
+            {
+                return new List<SecurityPermission>(permissions);
+            }
+            List<SecurityPermission> granted = new List<SecurityPermission>();
+            if (_settings == null)
+            {
+                return granted;
+            }
+
+            foreach (SecurityPermission permission in permissions)
+            {
+                SecurityApplication application = GetSecurityApplication(permission);
+                uint bit = GetPermissionBit(permission);
+                bool allowed = false, denied = false;
+                foreach (UserRightElement account in _settings.UserRights.Values)
+                {
+                    bool local = account.Domain.Length == 0 || string.Equals(account.Domain, Environment.MachineName, StringComparison.OrdinalIgnoreCase);
+                    if (account.SID == EveryoneSid || (bySID ? account.SID == lookupValue
+                                                             : local && string.Equals(account.Name, lookupValue, StringComparison.OrdinalIgnoreCase)))
+                    {
+                        denied |= (account.Application[application].Deny & bit) != 0;
+                        allowed |= (account.Application[application].Allow & bit) != 0;
+                    }
+                }
+                if (allowed && !denied)
+                {
+                    granted.Add(permission);
+                }
+            }
+            return granted;
         }
 
         public void Dispose()

@@ -26,6 +26,39 @@ namespace Seagull.Security
                 { SecurityPermission.Administer, "Administer" }
             };
 
+        /// <summary>
+        /// Permission -> the permissions that need it: allowing one of those allows it too, and
+        /// denying it (or taking it away) does the same to them.
+        /// </summary>
+        private static readonly Dictionary<SecurityPermission, List<SecurityPermission>> _permissionLinkMap =
+            new Dictionary<SecurityPermission, List<SecurityPermission>>
+            {
+                { SecurityPermission.CreateLabelFormatView, new List<SecurityPermission> { SecurityPermission.ModifyEncryptionKey } },
+                { SecurityPermission.PrintStation_Run, new List<SecurityPermission> { SecurityPermission.PrintStation_Administer, SecurityPermission.PrintStation_ExitFullScreen } }
+            };
+
+        public static Dictionary<SecurityPermission, List<SecurityPermission>> PermissionLinkMap
+        {
+            get { return _permissionLinkMap; }
+        }
+
+        /// <summary>
+        /// The Allow mask a new account gets in the application: its everyday actions (creating and
+        /// viewing label formats, running the print station), none of the administrative ones.
+        /// </summary>
+        public static uint GetDefaultApplicationPermissions(SecurityApplication application)
+        {
+            switch (application)
+            {
+                case SecurityApplication.Designer:
+                    return SecurityManager.GetPermissionBit(SecurityPermission.CreateLabelFormatView);
+                case SecurityApplication.PrintStation:
+                    return SecurityManager.GetPermissionBit(SecurityPermission.PrintStation_Run);
+                default:
+                    return 0;
+            }
+        }
+
         /// <summary>Application -> its display name.</summary>
         public static Dictionary<SecurityApplication, string> ApplicationMap
         {

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using System.Xml;
 
 namespace Seagull.Security
@@ -12,6 +14,7 @@ namespace Seagull.Security
     /// &lt;SecuritySettings&gt;
     ///   &lt;Security SecurityEnabled="true" /&gt;
     ///   &lt;SecurityStorage Method="Local" FileName="" ErrorHandling="Deny_All" /&gt;
+    ///   &lt;SecurityOptions AllowLoginOverride="false" /&gt;
     ///   &lt;UserRights&gt;
     ///     &lt;UserRight Name="labels" SID="" Domain="" Caption="" AccountType="Group"&gt;
     ///       &lt;Application Name="Designer" Allow="3" Deny="0" /&gt;
@@ -20,11 +23,14 @@ namespace Seagull.Security
     ///   &lt;EncryptionKeys&gt;
     ///     &lt;EncryptionKey Name="Production" /&gt;
     ///   &lt;/EncryptionKeys&gt;
+    ///   &lt;Logging&gt;&lt;Application Name="Designer" Actions="1" /&gt;&lt;/Logging&gt;
+    ///   &lt;DigitalSignatures&gt;&lt;Application Name="Designer" Actions="0" /&gt;&lt;/DigitalSignatures&gt;
     /// &lt;/SecuritySettings&gt;
     /// </code>
     /// Method is Local, File (the settings are in the shared file FileName) or Database; ErrorHandling
     /// (Deny_All or Use_Cache) says what applies when that storage cannot be read. Application names
-    /// are SecurityApplication names; Allow and Deny are decimal masks of permission bits. Encryption
+    /// are SecurityApplication names; Allow and Deny are decimal masks of permission bits, and so are the
+    /// Actions that are logged or need an electronic signature. Encryption
     /// key n of a label format is the n-th EncryptionKey (0 is none), so keys keep their order.
     /// Missing elements and attributes take the defaults of the classes below; unknown ones are
     /// skipped.
@@ -35,6 +41,20 @@ namespace Seagull.Security
         private readonly SecurityStorageElement _securityStorage = new SecurityStorageElement();
         private readonly Dictionary<string, UserRightElement> _userRights = new Dictionary<string, UserRightElement>();
         private readonly List<EncryptionKey> _encryptionKeys = new List<EncryptionKey>();
+        private readonly SecurityOptionsElement _securityOptions = new SecurityOptionsElement();
+        private readonly Dictionary<SecurityApplication, ApplicationLoggingElement> _logging =
+            new Dictionary<SecurityApplication, ApplicationLoggingElement>();
+        private readonly Dictionary<SecurityApplication, ApplicationSignatureElement> _digitalSignatures =
+            new Dictionary<SecurityApplication, ApplicationSignatureElement>();
+
+        public SecurityXmlDoc()
+        {
+            foreach (SecurityApplication app in Enum.GetValues(typeof(SecurityApplication)))
+            {
+                _logging.Add(app, new ApplicationLoggingElement());
+                _digitalSignatures.Add(app, new ApplicationSignatureElement());
+            }
+        }
 
         public SecurityElement Security
         {
@@ -56,6 +76,86 @@ namespace Seagull.Security
         public List<EncryptionKey> EncryptionKeys
         {
             get { return _encryptionKeys; }
+        }
+
+        public SecurityOptionsElement SecurityOptions
+        {
+            get { return _securityOptions; }
+        }
+
+        /// <summary>Logged actions of each application (an entry for every application).</summary>
+        public Dictionary<SecurityApplication, ApplicationLoggingElement> Logging
+        {
+            get { return _logging; }
+        }
+
+        /// <summary>Actions of each application that need an electronic signature (an entry for every application).</summary>
+        public Dictionary<SecurityApplication, ApplicationSignatureElement> DigitalSignatures
+        {
+            get { return _digitalSignatures; }
+        }
+
+        /// <summary>The document's XML text, as Save writes it.</summary>
+        public override string ToString()
+        {
+            XmlDocument xml = new XmlDocument();
+            XmlElement root = xml.CreateElement("SecuritySettings");
+            xml.AppendChild(root);
+            Add(root, "Security", "SecurityEnabled", XmlConvert.ToString(Security.SecurityEnabled));
+            Add(root, "SecurityStorage", "Method", SecurityStorage.Method, "FileName", SecurityStorage.FileName,
+                "ErrorHandling", SecurityStorage.ErrorHandling);
+            Add(root, "SecurityOptions", "AllowLoginOverride", XmlConvert.ToString(SecurityOptions.AllowLoginOverride));
+            XmlElement userRights = Add(root, "UserRights");
+            foreach (UserRightElement user in UserRights.Values)
+            {
+                XmlElement element = Add(userRights, "UserRight", "Name", user.Name, "SID", user.SID, "Domain", user.Domain,
+                    "Caption", user.Caption, "AccountType", user.AccountType.ToString());
+                foreach (KeyValuePair<SecurityApplication, ApplicationRightElement> app in user.Application)
+                {
+                    Add(element, "Application", "Name", app.Key.ToString(), "Allow", XmlConvert.ToString(app.Value.Allow),
+                        "Deny", XmlConvert.ToString(app.Value.Deny));
+                }
+            }
+            XmlElement keys = Add(root, "EncryptionKeys");
+            foreach (EncryptionKey key in EncryptionKeys)
+            {
+                Add(keys, "EncryptionKey", "Name", key.EncryptionKeyName);
+            }
+            XmlElement logging = Add(root, "Logging");
+            foreach (KeyValuePair<SecurityApplication, ApplicationLoggingElement> app in Logging)
+            {
+                Add(logging, "Application", "Name", app.Key.ToString(), "Actions", XmlConvert.ToString(app.Value.Actions));
+            }
+            XmlElement signatures = Add(root, "DigitalSignatures");
+            foreach (KeyValuePair<SecurityApplication, ApplicationSignatureElement> app in DigitalSignatures)
+            {
+                Add(signatures, "Application", "Name", app.Key.ToString(), "Actions", XmlConvert.ToString(app.Value.Actions));
+            }
+
+            StringBuilder text = new StringBuilder();
+            using (XmlWriter writer = XmlWriter.Create(text, new XmlWriterSettings { Indent = true, OmitXmlDeclaration = true }))
+            {
+                xml.Save(writer);
+            }
+            return text.ToString();
+        }
+
+        /// <summary>Writes the document to the file, creating its folder when needed.</summary>
+        internal void Save(string fileName)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
+            File.WriteAllText(fileName, ToString(), Encoding.UTF8);
+        }
+
+        private static XmlElement Add(XmlElement parent, string name, params string[] attributes)
+        {
+            XmlElement element = parent.OwnerDocument.CreateElement(name);
+            for (int i = 0; i < attributes.Length; i += 2)
+            {
+                element.SetAttribute(attributes[i], attributes[i + 1]);
+            }
+            parent.AppendChild(element);
+            return element;
         }
 
         /// <summary>Reads a document; throws XmlException (or FormatException) when it is not one.</summary>
@@ -100,6 +200,27 @@ namespace Seagull.Security
                     }
                 }
                 doc.UserRights[user.Name] = user;
+            }
+            XmlElement options = root["SecurityOptions"];
+            if (options != null)
+            {
+                doc.SecurityOptions.AllowLoginOverride = Bool(options, "AllowLoginOverride");
+            }
+            foreach (XmlElement element in root.SelectNodes("Logging/Application"))
+            {
+                SecurityApplication app;
+                if (Enum.TryParse(element.GetAttribute("Name"), out app))
+                {
+                    doc.Logging[app].Actions = Mask(element, "Actions");
+                }
+            }
+            foreach (XmlElement element in root.SelectNodes("DigitalSignatures/Application"))
+            {
+                SecurityApplication app;
+                if (Enum.TryParse(element.GetAttribute("Name"), out app))
+                {
+                    doc.DigitalSignatures[app].Actions = Mask(element, "Actions");
+                }
             }
             foreach (XmlElement element in root.SelectNodes("EncryptionKeys/EncryptionKey"))
             {
@@ -198,6 +319,24 @@ namespace Seagull.Security
     {
         public uint Allow { get; set; }
         public uint Deny { get; set; }
+    }
+
+    public class SecurityOptionsElement
+    {
+        /// <summary>Whether a user may log in as another user to get that user's permissions.</summary>
+        public bool AllowLoginOverride { get; set; }
+    }
+
+    /// <summary>Mask of the permission bits of one application whose actions are logged.</summary>
+    public class ApplicationLoggingElement
+    {
+        public uint Actions { get; set; }
+    }
+
+    /// <summary>Mask of the permission bits of one application whose actions need an electronic signature.</summary>
+    public class ApplicationSignatureElement
+    {
+        public uint Actions { get; set; }
     }
 
     public class EncryptionKey

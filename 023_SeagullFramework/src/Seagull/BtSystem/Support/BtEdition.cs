@@ -1,0 +1,11 @@
+namespace Seagull.BtSystem.Support
+{
+    /// <summary>Editions of the suite, from none (not licensed) up.</summary>
+    public enum BtEdition
+    {
+        None,
+        Basic,
+        BtAutomation,
+        Enterprise
+    }
+}

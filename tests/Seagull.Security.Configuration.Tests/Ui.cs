@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using AxXtremeReportControl;
+using XtremeReportControl;
+
+namespace Seagull.Security.Configuration.Tests
+{
+    /// <summary>Reaches the console's private parts, and points its settings at a folder of the test's own.</summary>
+    static class Ui
+    {
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        public static T Get<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+                if (type.GetField(name, Any) != null)
+                    return (T)type.GetField(name, Any).GetValue(owner);
+        }
+
+        public static object Call(object owner, string name, params object[] args)
+        {
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+                foreach (MethodInfo method in type.GetMethods(Any))
+                    if (method.Name == name && method.GetParameters().Length == args.Length)
+                        return method.Invoke(owner, args);
+        }
+
+        /// <summary>A new folder for the local settings file; returns the file's path.</summary>
+        public static string NewLocalFile(string xml = null)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "sc-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "SecuritySettings.xml");
+            if (StorageManager.LocalFile != file)
+                typeof(StorageManager).GetField("_localFile", Any).SetValue(null, file);
+            if (xml != null)
+                File.WriteAllText(file, xml);
+            return file;
+        }
+
+        /// <summary>Left or right click in the middle of the cell of the row in the column.</summary>
+        public static void ClickCell(PermissonReportControl control, ReportRow row, int column, MouseButtons button = MouseButtons.Left)
+        {
+            AxReportControl report = Get<AxReportControl>(control, "reportControl");
+            Rectangle cell = (Rectangle)Call(report, "CellBounds", row, report.Columns[column]);
+            int x = button == MouseButtons.Left ? cell.X + cell.Width / 2 : cell.X + 2;
+            Call(report, "OnMouseDown", new MouseEventArgs(button, 1, x, cell.Y + cell.Height / 2, 0));
+        }
+
+        /// <summary>The row of the permission, or the group row with the caption.</summary>
+        public static ReportRow Row(PermissonReportControl control, object tag)
+        {
+            foreach (ReportRow row in Get<AxReportControl>(control, "reportControl").Rows)
+                if (row.GroupRow ? row.GroupCaption.Equals(tag) : row.Record.Tag.Equals(tag))
+                    return row;
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// While a test runs: answers message boxes (with Answer: "Ok", "Cancel", "Yes" or "No") and
+    /// hands each other window that opens to its handler once, from the message loop.
+    /// </summary>
+    sealed class Dialogs : IDisposable
+    {
+        readonly Timer _timer = new Timer { Interval = 50 };
+        readonly Dictionary<Type, Action<Form>> _handlers = new Dictionary<Type, Action<Form>>();
+        readonly HashSet<Form> _handled = new HashSet<Form>();
+        public readonly List<string> Messages = new List<string>();
+        public string Answer = "Ok";
+
+        public Dialogs()
+        {
+            _timer.Tick += delegate
+            {
+                foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+                {
+                    if (form.GetType().Name == "MessageBoxForm" && _handled.Add(form))
+                    {
+                        Messages.Add(Ui.Get<string>(form, "msgbox_text"));
+                        form.BeginInvoke((MethodInvoker)(() => Ui.Call(form, Answer + "Click", null, EventArgs.Empty)));
+                    }
+                    else if (_handlers.ContainsKey(form.GetType()) && form.Visible && _handled.Add(form))
+                        form.BeginInvoke((MethodInvoker)(() => _handlers[form.GetType()](form)));
+                }
+            };
+            _timer.Start();
+        }
+
+        public Dialogs On<T>(Action<T> handle) where T : Form
+        {
+            _handlers[typeof(T)] = form => handle((T)form);
+            return this;
+        }
+
+        public void Dispose()
+        {
+            _timer.Dispose();
+        }
+    }
+
+    static class FormCollectionExtensions
+    {
+        public static IEnumerable<Form> Cast(this FormCollection forms)
+        {
+            foreach (Form form in forms)
+                yield return form;
+        }
+    }
+}
