@@ -235,7 +235,7 @@ namespace Seagull.Security.Encryptor
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
                 //Save selected folder to registry.
-                _initialBtwDir = Directory.GetCurrentDirectory();
+                _initialBtwDir = Path.GetDirectoryName(fileDialog.FileName);
                 key.SetValue("Add Label Formats Directory", _initialBtwDir);
 
                 //Add selected label formats.

@@ -121,23 +121,31 @@ namespace Seagull.Security.Encryptor
                 {
                     if (_settings.MemoryPerBt > 0)
                     {
-                        double temp = 0;
-                        ObjectQuery query = new ObjectQuery("select * from Win32_PhysicalMemory");
-                        ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-                        ManagementObjectCollection aQuery = searcher.Get();
-                        foreach (ManagementObject currentObject in aQuery)
+                        try
                         {
-                            temp += System.Convert.ToDouble(currentObject.GetPropertyValue("Capacity"));
+                            double temp = 0;
+                            ObjectQuery query = new ObjectQuery("select * from Win32_PhysicalMemory");
+                            ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
+                            ManagementObjectCollection aQuery = searcher.Get();
+                            foreach (ManagementObject currentObject in aQuery)
+                            {
+                                temp += System.Convert.ToDouble(currentObject.GetPropertyValue("Capacity"));
+                            }
+                            // Capacity is in bytes. Example: 8 GB is 8589934592 bytes, which is 8192
+                            // MB, and 8192 / 128 gives 64 engines.
+                            temp = temp / 1048576;
+                            // The cast applies to temp before the integer division, so any fraction of
+                            // a megabyte is dropped first.
+                            _btMemoryLimit = (int)temp / _settings.MemoryPerBt;
+                            if (_btMemoryLimit == 0)
+                            {
+                                _btMemoryLimit = 1;
+                            }
                         }
-                        // Capacity is in bytes. Example: 8 GB is 8589934592 bytes, which is 8192
-                        // MB, and 8192 / 128 gives 64 engines.
-                        temp = temp / 1048576;
-                        // The cast applies to temp before the integer division, so any fraction of
-                        // a megabyte is dropped first.
-                        _btMemoryLimit = (int)temp / _settings.MemoryPerBt;
-                        if (_btMemoryLimit == 0)
+                        catch (NotImplementedException)
                         {
-                            _btMemoryLimit = 1;
+                            // No WMI here (Mono): no installed-memory limit, as with MemoryPerBt off.
+                            _btMemoryLimit = 8;
                         }
                     }
                     else
