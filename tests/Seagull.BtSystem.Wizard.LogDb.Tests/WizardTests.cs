@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Seagull.BtSystem.DataAccess;
+using Seagull.BtSystem.DataAccess.Tests;
 using Seagull.BtSystem.UI;
 using Xunit;
 
@@ -37,17 +38,7 @@ namespace Seagull.BtSystem.Wizard.LogDb.Tests
 
         private static void Run(string database, params string[] statements)
         {
-            using (DbConnection connection = EntityFactory.DbFactory.CreateConnection())
-            {
-                connection.ConnectionString = "data source=localhost;integrated security=SSPI;initial catalog=" + database;
-                connection.Open();
-                foreach (string sql in statements)
-                    using (DbCommand command = connection.CreateCommand())
-                    {
-                        command.CommandText = sql;
-                        command.ExecuteNonQuery();
-                    }
-            }
+            SystemDatabase.Run("data source=localhost;integrated security=SSPI;initial catalog=" + database, statements);
         }
 
         public void Dispose()
