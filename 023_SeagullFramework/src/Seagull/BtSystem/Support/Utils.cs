@@ -1,11 +1,13 @@
 using System;
+using Seagull.BtSystem.BtStringResources;
+using Seagull.BtSystem.Client;
 
 namespace Seagull.BtSystem.Support
 {
     /// <summary>
     /// Small helpers shared by the suite's parts.
     /// </summary>
-    public static partial class Utils
+    public static class Utils
     {
         /// <summary>
         /// True when both names denote the same NetBIOS computer: the host part (before the first
@@ -26,6 +28,22 @@ namespace Seagull.BtSystem.Support
         public static bool IsValidID(int id)
         {
             return id > 0;
+        }
+
+        /// <summary>This computer's (NetBIOS) name.</summary>
+        public static string LocalMachineName { get { return Environment.MachineName; } }
+
+        /// <summary>The display name of a maintenance plan of that type.</summary>
+        public static string NameFromPlanType(EMaintenanceTypes type)
+        {
+            switch (type)
+            {
+                case EMaintenanceTypes.UpdateStatistics: return BtStrings.IDS_PLAN_UPDATESTATISTICS;
+                case EMaintenanceTypes.Backup: return BtStrings.IDS_PLAN_BACKUP;
+                case EMaintenanceTypes.Purge: return BtStrings.IDS_PLAN_PURGE;
+                case EMaintenanceTypes.Restore: return BtStrings.IDS_PLAN_RESTORE;
+                default: return BtStrings.IDS_PLAN_MAINTENANCE;
+            }
         }
 
         private static string NetBiosName(string name)
