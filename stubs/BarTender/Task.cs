@@ -18,6 +18,23 @@ namespace Seagull.BarTender.PrintServer.Tasks
 
         public TaskStatus Status { get; internal set; }
 
+        /// <summary>What the engine reported while running the task.</summary>
+        protected Messages messages = new Messages();
+
+        public Messages Messages
+        {
+            get { return messages; }
+        }
+
+        /// <summary>The exception that ended the task, if any.</summary>
+        public Exception Exception { get; private set; }
+
+        /// <summary>Whether the format stays open on the engine after the task (document caching).</summary>
+        public bool CloseFormatAfterCompletion { get; set; } = true;
+
+        /// <summary>Whether an error message ends the task as failed even when its work was done.</summary>
+        public bool TreatErrorMessagesAsFailure { get; set; }
+
         /// <summary>The task's work, run on an engine thread with Engine set. Returns whether it succeeded.</summary>
         protected virtual bool OnRun()
         {
@@ -36,7 +53,7 @@ namespace Seagull.BarTender.PrintServer.Tasks
             Engine = engine;
             try
             {
-                bool success = OnRun();
+                bool success = OnRun() && !(TreatErrorMessagesAsFailure && messages.Exists(m => m.Severity == MessageSeverity.Error));
                 Status = _abortRequested ? TaskStatus.Aborted : success ? TaskStatus.Successful : TaskStatus.Failure;
                 return null;
             }
@@ -50,6 +67,7 @@ namespace Seagull.BarTender.PrintServer.Tasks
             catch (Exception ex)
             {
                 Status = TaskStatus.Failure;
+                Exception = ex;
                 return ex;
             }
         }

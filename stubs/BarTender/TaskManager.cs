@@ -277,6 +277,27 @@ namespace Seagull.BarTender.PrintServer
         {
             _manager.Queue(task);
         }
+
+        /// <summary>
+        /// Queues the task and waits up to timeout milliseconds (-1: no limit) for it to end. A task
+        /// still waiting or running then is aborted and gets message 9001; its status is returned.
+        /// </summary>
+        public TaskStatus QueueTaskAndWait(Task task, int timeout)
+        {
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                EventHandler<TaskEventArgs> completed = (sender, e) => done.Set();
+                task.Completed += completed;
+                QueueTask(task);
+                if (!done.WaitOne(timeout))
+                {
+                    task.Messages.Add(new Message(9001, MessageSeverity.Error, "Process timeout expired"));
+                    _manager.AbortTask(task);
+                }
+                task.Completed -= completed;
+                return task.Status;
+            }
+        }
     }
 
     public class TaskEngines
