@@ -86,7 +86,7 @@ namespace DevExpress.Xpo
     {
     }
 
-    public class Session : IXPDictionaryProvider
+    public class Session : IXPDictionaryProvider, IDisposable
     {
         private readonly IDataLayer m_dataLayer;
         private readonly Dictionary<XPClassInfo, Dictionary<object, object>> m_loaded = new Dictionary<XPClassInfo, Dictionary<object, object>>();
@@ -102,6 +102,15 @@ namespace DevExpress.Xpo
         public XPClassInfo GetClassInfo(Type classType)
         {
             return Dictionary.GetClassInfo(classType);
+        }
+
+        /// <summary>Forgets the rows read; the objects handed out stay as they are.</summary>
+        public void Dispose()
+        {
+            lock (m_loaded)
+            {
+                m_loaded.Clear();
+            }
         }
 
         /// <summary>The rows that fit criteria (all when null), read anew; at most top of them when top is above 0.</summary>

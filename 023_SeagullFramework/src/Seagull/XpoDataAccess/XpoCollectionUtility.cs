@@ -8,14 +8,14 @@ using DevExpress.Xpo;
 namespace Seagull.XpoDataAccess
 {
     /// <summary>
-    /// Collections and grid sources of persistent classes over the shared session of
+    /// Collections and grid sources of persistent classes, each over a session of its own on
     /// XpoDatabaseConnection.Instance. Without a connection they hold no rows.
     /// </summary>
     public static class XpoCollectionUtility
     {
-        public static XPCollection CreateCollection(Type objectType, CriteriaOperator criteria, bool newSession)
+        public static XPCollection CreateCollection(Type objectType, CriteriaOperator criteria, bool testConnection)
         {
-            return new XPCollection(XpoDatabaseConnection.Instance.ConnectToDatabase(newSession), objectType, criteria);
+            return new XPCollection(XpoDatabaseConnection.Instance.ConnectToDatabase(testConnection), objectType, criteria);
         }
 
         public static XPInstantFeedbackSource CreateInstantFeedbackCollection(Type objectType, CriteriaOperator criteria)

@@ -10,13 +10,12 @@ namespace Seagull.XpoDataAccess
     /// The one XPO connection of a viewer to the system database. The host connects it with the provider
     /// factory and the connection string of the system database (those of the data service);
     /// OnConnectionChanged follows each connect and disconnect, OnBeforeDisconnect comes first on a
-    /// disconnect, while the old session can still be read.
+    /// disconnect, while the database can still be read.
     /// </summary>
     public sealed class XpoDatabaseConnection
     {
         private static readonly XpoDatabaseConnection m_instance = new XpoDatabaseConnection();
         private IDataLayer m_dataLayer;
-        private Session m_session;
 
         private XpoDatabaseConnection()
         {
@@ -45,7 +44,6 @@ namespace Seagull.XpoDataAccess
             SimpleDataLayer dataLayer = new SimpleDataLayer(factory, connectionString);
             dataLayer.CreateConnection().Dispose();
             m_dataLayer = dataLayer;
-            m_session = new Session(dataLayer);
             if (OnConnectionChanged != null)
             {
                 OnConnectionChanged();
@@ -63,7 +61,6 @@ namespace Seagull.XpoDataAccess
                 OnBeforeDisconnect();
             }
             m_dataLayer = null;
-            m_session = null;
             if (OnConnectionChanged != null)
             {
                 OnConnectionChanged();
@@ -71,17 +68,22 @@ namespace Seagull.XpoDataAccess
         }
 
         /// <summary>
-        /// A session on the database, or null when not connected: with newSession one of its own (rows
-        /// read anew), else the shared one, which keeps the lookups it has read.
+        /// A session of its own on the database (the caller may dispose it), or null when not
+        /// connected; with testConnection the database is opened once first, which throws when it
+        /// cannot be reached.
         /// </summary>
-        public Session ConnectToDatabase(bool newSession)
+        public Session ConnectToDatabase(bool testConnection)
         {
             IDataLayer dataLayer = m_dataLayer;
             if (dataLayer == null)
             {
                 return null;
             }
-            return newSession ? new Session(dataLayer) : m_session;
+            if (testConnection)
+            {
+                dataLayer.CreateConnection().Dispose();
+            }
+            return new Session(dataLayer);
         }
     }
 }
