@@ -80,6 +80,23 @@ namespace Seagull.BtSystem.UI
             PLAN_COMPLETED = 2011,
             [Description("{0} was not found.")]
             IDS_PROGRAM_NOT_FOUND = 2012,
+            // The revision-control questions ({0} the file; LIB105: {0} old and {1} new name).
+            [Description("{0} is in the library. Would you like to check it out?"), DefaultValue(MessageBoxButtons.OKCancel)]
+            LIB100_WouldYouLikeToCheckoutThisFile,
+            [Description("{0} has been modified by another user. Yes reloads it, No keeps working on this copy."), DefaultValue(MessageBoxButtons.YesNoCancel)]
+            LIB101_ThisFileHasBeenModified,
+            [Description("{0} is not the latest revision. Yes gets the latest, No selects a revision."), DefaultValue(MessageBoxButtons.YesNoCancel)]
+            LIB102_ThisIsNotTheLatestRevision,
+            [Description("{0} is checked out by another user.")]
+            LIB103_ThisFileIsCheckedOut,
+            [Description("{0} is not in the library now connected to. Go on with it?"), DefaultValue(MessageBoxButtons.YesNo)]
+            LIB104_ThisFileNotInLibrary,
+            [Description("{0} has been renamed by another user to {1}. Go on with the new name?"), DefaultValue(MessageBoxButtons.OKCancel)]
+            LIB105_ThisFileHasBeenRenamed,
+            [Description("{0} has been deleted by another user. Yes saves it again, No closes it unsaved."), DefaultValue(MessageBoxButtons.YesNoCancel)]
+            LIB106_ThisFileHasBeenDeleted,
+            [Description("Unable to show help: {0}")]
+            IDS_UNABLE_TO_SHOW_HELP,
         }
 
         public static DialogResult Show(MsgNum id, params string[] parameters)

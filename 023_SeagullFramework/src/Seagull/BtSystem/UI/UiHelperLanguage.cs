@@ -26,5 +26,14 @@ namespace Seagull.BtSystem.UI
                 return null;
             }
         }
+
+        /// <summary>Names the culture as the suite's language in the registry.</summary>
+        public static void WriteRegistryLanguagePath(CultureInfo culture)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(RegistryLanguagePath))
+            {
+                key.SetValue(RegistryLanguageValue, culture.Name);
+            }
+        }
     }
 }
