@@ -102,7 +102,8 @@ CREATE TABLE [dbo].[ScSecurityEvents] (
 GO
 CREATE TABLE [dbo].[JobStates] (
     [JobStateID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [Code] nvarchar(4) NULL
+    [Code] nvarchar(4) NULL,
+    [Description] nvarchar(255) NULL
 )
 GO
 CREATE TABLE [dbo].[PrinterStatus] (
@@ -115,7 +116,19 @@ CREATE TABLE [dbo].[BtPrintJobs] (
     [GUID] char(36) NULL,
     [CurrentJobStatusID] int NULL,
     [CurrentJobStateID] int NULL,
-    [ErrorOccurred] bit NULL
+    [ErrorOccurred] bit NULL,
+    [CreatedDateTime] datetime(3) NULL,
+    [CreatedUTC] datetime(3) NULL,
+    [Client] nvarchar(255) NULL,
+    [PrinterID] int NULL,
+    [Document] nvarchar(4000) NULL,
+    [UserID] int NULL,
+    [Size] bigint NULL,
+    [TotalPages] int NULL,
+    [PrintedPages] int NULL,
+    [ServerID] int NULL,
+    [NumberOfErrors] int NULL,
+    [NumberOfWarnings] int NULL
 )
 GO
 CREATE TABLE [dbo].[BtJobStatus] (
@@ -136,4 +149,69 @@ INSERT INTO [dbo].[JobStates] ([Code]) VALUES (N'CREA'), (N'SPOO'), (N'STAR'), (
 GO
 -- The schema version that the data access library checks on every connection.
 CREATE PROCEDURE [dbo].[SpGetDBVersion]() SELECT N'15.1.0.0' AS [DBVersion]
+GO
+-- The history viewer's lookups and what the printer monitor records (part 014's persistent classes).
+INSERT INTO [dbo].[StringResourceCategories] ([Name]) VALUES (N'Severity'), (N'Category')
+GO
+INSERT INTO [dbo].[StringResources] ([CategoryID], [Enumeration], [ResourceName], [String]) VALUES
+    (1, 0, N'IDS_ERROR', N'Error'), (1, 1, N'IDS_WARNING', N'Warning'), (1, 2, N'IDS_INFORMATION', N'Information'), (1, 3, N'IDS_VERBOSE', N'Verbose')
+GO
+CREATE VIEW [dbo].[StringResourcesSeverity] AS
+    SELECT r.* FROM [dbo].[StringResources] r JOIN [dbo].[StringResourceCategories] c ON c.[CategoryID] = r.[CategoryID] WHERE c.[Name] = N'Severity'
+GO
+CREATE VIEW [dbo].[StringResourcesCategory] AS
+    SELECT r.* FROM [dbo].[StringResources] r JOIN [dbo].[StringResourceCategories] c ON c.[CategoryID] = r.[CategoryID] WHERE c.[Name] = N'Category'
+GO
+CREATE TABLE [dbo].[Servers] (
+    [ServerID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ServerDescription] nvarchar(255) NULL,
+    [Domain] nvarchar(255) NULL
+)
+GO
+CREATE TABLE [dbo].[PmPrinters] (
+    [PrinterID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PrinterDescription] nvarchar(255) NULL,
+    [Model] nvarchar(255) NULL,
+    [Port] nvarchar(255) NULL
+)
+GO
+CREATE TABLE [dbo].[PmPrinterEvents] (
+    [PrinterEventID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [EventDateTime] datetime(3) NULL,
+    [UTC] datetime(3) NULL,
+    [SeverityStringID] int NULL,
+    [Text] nvarchar(4000) NULL,
+    [CategoryStringID] int NULL,
+    [ServerID] int NULL,
+    [PrinterID] int NULL,
+    [PrintJobID] int NULL
+)
+GO
+CREATE TABLE [dbo].[Users] (
+    [UserID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Name] nvarchar(255) NULL
+)
+GO
+CREATE TABLE [dbo].[PmInventoryStrings] (
+    [StringID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Text] nvarchar(255) NULL
+)
+GO
+CREATE TABLE [dbo].[PmInventoryEvents] (
+    [InventoryEventID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [EventDateTime] datetime(3) NULL,
+    [UTC] datetime(3) NULL,
+    [SeverityStringID] int NULL,
+    [Text] nvarchar(4000) NULL,
+    [ServerID] int NULL,
+    [PartNumberID] int NULL,
+    [DescriptionID] int NULL,
+    [TypeID] int NULL,
+    [UserID] int NULL
+)
+GO
+UPDATE [dbo].[JobStates] SET [Description] = CASE [Code] WHEN N'CREA' THEN N'Creating' WHEN N'SPOO' THEN N'Queued'
+    WHEN N'STAR' THEN N'Sending' WHEN N'PAUS' THEN N'Paused' WHEN N'RESU' THEN N'Resumed' WHEN N'CANC' THEN N'Cancelled'
+    WHEN N'SENT' THEN N'Sent' WHEN N'PRIN' THEN N'Sent (Printing Verified)' WHEN N'COMP' THEN N'Sent' WHEN N'ERRO' THEN N'Error'
+    ELSE N'Unknown' END
 GO

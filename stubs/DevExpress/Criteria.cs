@@ -3,18 +3,51 @@
 // names, ?, numbers, 'strings', #dates#, true/false/null, = == != <> < <= > >= Like, Is [Not] Null,
 // In (...), Between (a, b), And/Or/Not, && || !, Contains/StartsWith/EndsWith/IsNullOrEmpty/Count()),
 // into a tree that prints back as criteria text; XPO turns the tree into SQL with parameters, and
-// ExpressionEvaluator tests it against objects in memory.
+// ExpressionEvaluator tests it against objects in memory, as the grid views do with their ActiveFilterString.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using DevExpress.Data.Filtering.Helpers;
+using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.Data.Filtering
 {
     public abstract class CriteriaOperator
     {
+        private static Tuple<string, ExpressionEvaluator> s_lastGridFilter;
+
+        static CriteriaOperator()
+        {
+            ConnectGridFilter();
+        }
+
+        /// <summary>Has the grid views test their ActiveFilterString with this language.</summary>
+        internal static void ConnectGridFilter()
+        {
+            ColumnView.FilterEvaluator = (filter, row) =>
+            {
+                Tuple<string, ExpressionEvaluator> last = s_lastGridFilter;
+                if (last == null || last.Item1 != filter)
+                {
+                    CriteriaOperator criteria;
+                    try
+                    {
+                        criteria = Parse(filter);
+                    }
+                    catch (CriteriaParserException)
+                    {
+                        criteria = null; // text that is no criteria filters nothing out
+                    }
+                    last = Tuple.Create(filter, new ExpressionEvaluator(criteria));
+                    s_lastGridFilter = last;
+                }
+                return last.Item2.Fit(row);
+            };
+        }
+
         /// <summary>Parses criteria text; each ? takes the next of the parameters. Empty text gives null.</summary>
         public static CriteriaOperator Parse(string criteria, params object[] parameters)
         {

@@ -242,6 +242,11 @@ namespace DevExpress.Xpo
     /// <summary>A list of loaded rows that tells binding the properties of its object type.</summary>
     public class XPRowList : CollectionBase, ITypedList
     {
+        static XPRowList()
+        {
+            CriteriaOperator.ConnectGridFilter();
+        }
+
         protected XPRowList(Type objectType)
         {
             ObjectType = objectType;
