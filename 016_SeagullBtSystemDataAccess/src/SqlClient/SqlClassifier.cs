@@ -6,12 +6,12 @@ namespace Seagull.BtSystem.DataAccess.SqlClient
     /// <summary>
     /// Sorts the system database's tables by the kind of data they hold and adds up their sizes.
     /// The sizes are read from the database server's catalogue (on the SQL Server stand-in, MariaDB's
-    /// information_schema: data and index length used, plus free space reserved).
+    /// information_schema: data and index length used, plus free space reserved; views hold none).
     /// </summary>
     public class SqlClassifier
     {
         private const string cnsTableSizes =
-            "SELECT TABLE_NAME, DATA_LENGTH + INDEX_LENGTH + DATA_FREE, DATA_LENGTH + INDEX_LENGTH FROM information_schema.TABLES WHERE TABLE_SCHEMA = @database";
+            "SELECT TABLE_NAME, DATA_LENGTH + INDEX_LENGTH + DATA_FREE, DATA_LENGTH + INDEX_LENGTH FROM information_schema.TABLES WHERE TABLE_SCHEMA = @database AND TABLE_TYPE = 'BASE TABLE'";
         private const string cnsLogSize = "SELECT @@innodb_log_file_size";
 
         private readonly string m_connectionString;
