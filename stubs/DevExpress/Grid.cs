@@ -830,7 +830,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class PopupMenuShowingEventArgs : EventArgs
     {
-        public PopupMenuShowingEventArgs(GridMenuType menuType, GridViewMenu menu, ViewInfo.GridHitInfo hitInfo)
+        public PopupMenuShowingEventArgs(GridMenuType menuType, DevExpress.XtraGrid.Menu.GridViewMenu menu, ViewInfo.GridHitInfo hitInfo)
         {
             MenuType = menuType;
             Menu = menu;
@@ -838,16 +838,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         public GridMenuType MenuType { get; }
-        public GridViewMenu Menu { get; set; }
+        public DevExpress.XtraGrid.Menu.GridViewMenu Menu { get; set; }
         public ViewInfo.GridHitInfo HitInfo { get; }
         public bool Allow { get; set; } = true;
         public Point Point { get { return HitInfo.HitPoint; } }
-    }
-
-    public class GridViewMenu : Utils.Menu.DXPopupMenu
-    {
-        public GridViewMenu(GridView view) { View = view; }
-        public GridView View { get; }
     }
 
     public class RowClickEventArgs : MouseEventArgs
@@ -1395,7 +1389,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             Point point = GridControl == null ? e.Location : GridControl.PointToClient(m_table.PointToScreen(e.Location));
             ViewInfo.GridHitInfo hit = CalcHitInfo(point);
             GridMenuType type = hit.HitTest == ViewInfo.GridHitTest.Column ? GridMenuType.Column : hit.InGroupRow ? GridMenuType.Group : GridMenuType.Row;
-            PopupMenuShowingEventArgs args = new PopupMenuShowingEventArgs(type, type == GridMenuType.Row ? new GridViewMenu(this) : null, hit);
+            PopupMenuShowingEventArgs args = new PopupMenuShowingEventArgs(type, type == GridMenuType.Row ? new DevExpress.XtraGrid.Menu.GridViewMenu(this) : null, hit);
             PopupMenuShowing(this, args);
             if (args.Allow && args.Menu != null && args.Menu.Items.Count > 0)
                 args.Menu.Show(m_table, e.Location);
@@ -1436,6 +1430,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (args.Info != null)
                 e.ToolTipText = args.Info.Text;
         }
+    }
+}
+
+namespace DevExpress.XtraGrid.Menu
+{
+    public class GridViewMenu : Utils.Menu.DXPopupMenu
+    {
+        public GridViewMenu(GridView view) { View = view; }
+        public GridView View { get; }
     }
 }
 
