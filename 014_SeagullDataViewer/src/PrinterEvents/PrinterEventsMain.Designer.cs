@@ -24,7 +24,6 @@ using Seagull.BtSystem.UI;
 using Seagull.BtSystem.UI.Properties;
 using Seagull.DataViewer.DataAccess;
 using Seagull.DataViewer.Properties;
-using Seagull.DataViewer.Support;
 
 namespace Seagull.DataViewer.PrinterEvents
 {

@@ -28,7 +28,6 @@ using Seagull.BtSystem.UI;
 using Seagull.BtSystem.ViewerTypes;
 using Seagull.DataViewer.DataAccess;
 using Seagull.DataViewer.Properties;
-using Seagull.DataViewer.Support;
 using Seagull.XpoDataAccess;
 
 
@@ -89,8 +88,8 @@ namespace Seagull.DataViewer.PrinterEvents
 			// call UpdateTimeSpan.
 			m_timeSpanItem.EditValueChanged += OnTimeSpanComboEditValueChanged;
 
-			( (BaseLayoutItem)m_timeFromLayout ).Size = new System.Drawing.Size( 218, 24 );
-			( (BaseLayoutItem)m_timeToLayout ).Size = new System.Drawing.Size( 218, 24 );
+			m_timeFromLayout.Size = new System.Drawing.Size( 218, 24 );
+			m_timeToLayout.Size = new System.Drawing.Size( 218, 24 );
 			 
 			_filterManager = new CustomFilterManager( m_topLayout,
 													  m_filterLayoutGroup,
@@ -359,10 +358,10 @@ namespace Seagull.DataViewer.PrinterEvents
 		private void LoadDefaultState()
 		{
 			// Setup the first time it's run.
-			m_dateFrom.DateTime = DateTime.Now;
-			m_dateTo.DateTime = DateTime.Now.AddHours( -12 );
-			m_timeFrom.Time = DateTime.Now;
-			m_timeTo.Time = DateTime.Now.AddHours( -12 );
+			m_dateFrom.DateTime = DateTime.Now.AddHours( -12 );
+			m_dateTo.DateTime = DateTime.Now;
+			m_timeFrom.Time = DateTime.Now.AddHours( -12 );
+			m_timeTo.Time = DateTime.Now;
 		}
 
 		/// <summary>

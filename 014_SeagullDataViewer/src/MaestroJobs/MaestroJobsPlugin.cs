@@ -1,0 +1,74 @@
+using System.Windows.Forms;
+
+namespace Seagull.DataViewer.MaestroJobs
+{
+    /// <summary>The views of the print jobs. Warnings and errors keep the numbers the screen passes for them.</summary>
+    public enum MaestroJobFilterTypes
+    {
+        None = 0,
+        All = 1,
+        JobsWithWarnings = 2,
+        JobsWithErrors = 3,
+        JobsByComputer = 4,
+        JobsByComputerAndPrinter = 5,
+        Custom = 6
+    }
+
+    /// <summary>The focused job changed: its id, or int.MinValue when none is focused.</summary>
+    public delegate void MaestroJobHandler(object sender, int printJobID);
+
+    /// <summary>The viewer's plug-in of the print jobs: the job list and the focused job's details.</summary>
+    public class MaestroJobsPlugin : IViewerPlugin
+    {
+        private readonly PrintJobsMain m_main;
+        private readonly PrintJobsDetails m_details;
+
+        public MaestroJobsPlugin()
+        {
+            m_main = new PrintJobsMain(this);
+            m_details = new PrintJobsDetails(this);
+            m_main.FocusedRowChanged += (sender, id) =>
+            {
+                if (id == int.MinValue)
+                    m_details.ClearSync();
+                else
+                    m_details.Populate(id);
+            };
+        }
+
+        public static string RegistryPath { get { return @"SOFTWARE\BrivaTia\System\HistoryViewer\PrintJobs"; } }
+
+        public MaestroJobFilterTypes CurrentFilterType { get; set; } = MaestroJobFilterTypes.All;
+
+        public string Name { get { return "Print Jobs"; } }
+        public Control MainControl { get { return m_main; } }
+        public Control DetailsControl { get { return m_details; } }
+
+        public string[] ViewNames
+        {
+            get { return new[] { "All Jobs", "Jobs with Warnings", "Jobs with Errors", "Jobs by Computer", "Jobs by Computer and Printer", "Custom" }; }
+        }
+
+        public int CurrentView
+        {
+            get { return (int)CurrentFilterType - 1; }
+            set { CurrentFilterType = (MaestroJobFilterTypes)(value + 1); }
+        }
+
+        public void Populate() { m_main.PopulateGrid(); }
+
+        public void RefreshGrid()
+        {
+            m_main.RefreshGrid();
+            m_details.RefreshGrid();
+        }
+
+        public void SaveState()
+        {
+            m_main.SaveState();
+            m_details.SaveState();
+        }
+
+        public void UpdatePanelNames() { }
+    }
+}
