@@ -110,6 +110,8 @@ start() {
                 gui mono "$(exe 008_SeagullBtSystemSetup Seagull.BtSystem.Setup)" "$@" ;;
     security-center) build; gui mono "$(exe 011_SeagullSecurityConfiguration SecurityCenter)" "$@" ;;
     encryptor)  build; gui mono "$(exe 005_SeagullSecurityEncryptor Seagull.Security.Encryptor)" "$@" ;;
+    history)    if [ -f "$ROOT/.service.lock" ]; then build; else start service; fi
+                gui mono "$(exe examples/HistoryExplorer HistoryExplorer)" "$@" ;;
     *) echo "unknown program '$name'; see README.md for the names" >&2; exit 2 ;;
   esac
 }

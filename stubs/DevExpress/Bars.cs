@@ -198,7 +198,7 @@ namespace DevExpress.XtraBars
                 link.Item.Manager = Manager;
                 List<ToolStripItem> items = new List<ToolStripItem>();
                 if (link.BeginGroup)
-                    items.Add(new ToolStripSeparator { Alignment = link.Item.ToolStripAlignment });
+                    items.Add(link.Item.CreateSeparator());
                 items.Add(link.Item.CreateLink(link.Width));
                 if (link.Item.Alignment == BarItemLinkAlignment.Right)
                     right.AddRange(items);
@@ -219,6 +219,7 @@ namespace DevExpress.XtraBars
         private BarItemVisibility m_visibility;
         private SuperToolTip m_superTip;
         protected readonly List<ToolStripItem> m_links = new List<ToolStripItem>();
+        private readonly List<ToolStripItem> m_separators = new List<ToolStripItem>();
 
         public string Name { get; set; }
         public int Id { get; set; }
@@ -282,14 +283,25 @@ namespace DevExpress.XtraBars
             return item;
         }
 
+        /// <summary>The separator before the item's link; it shows while the item does.</summary>
+        internal ToolStripItem CreateSeparator()
+        {
+            ToolStripSeparator separator = new ToolStripSeparator { Alignment = ToolStripAlignment };
+            m_separators.Add(separator);
+            return separator;
+        }
+
         protected abstract ToolStripItem CreateToolStripItem();
 
         /// <summary>Shows the item's current state in its tool strip items.</summary>
         protected virtual void UpdateLinks()
         {
+            foreach (ToolStripItem separator in m_separators)
+                separator.Visible = m_visibility != BarItemVisibility.Never && m_visibility != BarItemVisibility.OnlyInCustomizing;
             foreach (ToolStripItem item in m_links)
             {
-                item.Text = m_caption;
+                if (!(item is ToolStripControlHost))
+                    item.Text = m_caption;
                 item.Enabled = m_enabled;
                 item.Visible = m_visibility != BarItemVisibility.Never && m_visibility != BarItemVisibility.OnlyInCustomizing;
                 item.ToolTipText = m_superTip != null && m_superTip.Items.Count > 0 ? m_superTip.ToString() : Hint;
@@ -430,7 +442,6 @@ namespace DevExpress.XtraBars
             {
                 foreach (ToolStripItem item in m_links)
                 {
-                    item.Text = null;
                     if (item is ToolStripComboBox combo)
                     {
                         FillCombo(combo);

@@ -340,7 +340,7 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public class FilterControl : Control
     {
-        private readonly TextBox m_text = new TextBox { Multiline = true, Dock = DockStyle.Fill, ScrollBars = ScrollBars.Vertical };
+        private readonly TextBox m_text = new TextBox { Multiline = true, AutoSize = false, Dock = DockStyle.Fill, ScrollBars = ScrollBars.Vertical };
         private string m_filterString = string.Empty;
 
         public FilterControl()

@@ -1308,11 +1308,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             Image image = column.ColumnEdit?.GetDisplayImage(GetRowCellValue(handle, column));
             if (image == null)
                 return;
-            e.PaintBackground(e.CellBounds, true);
+            bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
+            using (Brush back = new SolidBrush(selected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
+                e.Graphics.FillRectangle(back, e.CellBounds);
+            e.Paint(e.CellBounds, DataGridViewPaintParts.Border);
             int size = Math.Min(16, e.CellBounds.Height - 2);
             e.Graphics.DrawImage(image, e.CellBounds.X + 2, e.CellBounds.Y + (e.CellBounds.Height - size) / 2, size, size);
             Rectangle textBounds = new Rectangle(e.CellBounds.X + size + 4, e.CellBounds.Y, Math.Max(0, e.CellBounds.Width - size - 4), e.CellBounds.Height);
-            bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
             TextRenderer.DrawText(e.Graphics, Convert.ToString(e.FormattedValue), e.CellStyle.Font, textBounds,
                 selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.Left);
             e.Handled = true;

@@ -174,7 +174,7 @@ namespace DevExpress.XtraLayout
             label.Visible = visible && hasText;
             if (hasText)
             {
-                int textWidth = item.TextSize.Width > 0 ? item.TextSize.Width : TextRenderer.MeasureText(item.Text, Font).Width;
+                int textWidth = Math.Max(item.TextSize.Width, TextRenderer.MeasureText(item.Text, Font).Width);
                 label.Text = item.Text;
                 label.Bounds = new Rectangle(inner.X, inner.Y, textWidth, Math.Min(inner.Height, 20));
                 int shift = textWidth + item.TextToControlDistance;

@@ -14,8 +14,18 @@ namespace DevExpress.XtraPrinting
         public PrintingSystem(IContainer container) { container?.Add(this); }
 
         public PrintingDocument Document { get; } = new PrintingDocument();
+        public LinkCollection Links { get; } = new LinkCollection();
         public void BeginInit() { }
         public void EndInit() { }
+    }
+
+    public class LinkCollection : System.Collections.Generic.List<PrintableComponentLink>
+    {
+        public void AddRange(object[] links)
+        {
+            foreach (object link in links)
+                Add((PrintableComponentLink)link);
+        }
     }
 
     public class PrintingDocument

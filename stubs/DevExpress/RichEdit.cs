@@ -28,6 +28,7 @@ namespace DevExpress.XtraRichEdit
         public RichEditControlOptions Options { get; } = new RichEditControlOptions();
         public Document Document { get; }
         public bool ReadOnly { get; set; }
+        public object MenuManager { get; set; }
         public bool ShowCaretInReadOnly { get; set; }
         public LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new LookAndFeel.UserLookAndFeel();
 

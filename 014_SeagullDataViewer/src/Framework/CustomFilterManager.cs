@@ -128,6 +128,19 @@ namespace Seagull.DataViewer
         /// <summary>Shows the items the chosen view and time span use, and fits the panel to them.</summary>
         public void Update()
         {
+            m_loading = true;
+            try
+            {
+                // Nothing chosen yet (no saved state): the first view and the first time span.
+                if (m_view.SelectedIndex < 0)
+                    m_view.SelectedIndex = 0;
+                if (m_timeSpan.SelectedIndex < 0)
+                    m_timeSpan.SelectedIndex = 0;
+            }
+            finally
+            {
+                m_loading = false;
+            }
             bool custom = IsCustomFilterMode;
             LayoutVisibility range = !custom && IsDateRange ? LayoutVisibility.Always : LayoutVisibility.Never;
             m_filterItem.Visibility = custom ? LayoutVisibility.Always : LayoutVisibility.Never;

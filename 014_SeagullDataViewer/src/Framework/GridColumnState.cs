@@ -5,7 +5,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace Seagull.DataViewer
 {
-    public delegate string QueryRowTooltipHandler(GridColumnState state, int rowHandle);
+    public delegate string DelegateGridColumnRowTooltip(GridColumnState state, int rowHandle);
 
     /// <summary>A column's extras: a tooltip per row over its cells, and whether custom filters leave it out.</summary>
     public class GridColumnState
@@ -28,7 +28,7 @@ namespace Seagull.DataViewer
         public bool ExcludeFromCustomFiltering { get; set; }
 
         /// <summary>Asked for the tooltip of a row's cell in this column; empty text shows none.</summary>
-        public event QueryRowTooltipHandler QueryRowTooltip;
+        public event DelegateGridColumnRowTooltip QueryRowTooltip;
 
         private void OnGetActiveObjectInfo(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e)
         {

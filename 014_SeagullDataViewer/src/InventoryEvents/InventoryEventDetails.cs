@@ -30,9 +30,7 @@ using Seagull.BtSystem.UI;
 using Seagull.BtSystem.BtStringResources;
 using Seagull.DataViewer;
 using Seagull.DataViewer.DataAccess;
-using Seagull.DataViewer.Preferences;
 using Seagull.XpoDataAccess;
-using Seagull.Framework.Local;
 using Seagull.Framework.Utility;
 
 #pragma warning disable 1584,1711,1572,1581,1580

@@ -61,8 +61,8 @@ namespace Seagull.DataViewer.MaestroJobs
             m_plugin = plugin;
 
             // setup status icons
-            m_messageIcons.AddImage(UI.Properties.Resources.error);
-            m_messageIcons.AddImage(UI.Properties.Resources.Warning);
+            m_messageIcons.AddImage(Seagull.BtSystem.UI.Properties.Resources.error);
+            m_messageIcons.AddImage(Seagull.BtSystem.UI.Properties.Resources.Warning);
             m_messageIcons.AddImage(Properties.Resources.Information);
 
             m_statusIcons.AddImage(Properties.Resources.PrintStart);
@@ -74,8 +74,8 @@ namespace Seagull.DataViewer.MaestroJobs
 
             // setup toolbar icons
             m_toolbarIcons.AddImage(Properties.Resources.Print);
-            m_toolbarIcons.AddImage(UI.Properties.Resources.CopyButton);
-            m_toolbarIcons.AddImage(UI.Properties.Resources.CopyRowButton);
+            m_toolbarIcons.AddImage(Seagull.BtSystem.UI.Properties.Resources.CopyButton);
+            m_toolbarIcons.AddImage(Seagull.BtSystem.UI.Properties.Resources.CopyRowButton);
 
             Support.CustomizeSuperTip(m_copyToolbarButton.SuperTip);
             Support.CustomizeSuperTip(m_printToolbarButton.SuperTip);

@@ -6,14 +6,12 @@ using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
 using Seagull.DataViewer.DataAccess;
-using Seagull.BtSystem.Resources;
 using Seagull.BtSystem.DevExpressUtil;
 using Seagull.BtSystem.UI;
     using Seagull.DataViewer.Properties;
 
     using Seagull.BtSystem.UI.Properties;
     using Seagull.BtSystem.Support;
-    using Seagull.BtSystem.Strings;
     using DevExpress.Data.Filtering;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Grid;

@@ -81,7 +81,7 @@ namespace Seagull.BtSystem.DevExpressUtil
             RepositoryItemComboBox combo = item.Edit as RepositoryItemComboBox;
             if (combo == null)
                 return;
-            Font font = Control.FromHandle(handle)?.Font ?? Control.DefaultFont;
+            Font font = SystemFonts.MenuFont;
             int width = combo.Items.Select(i => TextRenderer.MeasureText(Convert.ToString(i), font).Width).DefaultIfEmpty(0).Max();
             item.Width = width + padding + SystemInformation.VerticalScrollBarWidth;
         }

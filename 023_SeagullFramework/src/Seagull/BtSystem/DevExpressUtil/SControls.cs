@@ -59,7 +59,7 @@ namespace Seagull.BtSystem.DevExpressUtil
     }
 
     /// <summary>A look-up whose empty value shows NoneText.</summary>
-    public class SRepositoryItemLookup : RepositoryItemLookUpEdit
+    public class SRepositoryItemLookup : RepositoryItemGridLookUpEdit
     {
         public string NoneText
         {

@@ -1,0 +1,151 @@
+// The history viewer's host part, which is not in the tree: a window with a tab per plug-in (its main
+// screen above its details pane), XPO connected to the system database that the data service names,
+// the plug-in's view selector, Refresh, a language menu, and the plug-ins' state saved on close.
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using Seagull.BtSystem.Client;
+using Seagull.BtSystem.DataAccess;
+using Seagull.DataViewer;
+using Seagull.DataViewer.InventoryEvents;
+using Seagull.DataViewer.MaestroJobs;
+using Seagull.DataViewer.PrinterEvents;
+using Seagull.XpoDataAccess;
+
+namespace HistoryExplorer
+{
+    public class HistoryExplorerForm : Form
+    {
+        private readonly IViewerPlugin[] m_plugins;
+        private readonly TabControl m_tabs = new TabControl { Dock = DockStyle.Fill };
+        private readonly ToolStripComboBox m_views = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 260 };
+        private readonly ToolStripStatusLabel m_status = new ToolStripStatusLabel();
+        private bool m_showingViews;
+
+        public HistoryExplorerForm()
+        {
+            Text = "History Explorer";
+            Size = new Size(1200, 800);
+            m_plugins = new IViewerPlugin[] { new PrinterEventsPlugin(), new MaestroJobsPlugin(), new InventoryEventsPlugin() };
+            foreach (IViewerPlugin plugin in m_plugins)
+            {
+                TabPage page = new TabPage(plugin.Name);
+                plugin.MainControl.Dock = DockStyle.Fill;
+                if (plugin.DetailsControl == null)
+                {
+                    page.Controls.Add(plugin.MainControl);
+                }
+                else
+                {
+                    SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
+                    plugin.DetailsControl.Dock = DockStyle.Fill;
+                    split.Panel1.Controls.Add(plugin.MainControl);
+                    split.Panel2.Controls.Add(plugin.DetailsControl);
+                    page.Controls.Add(split);
+                    page.Layout += (s, e) => split.SplitterDistance = Math.Max(50, page.ClientSize.Height * 2 / 3);
+                }
+                m_tabs.TabPages.Add(page);
+            }
+            m_tabs.SelectedIndexChanged += (s, e) => ShowViews();
+            m_views.SelectedIndexChanged += OnViewSelected;
+
+            MenuStrip menu = new MenuStrip();
+            ToolStripMenuItem file = new ToolStripMenuItem("&File");
+            file.DropDownItems.Add("&Connect", null, (s, e) => ConnectAndPopulate());
+            file.DropDownItems.Add("&Disconnect", null, (s, e) => XpoDatabaseConnection.Instance.Disconnect());
+            file.DropDownItems.Add("E&xit", null, (s, e) => Close());
+            ToolStripMenuItem view = new ToolStripMenuItem("&View");
+            view.DropDownItems.Add(new ToolStripMenuItem("&Refresh", null, (s, e) => CurrentPlugin.RefreshGrid(), Keys.F5));
+            ToolStripMenuItem language = new ToolStripMenuItem("&Language");
+            foreach (string name in new[] { "en-US", "de-DE", "fr-FR", "es-ES", "ja-JP" })
+            {
+                CultureInfo culture = CultureInfo.GetCultureInfo(name);
+                language.DropDownItems.Add(culture.NativeName, null, (s, e) => GeneralPreferences.CurrentCulture = culture);
+            }
+            menu.Items.AddRange(new ToolStripItem[] { file, view, language });
+
+            ToolStrip tools = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
+            tools.Items.Add(new ToolStripLabel("View:"));
+            tools.Items.Add(m_views);
+            tools.Items.Add(new ToolStripButton("Refresh", null, (s, e) => CurrentPlugin.RefreshGrid()));
+
+            StatusStrip status = new StatusStrip();
+            status.Items.Add(m_status);
+
+            Controls.Add(m_tabs);
+            Controls.Add(tools);
+            Controls.Add(menu);
+            Controls.Add(status);
+            MainMenuStrip = menu;
+
+            XpoDatabaseConnection.Instance.OnConnectionChanged += ShowConnection;
+            ShowViews();
+            Shown += (s, e) => ConnectAndPopulate();
+            FormClosing += (s, e) =>
+            {
+                foreach (IViewerPlugin plugin in m_plugins)
+                    plugin.SaveState();
+                XpoDatabaseConnection.Instance.Disconnect();
+            };
+        }
+
+        private IViewerPlugin CurrentPlugin { get { return m_plugins[Math.Max(0, m_tabs.SelectedIndex)]; } }
+
+        private void ShowViews()
+        {
+            m_showingViews = true;
+            m_views.Items.Clear();
+            m_views.Items.AddRange(CurrentPlugin.ViewNames.Cast<object>().ToArray());
+            m_views.SelectedIndex = CurrentPlugin.CurrentView;
+            m_showingViews = false;
+        }
+
+        private void OnViewSelected(object sender, EventArgs e)
+        {
+            if (m_showingViews || m_views.SelectedIndex < 0)
+                return;
+            CurrentPlugin.CurrentView = m_views.SelectedIndex;
+            CurrentPlugin.Populate();
+        }
+
+        /// <summary>Connects XPO to the system database of the data service's settings and fills each plug-in.</summary>
+        private void ConnectAndPopulate()
+        {
+            try
+            {
+                ServiceClientHelper service = new ServiceClientHelper();
+                string connectionString = service.Connect() ? service.ConnectionStr : null;
+                if (string.IsNullOrEmpty(connectionString))
+                {
+                    m_status.Text = "The data service names no system database.";
+                    return;
+                }
+                XpoDatabaseConnection.Instance.Connect(EntityFactory.DbFactory, connectionString);
+            }
+            catch (Exception ex)
+            {
+                m_status.Text = "Not connected: " + ex.Message;
+                return;
+            }
+            foreach (IViewerPlugin plugin in m_plugins)
+                plugin.Populate();
+        }
+
+        private void ShowConnection()
+        {
+            m_status.Text = XpoDatabaseConnection.Instance.Connected ? "Connected to the system database." : "Not connected.";
+        }
+    }
+
+    public static class Program
+    {
+        [STAThread]
+        public static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.Run(new HistoryExplorerForm());
+        }
+    }
+}
