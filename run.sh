@@ -112,6 +112,7 @@ start() {
     encryptor)  build; gui mono "$(exe 005_SeagullSecurityEncryptor Seagull.Security.Encryptor)" "$@" ;;
     history)    if [ -f "$ROOT/.service.lock" ]; then build; else start service; fi
                 gui mono "$(exe examples/HistoryExplorer HistoryExplorer)" "$@" ;;
+    event-config) build; gui mono "$(exe examples/EventConfig EventConfig)" "$@" ;;
     *) echo "unknown program '$name'; see README.md for the names" >&2; exit 2 ;;
   esac
 }

@@ -91,33 +91,16 @@ namespace EventSystem.Configuration
             foreach (string category in checkedCategories)
             {
                 string cat = category.Trim();
-                // Each name checks a fixed position (0 to 4), and "All" checks all five, so this
-                // relies on the order in which the list was built above. Names that match no case
-                // are ignored.
-                switch (cat)
+                // A value is a category's key or its shown name; "All" checks every category.
+                // Names that match no category are ignored.
+                string shown = _messagesResx.GetString(cat);
+                int index = categoryCheckedListBox.FindStringExact(string.IsNullOrEmpty(shown) ? cat : shown);
+                for (int i = 0; i < categoryCheckedListBox.Items.Count; i++)
                 {
-                    case "Printer":
-                        categoryCheckedListBox.SetItemCheckState(0, CheckState.Checked);
-                        break;
-                    case "Job":
-                        categoryCheckedListBox.SetItemCheckState(1, CheckState.Checked);
-                        break;
-                    case "Computer":
-                        categoryCheckedListBox.SetItemCheckState(2, CheckState.Checked);
-                        break;
-                    case "Database":
-                        categoryCheckedListBox.SetItemCheckState(3, CheckState.Checked);
-                        break;
-                    case "Resource":
-                        categoryCheckedListBox.SetItemCheckState(4, CheckState.Checked);
-                        break;
-                    case "All":
-                        categoryCheckedListBox.SetItemCheckState(0, CheckState.Checked);
-                        categoryCheckedListBox.SetItemCheckState(1, CheckState.Checked);
-                        categoryCheckedListBox.SetItemCheckState(2, CheckState.Checked);
-                        categoryCheckedListBox.SetItemCheckState(3, CheckState.Checked);
-                        categoryCheckedListBox.SetItemCheckState(4, CheckState.Checked);
-                        break;
+                    if (i == index || cat == "All")
+                    {
+                        categoryCheckedListBox.SetItemCheckState(i, CheckState.Checked);
+                    }
                 }
             }
 
@@ -134,6 +117,9 @@ namespace EventSystem.Configuration
                 System.Windows.Forms.MessageBox.Show("At least one category must be selected", "No Categories Selected", MessageBoxButtons.OK);
                 return; //returns without setting the DialogResult so that the form doesn't close.
             }
+
+            // Checks made with the keyboard reach the value here, as no MouseLeave follows them.
+            categoryCheckedListBox_MouseLeave(sender, e);
   
 
             this.DialogResult = DialogResult.OK;

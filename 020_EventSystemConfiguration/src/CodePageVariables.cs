@@ -65,12 +65,11 @@ namespace EventSystem.Configuration
         /// </summary>
         public static int CodePageToIndex(string codePage)
         {
-            // "iso-8859-4" appears twice, under Baltic and Estonian, and the first match wins, so
-            // it always gives the Baltic index, 2.
+            // Code page names are compared ignoring case, as encodings are named.
             int count = 0;
             foreach (CodePagePair cpp in CodePagePairs)
             {
-                if (cpp.CodePage == codePage)
+                if (string.Equals(cpp.CodePage, codePage, System.StringComparison.OrdinalIgnoreCase))
                     return count;
                 count++;
             }
@@ -128,7 +127,7 @@ namespace EventSystem.Configuration
 			new CodePagePair (Properties.Resources.codePageCyrillic+" (KOI8-R)", "koi8-r"),
 			new CodePagePair (Properties.Resources.codePageCyrillic+" (KOI8-U)", "koi8-u"),
 			new CodePagePair (Properties.Resources.codePageCyrillic+windows, "windows-1251"),
-			new CodePagePair (Properties.Resources.codePageEstonian+iso, "iso-8859-4"),
+			new CodePagePair (Properties.Resources.codePageEstonian+iso, "iso-8859-13"),
 			new CodePagePair (Properties.Resources.codePageGreek+iso, "iso-8859-7"),
 			new CodePagePair (Properties.Resources.codePageGreek+windows, "windows-1253"),
 			new CodePagePair (Properties.Resources.codePageHebrew+" (ISO-Logical)", "iso-8859-8-i"),
@@ -140,15 +139,15 @@ namespace EventSystem.Configuration
 			new CodePagePair (Properties.Resources.codePageKorean, "ks_c_5601-1987"),
 			new CodePagePair (Properties.Resources.codePageKorean+" (EUC)", "euc-kr"),
 			new CodePagePair (Properties.Resources.codePageLatin9+iso, "iso-8859-15"),
-			new CodePagePair (Properties.Resources.codePageThai+" "+windows, "windows-874"),
-			new CodePagePair (Properties.Resources.codePageTurkish+" "+iso, "iso-8859-9"),
-			new CodePagePair (Properties.Resources.codePageTurkish+" "+windows, "windows-1254"),
+			new CodePagePair (Properties.Resources.codePageThai+windows, "windows-874"),
+			new CodePagePair (Properties.Resources.codePageTurkish+iso, "iso-8859-9"),
+			new CodePagePair (Properties.Resources.codePageTurkish+windows, "windows-1254"),
 			new CodePagePair (Properties.Resources.codePageUnicode+" (UTF-7)", "utf-7"),
 			new CodePagePair (Properties.Resources.codePageUnicode+" (UTF-8)", "utf-8"),
 			new CodePagePair ("US-ASCII", "us-ascii"),
-			new CodePagePair (Properties.Resources.codePageVietnamese+" "+windows, "windows-1258"),
-			new CodePagePair (Properties.Resources.codePageWesternEuropean+" "+iso, "iso-8859-1"),
-			new CodePagePair (Properties.Resources.codePageWesternEuropean+" "+windows, "windows-1252"),
+			new CodePagePair (Properties.Resources.codePageVietnamese+windows, "windows-1258"),
+			new CodePagePair (Properties.Resources.codePageWesternEuropean+iso, "iso-8859-1"),
+			new CodePagePair (Properties.Resources.codePageWesternEuropean+windows, "windows-1252"),
 		};
 
 

@@ -10,7 +10,6 @@ using System.IO;
 using System.Xml;
 using EventSystem.Router;
 using System.Diagnostics;
-using Interop.Redemption;
 using Seagull.Framework.Utility;
 using System.Resources;
 using EventSystem.Configuration.Controls;
@@ -992,7 +991,7 @@ namespace EventSystem.Configuration
             string convertedText = messageText;
             foreach (string variable in variableTakenFromText)
             {
-                string name = MessageVariables.VariableToName(variable);
+                string name = MessageVariables.TemplateName(variable);
                 if (name != null)
                 {
                     convertedText = convertedText.Replace("{" + variable + '}', "{" + name + '}');
@@ -1705,6 +1704,12 @@ namespace EventSystem.Configuration
         /// </summary>
         private void BuildBasicViewFilterXML()
         {
+            // A disabled target's view shows none of its choices: its stored filter stays.
+            if (!_targets[_currentTargetIndex].Enabled)
+            {
+                return;
+            }
+
             // A separate document owns these elements; UpdateXml imports them when saving.
             XmlDocument doc = new XmlDocument();
             XmlElement filterElement = doc.CreateElement("Filter");
@@ -1814,14 +1819,19 @@ namespace EventSystem.Configuration
         }
 
         /// <summary>
-        /// With nothing selected, the criterion goes into a new And group that becomes a root node.
-        /// Otherwise it becomes the last child of the selected node, which the context menu offers
-        /// only for groups.
+        /// With nothing selected, the criterion goes into the root group, or into a new And group
+        /// that becomes the root of an empty tree. Otherwise it becomes the last child of the
+        /// selected node, which the context menu offers only for groups.
         /// </summary>
         private void AddFilterItem(FilterItem filterItem)
         {
             TreeNode node = new TreeNode(filterItem.NodeText);
             node.Tag = filterItem;
+
+            if (eventFilterTreeView.SelectedNode == null && eventFilterTreeView.Nodes.Count > 0)
+            {
+                eventFilterTreeView.SelectedNode = eventFilterTreeView.Nodes[0];
+            }
 
             if (eventFilterTreeView.SelectedNode == null)
             {
@@ -2486,12 +2496,16 @@ namespace EventSystem.Configuration
 
         private void deleteTargetMenuItem_Click(object sender, EventArgs e)
         {
-            string msg = EventSystem.Configuration.Properties.Resources.targetDeleteConfirmation;
+            string msg = string.Format(EventSystem.Configuration.Properties.Resources.targetDeleteConfirmation, _targets[_currentTargetIndex].Name);
             string caption = EventSystem.Configuration.Properties.Resources.targetDeleteConfirmationTitle;
             // The default button is No.
             if (MessageBox.Show(this, msg, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
                 _targets.RemoveAt(_currentTargetIndex);
+                // The tree still shows the deleted target: it must not be written to another one
+                // when the list selects its first target.
+                _isMessageModeBasic = true;
+                _currentTargetIndex = 0;
                 UpdateTargetListView();
                 eventFilterTreeView.Nodes.Clear();
 
@@ -2564,7 +2578,7 @@ namespace EventSystem.Configuration
 
             if (isSenderARecipient(sender2, recipient))
             {
-                MessageBox.Show(EventSystem.Configuration.Properties.Resources.accountSettingsWarning, EventSystem.Configuration.Properties.Resources.error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(EventSystem.Configuration.Properties.Resources.senderIsRecipientWarning, EventSystem.Configuration.Properties.Resources.error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 e.Cancel = true;                
             }  
         }
@@ -2632,7 +2646,7 @@ namespace EventSystem.Configuration
 
             if (isSenderARecipient(sender2, recipient))
             {
-                MessageBox.Show(EventSystem.Configuration.Properties.Resources.accountSettingsWarning, EventSystem.Configuration.Properties.Resources.error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(EventSystem.Configuration.Properties.Resources.senderIsRecipientWarning, EventSystem.Configuration.Properties.Resources.error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 e.Cancel = true;
             }
         }
@@ -2718,9 +2732,9 @@ namespace EventSystem.Configuration
         {
             if (!_isMessageModeBasic)
             {
-                if (eventFilterTreeView.Nodes.Count > 0 && eventFilterTreeView.TopNode != null)
+                if (eventFilterTreeView.Nodes.Count > 0 && eventFilterTreeView.Nodes[0] != null)
                 {
-                    _targets[_currentTargetIndex].Filters = writeXmlFilterNode(eventFilterTreeView.TopNode, new XmlDocument());
+                    _targets[_currentTargetIndex].Filters = writeXmlFilterNode(eventFilterTreeView.Nodes[0], new XmlDocument());
                 }
                 else
                 {
@@ -2856,6 +2870,10 @@ namespace EventSystem.Configuration
                         // own handler then rebuilds the filter from it.
                         previouslyCheckedButton.Checked = true;
                     }
+                }
+                else
+                {
+                    BuildBasicViewFilterXML();
                 }
             }
         }
@@ -3165,6 +3183,15 @@ namespace EventSystem.Configuration
             // Retrieve the node at the drop location.
             TreeNode targetNode = eventFilterTreeView.GetNodeAt(targetPoint);
 
+            // A group is not dropped into its own branch.
+            for (TreeNode parent = targetNode; parent != null; parent = parent.Parent)
+            {
+                if (parent == this._sourceNode)
+                {
+                    return;
+                }
+            }
+
             // A drop is accepted only on a group node other than the dragged one, and never for
             // the root. SelectedNode is the drop target here because DragOver selected it. The
             // copy is inserted there and the original removed, so moved criteria get new
@@ -3272,22 +3299,22 @@ namespace EventSystem.Configuration
                     // resources; recipients and account stay as configured.
                     fileName = fileName + "SMTP.dll";
                     className = className + "SMTPChannel";
-                    ((routerDoc.GetElementsByTagName("Mail")[0] as XmlElement).SetAttribute("Body", EventSystem.Configuration.Properties.Resources.testAccountSMTPBody));
+                    (routerDoc.GetElementsByTagName("Mail")[0] as XmlElement).SetAttribute("Body", EventSystem.Configuration.Properties.Resources.testAccountSMTPBody);
                     break;
                 case TargetItem.ChannelType.Yahoo:
                     fileName = fileName + "YahooMessenger.dll";
                     className = className + "YahooMessengerChannel";
-                    ((routerDoc.GetElementsByTagName("Message")[0] as XmlElement).SetAttribute("Body", EventSystem.Configuration.Properties.Resources.testAccountYahooBody));
+                    (routerDoc.GetElementsByTagName("Message")[0] as XmlElement).SetAttribute("Body", EventSystem.Configuration.Properties.Resources.testAccountYahooBody);
                     break;
                 case TargetItem.ChannelType.MSN:
                     fileName = fileName + "WindowsMessenger.dll";
                     className = className + "WindowsMessengerChannel";
-                    ((routerDoc.GetElementsByTagName("Message")[0] as XmlElement).SetAttribute("Body", EventSystem.Configuration.Properties.Resources.testAccountWindowsMessengerBody));
+                    (routerDoc.GetElementsByTagName("Message")[0] as XmlElement).SetAttribute("Body", EventSystem.Configuration.Properties.Resources.testAccountWindowsMessengerBody);
                     break;
                 case TargetItem.ChannelType.AIM:
                     fileName = fileName + "AOLMessenger.dll";
                     className = className + "AOLMessengerChannel";
-                    ((routerDoc.GetElementsByTagName("Message")[0] as XmlElement).SetAttribute("Body", EventSystem.Configuration.Properties.Resources.testAccountAIMBody));
+                    (routerDoc.GetElementsByTagName("Message")[0] as XmlElement).SetAttribute("Body", EventSystem.Configuration.Properties.Resources.testAccountAIMBody);
                     break;
                 case TargetItem.ChannelType.EventLog:
                 case TargetItem.ChannelType.None:

@@ -82,7 +82,7 @@ namespace EventSystem.Configuration
         {
             get
             {
-                string variableName = Seagull.Framework.MessageVariables.VariableToName(_field);
+                string variableName = MessageVariables.VariableToName(_field);
                 if (string.IsNullOrEmpty(variableName))
                 {
                     variableName = _field;

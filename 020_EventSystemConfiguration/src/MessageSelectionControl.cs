@@ -544,7 +544,7 @@ namespace EventSystem.Configuration
             }
 
             // The file exists only for the LoadIcon call and is deleted right after it.
-            string path = Seagull.Framework.Utility.TempFile.GetRandomTempFileName();
+            string path = Seagull.Framework.TempFile.GetRandomTempFileName();
             using (FileStream fileStream = new FileStream(path, System.IO.FileMode.OpenOrCreate))
             {
                 icon.Save(fileStream);

@@ -104,5 +104,14 @@ namespace EventSystem.Configuration
             return null;
         }
 
+        /// <summary>
+        /// How a message template shows the field: its display name, or its key where an earlier
+        /// field has the same display name, so that NameToVariable gives the same key back.
+        /// </summary>
+        public static string TemplateName(string variable)
+        {
+            string name = VariableToName(variable);
+            return name != null && NameToVariable(name) == variable ? name : variable;
+        }
     }
 }

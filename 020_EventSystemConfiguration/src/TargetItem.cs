@@ -166,12 +166,14 @@ namespace EventSystem.Configuration
 
 
         /// <summary>
-        /// The copy gets a fresh ID, never the source's. Only the four messaging channels get a
-        /// copied configuration; for every other type Configuration stays null.
+        /// The copy gets a fresh ID, never the source's, and a copy of the source's filter. Only the
+        /// four messaging channels get a copied configuration; for every other type Configuration
+        /// stays null.
         /// </summary>
         public TargetItem(TargetItem oldTarget)
         {
             Name = oldTarget.Name;
+            Filters = (XmlElement)oldTarget.Filters.CloneNode(true);
             Enabled = oldTarget.Enabled;
             Type = oldTarget.Type;
             ViewBasicFilters = oldTarget.ViewBasicFilters;

@@ -1119,6 +1119,15 @@ namespace EventSystem.Configuration.Properties {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to The account that sends the message cannot also be one of its recipients..
+        /// </summary>
+        internal static string senderIsRecipientWarning {
+            get {
+                return ResourceManager.GetString("senderIsRecipientWarning", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Current Options.
         /// </summary>
         internal static string String1 {
