@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace EventSystem.Configuration.Tests
+{
+    /// <summary>Opens the dialog as its caller does, and reaches its private parts.</summary>
+    static class Ui
+    {
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        public static readonly ResourceManager Messages = new ResourceManager("EventConfig.Messages", Assembly.Load("EventConfig"));
+
+        public static XmlDocument Sample()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(AppDomain.CurrentDomain.BaseDirectory + "/EventRouting.xml");
+            return doc;
+        }
+
+        public static EventConfigurationForm Open(XmlDocument doc = null, bool isSDSChannelAllowed = true)
+        {
+            EventConfigurationForm form = new EventConfigurationForm(doc ?? Sample(), Messages, isSDSChannelAllowed);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        public static T Get<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+                if (type.GetField(name, Any) != null)
+                    return (T)type.GetField(name, Any).GetValue(owner);
+        }
+
+        public static object Call(object owner, string name, params object[] args)
+        {
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+                foreach (MethodInfo method in type.GetMethods(Any))
+                    if (method.Name == name && method.GetParameters().Length == args.Length)
+                        return method.Invoke(owner, args);
+        }
+
+        public static void Click(object owner, string handler)
+        {
+            Call(owner, handler, null, EventArgs.Empty);
+            Application.DoEvents();
+        }
+
+        public static List<TargetItem> Targets(EventConfigurationForm form)
+        {
+            return Get<List<TargetItem>>(form, "_targets");
+        }
+
+        public static TargetItem Target(EventConfigurationForm form, string name)
+        {
+            return Targets(form).Single(t => t.Name == name);
+        }
+
+        public static void Select(EventConfigurationForm form, string name)
+        {
+            foreach (ListViewItem item in Get<ListView>(form, "targetListView").Items)
+                item.Selected = item.Text == name;
+            Application.DoEvents();
+        }
+
+        public static TreeView Tree(EventConfigurationForm form)
+        {
+            return Get<TreeView>(form, "eventFilterTreeView");
+        }
+
+        /// <summary>The texts of the filter tree, one line a node, indented by depth.</summary>
+        public static string TreeText(EventConfigurationForm form)
+        {
+            List<string> lines = new List<string>();
+            Action<TreeNodeCollection, string> add = null;
+            add = (nodes, indent) => { foreach (TreeNode node in nodes) { lines.Add(indent + node.Text); add(node.Nodes, indent + "  "); } };
+            add(Tree(form).Nodes, "");
+            return string.Join("\n", lines);
+        }
+
+        public static XmlElement Saved(XmlDocument doc, string target)
+        {
+            return (XmlElement)doc.SelectSingleNode("/EventRouting/Target[@Name='" + target + "']");
+        }
+
+        /// <summary>Picks the item with the text in a list of a dialog and presses its OK.</summary>
+        public static void Choose(Form dialog, string list, string text, string ok)
+        {
+            foreach (ListViewItem item in Get<ListView>(dialog, list).Items)
+                item.Selected = item.Text == text;
+            Click(dialog, ok);
+        }
+    }
+
+    /// <summary>
+    /// While a test runs: answers message boxes (with Answer: "Ok", "Cancel", "Yes" or "No") and
+    /// hands each other window that opens to its handler, from the message loop.
+    /// </summary>
+    sealed class Dialogs : IDisposable
+    {
+        readonly Timer _timer = new Timer { Interval = 50 };
+        readonly Dictionary<Type, Action<Form>> _handlers = new Dictionary<Type, Action<Form>>();
+        readonly HashSet<Form> _handled = new HashSet<Form>();
+        public readonly List<string> Messages = new List<string>();
+        public string Answer = "Ok";
+
+        public Dialogs()
+        {
+            _timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.GetType().Name == "MessageBoxForm" && _handled.Add(form))
+                    {
+                        Messages.Add(Ui.Get<string>(form, "msgbox_text"));
+                        form.BeginInvoke((MethodInvoker)(() => Ui.Call(form, Answer + "Click", null, EventArgs.Empty)));
+                    }
+                    else if (_handlers.ContainsKey(form.GetType()) && form.Visible && _handled.Add(form))
+                        form.BeginInvoke((MethodInvoker)(() => _handlers[form.GetType()](form)));
+                }
+            };
+            _timer.Start();
+        }
+
+        public Dialogs On<T>(Action<T> handle) where T : Form
+        {
+            _handlers[typeof(T)] = form => handle((T)form);
+            return this;
+        }
+
+        public void Dispose()
+        {
+            _timer.Dispose();
+        }
+    }
+}
