@@ -57,7 +57,7 @@ namespace HistoryExplorer
             file.DropDownItems.Add("&Disconnect", null, (s, e) => XpoDatabaseConnection.Instance.Disconnect());
             file.DropDownItems.Add("E&xit", null, (s, e) => Close());
             ToolStripMenuItem view = new ToolStripMenuItem("&View");
-            view.DropDownItems.Add(new ToolStripMenuItem("&Refresh", null, (s, e) => CurrentPlugin.RefreshGrid(), Keys.F5));
+            view.DropDownItems.Add(new ToolStripMenuItem("&Refresh", null, (s, e) => CurrentPlugin.RefreshGrid()) { ShortcutKeyDisplayString = "F5" });
             ToolStripMenuItem language = new ToolStripMenuItem("&Language");
             foreach (string name in new[] { "en-US", "de-DE", "fr-FR", "es-ES", "ja-JP" })
             {
@@ -80,7 +80,17 @@ namespace HistoryExplorer
             Controls.Add(status);
             MainMenuStrip = menu;
 
-            XpoDatabaseConnection.Instance.OnConnectionChanged += ShowConnection;
+            // F5 refreshes wherever the focus is (the grids keep their keys otherwise).
+            KeyPreview = true;
+            KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.F5)
+                {
+                    CurrentPlugin.RefreshGrid();
+                    e.Handled = true;
+                }
+            };
+                        XpoDatabaseConnection.Instance.OnConnectionChanged += ShowConnection;
             ShowViews();
             Shown += (s, e) => ConnectAndPopulate();
             FormClosing += (s, e) =>

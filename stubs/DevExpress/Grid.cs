@@ -654,7 +654,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int GroupCount { get { return Columns.Count(c => c.GroupIndex >= 0); } }
 
-        internal IEnumerable<GridColumn> GroupedColumns { get { return Columns.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex); } }
+        /// <summary>The grouped columns, outermost first.</summary>
+        public IList<GridColumn> GroupedColumns { get { return Columns.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).ToList(); } }
 
         /// <summary>Reads the data source's rows into the view again.</summary>
         protected internal override void DataSourceChanged()
@@ -907,6 +908,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         private readonly DataGridView m_table = new DataGridView();
+        private readonly ToolTip m_tip = new ToolTip();
         private readonly List<GroupRow> m_groups = new List<GroupRow>();
         private readonly List<int> m_visible = new List<int>();
         private readonly List<GridColumn> m_shownColumns = new List<GridColumn>();
@@ -925,10 +927,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_table.RowHeadersWidth = 24;
             m_table.BackgroundColor = SystemColors.Window;
             m_table.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            m_table.ShowCellToolTips = true;
+            m_table.ShowCellToolTips = false;
             m_table.CellValueNeeded += OnCellValueNeeded;
             m_table.CellPainting += OnCellPainting;
-            m_table.RowPostPaint += OnRowPostPaint;
             m_table.CurrentCellChanged += OnCurrentCellChanged;
             m_table.ColumnHeaderMouseClick += OnColumnHeaderMouseClick;
             m_table.CellMouseClick += OnCellMouseClick;
@@ -936,7 +937,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_table.MouseUp += OnTableMouseUp;
             m_table.KeyDown += OnTableKeyDown;
             m_table.ColumnWidthChanged += OnTableColumnWidthChanged;
-            m_table.CellToolTipTextNeeded += OnCellToolTipTextNeeded;
+            m_table.CellMouseEnter += OnCellMouseEnter;
+            m_table.CellMouseLeave += (s, e) => m_tip.Hide(m_table);
             m_table.Paint += OnTablePaint;
             m_table.DoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
         }
@@ -1051,6 +1053,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         public object GetGroupRowValue(int rowHandle) { return IsGroupRow(rowHandle) ? m_groups[-rowHandle - 1].Value : null; }
+
+        /// <summary>A group row's level (0 outermost); a data row's is the number of grouped columns.</summary>
+        public int GetRowLevel(int rowHandle) { return IsGroupRow(rowHandle) ? m_groups[-rowHandle - 1].Level : GroupCount; }
+
+        /// <summary>On a group row, the field of its first data row (which all its rows share for the grouped column).</summary>
+        public override object GetRowCellValue(int rowHandle, string fieldName)
+        {
+            if (IsGroupRow(rowHandle))
+                rowHandle = m_groups[-rowHandle - 1].DataRows.FirstOrDefault();
+            return base.GetRowCellValue(rowHandle, fieldName);
+        }
 
         public void ExpandGroupRow(int rowHandle) { SetRowExpanded(rowHandle, true); }
         public void CollapseGroupRow(int rowHandle) { SetRowExpanded(rowHandle, false); }
@@ -1299,8 +1312,17 @@ namespace DevExpress.XtraGrid.Views.Grid
             int handle = m_visible[e.RowIndex];
             if (IsGroupRow(handle))
             {
+                // The group's text runs across the row: each cell draws its part of it.
+                GroupRow group = m_groups[-handle - 1];
                 using (Brush brush = new SolidBrush(Color.FromArgb(230, 234, 242)))
                     e.Graphics.FillRectangle(brush, e.CellBounds);
+                Rectangle row = m_table.GetRowDisplayRectangle(e.RowIndex, false);
+                int left = row.X + m_table.RowHeadersWidth - m_table.HorizontalScrollingOffset + group.Level * 16 + 2;
+                e.Graphics.SetClip(e.CellBounds);
+                using (Font bold = new Font(m_table.Font, FontStyle.Bold))
+                    TextRenderer.DrawText(e.Graphics, GroupText(group), bold, new Rectangle(left, row.Y, Math.Max(0, row.Right - left), row.Height),
+                        SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+                e.Graphics.ResetClip();
                 e.Handled = true;
                 return;
             }
@@ -1318,17 +1340,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             TextRenderer.DrawText(e.Graphics, Convert.ToString(e.FormattedValue), e.CellStyle.Font, textBounds,
                 selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.Left);
             e.Handled = true;
-        }
-
-        private void OnRowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
-        {
-            if (e.RowIndex >= m_visible.Count || !IsGroupRow(m_visible[e.RowIndex]))
-                return;
-            GroupRow group = m_groups[-m_visible[e.RowIndex] - 1];
-            Rectangle bounds = new Rectangle(e.RowBounds.X + m_table.RowHeadersWidth + group.Level * 16 + 2, e.RowBounds.Y,
-                e.RowBounds.Width - m_table.RowHeadersWidth, e.RowBounds.Height);
-            TextRenderer.DrawText(e.Graphics, GroupText(group), new Font(m_table.Font, FontStyle.Bold), bounds, SystemColors.ControlText,
-                TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
         }
 
         private void OnTablePaint(object sender, PaintEventArgs e)
@@ -1421,7 +1432,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             RaiseColumnWidthChanged(column);
         }
 
-        private void OnCellToolTipTextNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
+        /// <summary>Shows the tooltip that the grid's tooltip controller gives for the cell under the mouse.</summary>
+        private void OnCellMouseEnter(object sender, DataGridViewCellEventArgs e)
         {
             ToolTipController controller = GridControl?.ToolTipController;
             if (controller == null || e.RowIndex < 0 || e.RowIndex >= m_visible.Count || e.ColumnIndex < 0)
@@ -1429,8 +1441,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             Point point = GridControl.PointToClient(Control.MousePosition);
             ToolTipControllerGetActiveObjectInfoEventArgs args = new ToolTipControllerGetActiveObjectInfoEventArgs(GridControl, point);
             controller.RaiseGetActiveObjectInfo(args);
-            if (args.Info != null)
-                e.ToolTipText = args.Info.Text;
+            if (args.Info != null && !string.IsNullOrEmpty(args.Info.Text))
+                m_tip.Show(args.Info.Text, m_table, m_table.PointToClient(Control.MousePosition) + new Size(12, 20), 5000);
         }
     }
 }

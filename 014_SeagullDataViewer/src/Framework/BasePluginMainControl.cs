@@ -101,6 +101,7 @@ namespace Seagull.DataViewer
             if (FilterIsCustom(current))
                 AllowCustomFilterControls(true);
             PostUpdateFilter();
+            UpdateTitle();
             SyncTimeSpanEdit();
             return previous != _filterString;
         }
@@ -244,6 +245,18 @@ namespace Seagull.DataViewer
                 DxGridUtility.ClearGridSync(_mainGrid);
             if (_buttonFilterManager != null)
                 _buttonFilterManager.ClearCounts();
+        }
+
+        /// <summary>A disposed screen no longer follows the language or the connection.</summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                GeneralPreferences.LanguageChanging -= Localize;
+                XpoDatabaseConnection.Instance.OnConnectionChanged -= OnConnectionChanged;
+                XpoDatabaseConnection.Instance.OnBeforeDisconnect -= OnBeforeDisconnect;
+            }
+            base.Dispose(disposing);
         }
 
         /// <summary>The time span chosen on the toolbar, for the filter panel (ViewerPluginHelper).</summary>

@@ -35,7 +35,8 @@ namespace Seagull.DataViewer
             if (QueryRowTooltip == null || e.SelectedControl != View.GridControl)
                 return;
             GridHitInfo hit = View.CalcHitInfo(e.ControlMousePosition);
-            if (hit.Column != m_column || !View.IsDataRow(hit.RowHandle))
+            bool onGroup = View.IsGroupRow(hit.RowHandle) && View.GroupedColumns[View.GetRowLevel(hit.RowHandle)] == m_column;
+            if (!onGroup && (hit.Column != m_column || !View.IsDataRow(hit.RowHandle)))
                 return;
             string text = QueryRowTooltip(this, hit.RowHandle);
             if (!string.IsNullOrEmpty(text))

@@ -91,10 +91,14 @@ namespace Seagull.BtSystem.DevExpressUtil
             e.Menu.Items.Add(new DXMenuItem(BtStrings.IDS_COPY_ROW, (s, a) => Copy(true, view)));
         }
 
-        /// <summary>Groups expanded, so that the grouped rows show.</summary>
+        /// <summary>Groups expanded (also those made later), so that the grouped rows show.</summary>
         public static void ApplyPreferencesToGridView(BaseView view)
         {
-            (view as GridView)?.ExpandAllGroups();
+            GridView grid = view as GridView;
+            if (grid == null)
+                return;
+            grid.OptionsBehavior.AutoExpandAllGroups = true;
+            grid.ExpandAllGroups();
         }
 
         /// <summary>
