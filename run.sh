@@ -113,6 +113,7 @@ start() {
     history)    if [ -f "$ROOT/.service.lock" ]; then build; else start service; fi
                 gui mono "$(exe examples/HistoryExplorer HistoryExplorer)" "$@" ;;
     event-config) build; gui mono "$(exe examples/EventConfig EventConfig)" "$@" ;;
+    batchmaker) build; gui mono "$(exe 015_BatchMaker BatchMaker)" "$@" ;;
     *) echo "unknown program '$name'; see README.md for the names" >&2; exit 2 ;;
   esac
 }

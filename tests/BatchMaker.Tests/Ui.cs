@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace BatchMaker.Tests
+{
+    /// <summary>Reaches the program's private parts, and makes label formats of the engine stand-in.</summary>
+    static class Ui
+    {
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        public static T Get<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+                if (type.GetField(name, Any) != null)
+                    return (T)type.GetField(name, Any).GetValue(owner);
+        }
+
+        public static object Call(object owner, string name, params object[] args)
+        {
+            for (Type type = owner as Type ?? owner.GetType(); ; type = type.BaseType)
+                foreach (MethodInfo method in type.GetMethods(Any))
+                    if (method.Name == name && method.GetParameters().Length == args.Length)
+                        return method.Invoke(owner is Type ? null : owner, args);
+        }
+
+        /// <summary>A new folder that is also the engine stand-in's (its printer Shipping is there).</summary>
+        public static string NewFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "bm-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Environment.SetEnvironmentVariable("BARTENDER_STANDIN", dir);
+            File.WriteAllText(Path.Combine(dir, "printers.txt"), "Shipping;Label Driver;USB001\n");
+            return dir;
+        }
+
+        /// <summary>A label format of the engine stand-in that prints on the printer.</summary>
+        public static string NewFormat(string dir, string name, string printer = "Shipping")
+        {
+            string file = Path.Combine(dir, name);
+            File.WriteAllText(file, "LABEL FORMAT\nPrinter=" + printer + "\n");
+            return file;
+        }
+
+        /// <summary>The main window, shown, as Main makes it.</summary>
+        public static MainForm Open()
+        {
+            MainForm form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        public static ListView List(MainForm form)
+        {
+            return Get<ListView>(form, "_list");
+        }
+
+        public static void Select(MainForm form, params int[] rows)
+        {
+            foreach (ListViewItem item in List(form).Items)
+                item.Selected = Array.IndexOf(rows, item.Index) >= 0;
+            Application.DoEvents();
+        }
+
+        public static string[] Names(MainForm form)
+        {
+            return form.Batch.LabelFormats.ConvertAll(f => f.ToString()).ToArray();
+        }
+    }
+
+    /// <summary>
+    /// While a test runs: answers message boxes (with Answer: "Ok", "Cancel", "Yes" or "No") and
+    /// hands each other window that opens to its handler once, from the message loop.
+    /// </summary>
+    sealed class Dialogs : IDisposable
+    {
+        readonly Timer _timer = new Timer { Interval = 50 };
+        readonly Dictionary<Type, Action<Form>> _handlers = new Dictionary<Type, Action<Form>>();
+        readonly HashSet<Form> _handled = new HashSet<Form>();
+        public readonly List<string> Messages = new List<string>();
+        public string Answer = "Ok";
+
+        public Dialogs()
+        {
+            _timer.Tick += delegate
+            {
+                List<Form> forms = new List<Form>();
+                foreach (Form form in Application.OpenForms)
+                    forms.Add(form);
+                foreach (Form form in forms)
+                {
+                    if (form.GetType().Name == "MessageBoxForm" && _handled.Add(form))
+                    {
+                        Messages.Add(Ui.Get<string>(form, "msgbox_text"));
+                        form.BeginInvoke((MethodInvoker)(() => Ui.Call(form, Answer + "Click", null, EventArgs.Empty)));
+                    }
+                    else if (_handlers.ContainsKey(form.GetType()) && form.Visible && _handled.Add(form))
+                        form.BeginInvoke((MethodInvoker)(() => _handlers[form.GetType()](form)));
+                }
+            };
+            _timer.Start();
+        }
+
+        public Dialogs On<T>(Action<T> handle) where T : Form
+        {
+            _handlers[typeof(T)] = form => handle((T)form);
+            return this;
+        }
+
+        public void Dispose()
+        {
+            _timer.Dispose();
+        }
+    }
+}
