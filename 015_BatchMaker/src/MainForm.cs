@@ -43,7 +43,6 @@ namespace BatchMaker
             Text = Properties.Resources.IdsBatchMaker;
             Size = new System.Drawing.Size(720, 520);
             MinimumSize = new System.Drawing.Size(560, 420);
-            AllowDrop = false;
 
             _list.Dock = DockStyle.Fill;
             _list.View = View.Details;
