@@ -149,29 +149,30 @@ namespace BatchMaker
             return !_printing;
         }
 
-        /// <summary>Opens a batch file.</summary>
+        /// <summary>Opens a batch file; a file that is not a batch is reported and the batch is left as it was.</summary>
         public void LoadFile(string fileName)
         {
-            _fileName = Path.GetFullPath(fileName);
-            LoadFile();
-        }
-
-        /// <summary>(Re)reads the batch from its file; a file that is not a batch is reported and the batch is left as it was.</summary>
-        public void LoadFile()
-        {
+            fileName = Path.GetFullPath(fileName);
             try
             {
-                _batch = Batch.Load(_fileName);
+                _batch = Batch.Load(fileName);
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, string.Format(Properties.Resources.IdsNotABatchFile, _fileName, ex.GetBaseException().Message),
+                MessageBox.Show(this, string.Format(Properties.Resources.IdsNotABatchFile, fileName, ex.GetBaseException().Message),
                     Properties.Resources.IdsBatchMaker, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            _fileName = fileName;
             BatchToList();
             _modified = false;
             UpdateTitle();
+        }
+
+        /// <summary>Reads the batch again from its file.</summary>
+        public void LoadFile()
+        {
+            LoadFile(_fileName);
         }
 
         /// <summary>Adds label formats at the end of the batch and selects them.</summary>

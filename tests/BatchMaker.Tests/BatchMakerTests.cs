@@ -62,6 +62,7 @@ namespace BatchMaker.Tests
                 form.LoadFile(notABatch);
                 Assert.Contains(notABatch + " is not a batch file.", dialogs.Messages.Single());
                 Assert.Equal(new[] { "B.btw" }, Names(form));
+                Assert.Null(form.FileName);
             }
         }
 
