@@ -5,13 +5,14 @@
 #   ./run.sh start NAME   start a program, service or example (names in README.md)
 #   ./run.sh stop db      stop the MariaDB that ./run.sh start db left running
 #   ./run.sh stop service stop the data service that ./run.sh start service left running
+#   ./run.sh stop web     stop the web print site that ./run.sh start web left running
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
 export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 DOTNET_SKIP_FIRST_TIME_EXPERIENCE=1
 SOLUTION=Suite.slnx
 CONFIG=Release
-APT_PACKAGES="mono-complete xvfb xauth mariadb-server"
+APT_PACKAGES="mono-complete xvfb xauth mariadb-server mono-fastcgi-server4 nginx ghostscript curl"
 
 SUDO=""
 [ "$(id -u)" = 0 ] || SUDO=sudo
@@ -90,6 +91,60 @@ gui() {
   if [ -n "${DISPLAY:-}" ]; then "$@"; else xvfb-run -a "$@"; fi
 }
 
+# The web print site (parts 001, 002, 009): fastcgi-mono-server4 behind nginx on 127.0.0.1:$WEB_PORT (default
+# 8043; the FastCGI socket on WEB_PORT+1000). Runtime files in .web/: nginx's configuration and logs, and the
+# engine stand-in's folder (printers.txt, the record printed.txt); WEB_DIR sets another folder, and
+# NO_BUILD=1 starts the site as last built (the tests do).
+WEB_DIR=${WEB_DIR:-$ROOT/.web}
+web_start() {
+  local site="$ROOT/002_part/bin/$CONFIG/site" port=${WEB_PORT:-8043} fcgi i
+  fcgi=$((port + 1000))
+  web_stop
+  mkdir -p "$WEB_DIR/tmp" "$WEB_DIR/engine"
+  export BARTENDER_STANDIN="$WEB_DIR/engine"
+  [ -f "$BARTENDER_STANDIN/printers.txt" ] || printf '%s\n' "Label Printer;Zebra ZT410;USB001" \
+    "Office Printer;HP LaserJet;LPT1" "PDF;AdobePS Acrobat Distiller;FILE:" >"$BARTENDER_STANDIN/printers.txt"
+  cat >"$WEB_DIR/nginx.conf" <<EOF
+user $(id -un);
+pid $WEB_DIR/nginx.pid;
+error_log $WEB_DIR/error.log;
+events {}
+http {
+  include /etc/nginx/mime.types;
+  access_log $WEB_DIR/access.log;
+  client_body_temp_path $WEB_DIR/tmp/body; fastcgi_temp_path $WEB_DIR/tmp/fastcgi;
+  proxy_temp_path $WEB_DIR/tmp/proxy; uwsgi_temp_path $WEB_DIR/tmp/uwsgi; scgi_temp_path $WEB_DIR/tmp/scgi;
+  server {
+    listen 127.0.0.1:$port;
+    root $site;
+    location = / { return 302 /BTFormatSelect.aspx; }
+    location ~* \.(css|js|png|pdf)\$ { }
+    location / {
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_param PATH_INFO "";
+      fastcgi_pass 127.0.0.1:$fcgi;
+    }
+  }
+}
+EOF
+  (cd "$site" && exec setsid fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:$fcgi \
+    >"$WEB_DIR/fastcgi.log" 2>&1 </dev/null) &
+  echo $! >"$WEB_DIR/fastcgi.pid"
+  nginx -c "$WEB_DIR/nginx.conf"
+  for i in $(seq 1 60); do
+    curl -sf -o /dev/null -A "Mozilla/5.0" "http://127.0.0.1:$port/BTFormatSelect.aspx" && break
+    sleep 1
+  done
+  echo "web print site on http://127.0.0.1:$port/ (./run.sh stop web stops it)"
+}
+
+web_stop() {
+  [ -f "$WEB_DIR/nginx.pid" ] && nginx -c "$WEB_DIR/nginx.conf" -s stop 2>/dev/null || true
+  [ -f "$WEB_DIR/fastcgi.pid" ] && kill "$(cat "$WEB_DIR/fastcgi.pid")" 2>/dev/null || true
+  rm -f "$WEB_DIR/fastcgi.pid"
+}
+
 exe() { # exe PROJECT_DIR ASSEMBLY: the built program's path
   echo "$ROOT/$1/bin/$CONFIG/$2.exe"
 }
@@ -114,6 +169,7 @@ start() {
                 gui mono "$(exe examples/HistoryExplorer HistoryExplorer)" "$@" ;;
     event-config) build; gui mono "$(exe examples/EventConfig EventConfig)" "$@" ;;
     batchmaker) build; gui mono "$(exe 015_BatchMaker BatchMaker)" "$@" ;;
+    web)        [ -n "${NO_BUILD:-}" ] || build; web_start ;;
     *) echo "unknown program '$name'; see README.md for the names" >&2; exit 2 ;;
   esac
 }
@@ -129,6 +185,7 @@ case "${1:-test}" in
   build) install_missing; build ;;
   stop)
     case "${2:-}" in
+      web) web_stop ;;
       db) DB_STARTED=1; db_stop ;;
       service) [ -f "$ROOT/.service.lock" ] && kill "$(cat "$ROOT/.service.lock")" && rm -f "$ROOT/.service.lock" ;;
     esac ;;

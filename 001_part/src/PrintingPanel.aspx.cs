@@ -57,6 +57,7 @@ public class PrintingPanel : PanelControl
     private Config m_config;
     private bool m_cancelPrint = false;
     private bool m_disablePrinting = false;
+    private bool m_printed = false;
 
     //Profile object
     protected System.Web.Profile.DefaultProfile Profile
@@ -115,8 +116,8 @@ public class PrintingPanel : PanelControl
         bool bOpera = Request.UserAgent.Contains("Opera");
 
         bool hasClientModelsEnabled = m_config.HasClientModelsEnabled;
-        // This is true when the config reports no client printers.
-        bool hasOtherClientPrintersEnabled = !m_config.HasClientPrinters;
+        // This is true when the config allows the client's other printers.
+        bool hasOtherClientPrintersEnabled = m_config.HasClientPrinters;
 
         bool bClientPrintEnabled = m_config.IsClientPrintEnabled &&
             (hasClientModelsEnabled || hasOtherClientPrintersEnabled);
@@ -152,7 +153,7 @@ public class PrintingPanel : PanelControl
 
         
         //Client specific registers handled here.
-        if (bCanClientPrint)
+        if (bCanClientPrint && hfRuntimeDownloadFailed.Value != "true")
         {
             StringBuilder sbOnPageLoad = new StringBuilder();
             //Client Supports Active X Printing.
@@ -364,12 +365,14 @@ public class PrintingPanel : PanelControl
     public void Print()
     {
         // The stub keeps a client call to OnPagePrint harmless when printing is disabled or
-        // cancelled.
-        if(m_disablePrinting || m_cancelPrint)
+        // cancelled, and a second call in the same request prints nothing more.
+        if(m_disablePrinting || m_cancelPrint || m_printed)
         {
             WriteOnPagePrintStub();
             return;
         }
+
+        m_printed = true;
 
         // On failure this has already set the error and written the stub.
         PrinterItem printerItem = GetAndValidatePrinterItem();
@@ -995,7 +998,7 @@ public class PrintingPanel : PanelControl
         // The license comes from a hidden field set on the client and is needed for print-to-file
         // output.
         lf.PrintSetup.PrintToFileLicense = hfPrintLicense.Value;
-        lf.PrintSetup.PrintToFileName = tempPath + filename;
+        lf.PrintSetup.PrintToFileName = System.IO.Path.Combine(tempPath, filename);
         lf.PrintSetup.PrintToFile = true;
 
         // Restores the clean state when only the print setup changed, so SaveIfChanged and the
@@ -1036,14 +1039,14 @@ public class PrintingPanel : PanelControl
         try
         {
             // Create an instance of StreamReader to read from a file.
-            StreamReader sr = new StreamReader(tempPath + filename, System.Text.Encoding.Default);
-            // Read the stream to a string and hand it to the page.
+            StreamReader sr = new StreamReader(System.IO.Path.Combine(tempPath, filename), System.Text.Encoding.GetEncoding("iso-8859-1"));
+            // Read the stream to a string, one character a byte, and hand it to the page.
             printCode = sr.ReadToEnd();
             sr.Close();
             // The whole print file text is handed to the page for the client runtime to send.
             hfPrinterCode.Value = printCode;
 
-            File.Delete(tempPath + filename);
+            File.Delete(System.IO.Path.Combine(tempPath, filename));
 
             PrintClientType printClient = PrintClientSupport.GetPrintClientType(config, Request);
             
@@ -1087,13 +1090,13 @@ public class PrintingPanel : PanelControl
     /// </summary>
     public void PrintPDF(Config config, string serverPrinter, String tempPath, String thumbnailPath)
     {
-        Printer printer = new PrinterClass();
+        BarTenderPrintClientWPS.Printer printer = new PrinterClass();
         string pdfPrinter = GetPDFValue(null, config);
 
         if (!string.IsNullOrEmpty(pdfPrinter))
             hfLastPrinter.Value = pdfPrinter;
 
-        string filename = tempPath + config.PrinterFile + "_" + Guid.NewGuid().ToString() + "_" +
+        string filename = System.IO.Path.Combine(tempPath, config.PrinterFile) + "_" + Guid.NewGuid().ToString() + "_" +
             Session.SessionID + "_" + Session["nPreviewNum"] + ".ps";
         
         string licence = "";
@@ -1150,7 +1153,7 @@ public class PrintingPanel : PanelControl
         {
             string destinationFilename = config.PdfFile + "_" + Guid.NewGuid().ToString() + "_" +
                 Session.SessionID + "_" + Session["nPreviewNum"] + ".pdf";
-            string dfile = tempPath + destinationFilename;
+            string dfile = System.IO.Path.Combine(tempPath, destinationFilename);
 
             // Only one PDF per session is kept. The previous one is deleted before the new one is
             // made.
@@ -1164,7 +1167,10 @@ public class PrintingPanel : PanelControl
                 Common.PDFDistiller = new Distiller();
 
             if (Common.PDFDistiller.DistillerInstance == null)
+            {
                 SetPrintError(Resources.resource.Error_NoAcrobat, false);
+                return;
+            }
 
             int iRes = ((IPdfDistiller)Common.PDFDistiller.DistillerInstance).FileToPDF(filename, dfile, "");
 
@@ -1258,9 +1264,9 @@ public class PrintingPanel : PanelControl
         if (printerItem.PrintMethod == PrintMethod.ClientPrinters)
             printerNameCookie += "client\n";
         else if (printerItem.PrintMethod == PrintMethod.PDF)
-            printerNameCookie += "pdf";
+            printerNameCookie += "pdf\n";
         else
-            printerNameCookie += "asynch";
+            printerNameCookie += "asynch\n";
 
         //Port?
         if (printerItem.PrintToPort)
@@ -1270,7 +1276,8 @@ public class PrintingPanel : PanelControl
 
         // The sub-key is the "Name" query parameter, so each document remembers its own printer.
         // DeterminePrinter reads the same sub-key back.
-        printerCookie.Values[Request.QueryString.Get("Name")] = printerNameCookie;
+        // DeterminePrinter URL-decodes it: a cookie cannot carry the line breaks.
+        printerCookie.Values[Request.QueryString.Get("Name")] = HttpUtility.UrlEncode(printerNameCookie);
 
         printerCookie.Expires = DateTime.Now.AddYears(1);
         Response.Cookies.Add(printerCookie);

@@ -70,7 +70,7 @@ using Seagull.Repository;
 
       protected void btnReturn_Click(object sender, System.EventArgs e)
       {
-         Response.Redirect(".\\Default.aspx");
+         Response.Redirect("~/BTFormatSelect.aspx");
       }
 
       /// <summary>
@@ -236,14 +236,14 @@ using Seagull.Repository;
          	{
          		//Add us to the list of preview sessions
          		Resolution res = new Resolution( ImageResolution.Resolution88DPI);
-         		ExportImageToFileTask previewTask =  new ExportImageToFileTask( format, Common.getPreviewName(appConfig,Session,tempPath), ImageType.Png, res,
-         			ColorDepth.ColorDepth24bit, OverwriteOptions.OverwriteExistingFile);
+         		ExportImageToFileTask previewTask =  new ExportImageToFileTask( format, Common.getPreviewName(appConfig,Session,tempPath), ImageType.PNG, res,
+         			ColorDepth.ColorDepth24bit, OverwriteOptions.Overwrite);
 
          		if (appConfig.DocumentCachingEnabled)
          			previewTask.CloseFormatAfterCompletion = false;
          		TaskStatus tStatus = Common.TaskManager.TaskQueue.QueueTaskAndWait(previewTask, Common.TaskTimeout);
 
-               if (tStatus != TaskStatus.Complete)
+               if (tStatus != TaskStatus.Successful)
                {
                   Session["ErrorString"] = FormatTaskErrorMessage(previewTask);
                   Response.Redirect(this.ErrorURL);
@@ -259,7 +259,7 @@ using Seagull.Repository;
          			labelTask.CloseFormatAfterCompletion = false;
          		TaskStatus tStatus = Common.TaskManager.TaskQueue.QueueTaskAndWait(labelTask, Common.TaskTimeout);
 
-               if (tStatus != TaskStatus.Complete)
+               if (tStatus != TaskStatus.Successful)
                {
                   Session["ErrorString"] = FormatTaskErrorMessage(labelTask);
                   Response.Redirect(this.ErrorURL);
@@ -312,7 +312,7 @@ using Seagull.Repository;
                task.CloseFormatAfterCompletion = false;
             TaskStatus tStatus = Common.TaskManager.TaskQueue.QueueTaskAndWait(task, Common.TaskTimeout);
 
-            if (tStatus != TaskStatus.Complete)
+            if (tStatus != TaskStatus.Successful)
             {
                Session["ErrorString"] = FormatTaskErrorMessage(task);
                Response.Redirect(this.ErrorURL);

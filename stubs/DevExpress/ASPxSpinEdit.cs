@@ -1,0 +1,33 @@
+// Stand-in for the DevExpress ASP.NET spin editor (DevExpress.Web.ASPxEditors.ASPxSpinEdit): a plain
+// WebForms number box; its value is posted under the control's UniqueID.
+using System.Globalization;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace DevExpress.Web.ASPxEditors
+{
+    public class ASPxSpinEdit : WebControl
+    {
+        public ASPxSpinEdit() : base(HtmlTextWriterTag.Input)
+        {
+            MinValue = 1;
+            MaxValue = 999999;
+        }
+
+        public decimal Number { get; set; }
+
+        public decimal MinValue { get; set; }
+
+        public decimal MaxValue { get; set; }
+
+        protected override void AddAttributesToRender(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "number");
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, Number.ToString(CultureInfo.InvariantCulture));
+            writer.AddAttribute("min", MinValue.ToString(CultureInfo.InvariantCulture));
+            writer.AddAttribute("max", MaxValue.ToString(CultureInfo.InvariantCulture));
+            base.AddAttributesToRender(writer);
+        }
+    }
+}

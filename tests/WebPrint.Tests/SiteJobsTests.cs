@@ -1,0 +1,178 @@
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace WebPrint.Tests
+{
+    /// <summary>The site's jobs, through nginx and fastcgi-mono-server4 as ./run.sh start web runs them.</summary>
+    [Collection("site")]
+    public class SiteJobsTests
+    {
+        private const string Panel = "dataEntryPanel$";
+        private const string Printing = "dataEntryPanel$printingPanel$";
+        private const string ServerPrinter = "Office Printer\nasynch\n";
+        private readonly WebSite m_site;
+
+        public SiteJobsTests(WebSite site)
+        {
+            m_site = site;
+        }
+
+        [Fact]
+        public void FormatListLinksEachFormatToTheDataEntryPage()
+        {
+            string html = m_site.NewBrowser().Get("BTFormatSelect.aspx");
+
+            Assert.Contains("href=\"Default.aspx?Name=Shipping\"", html);
+            Assert.Contains("href=\"Default.aspx?Name=AddressSheet\"", html);
+            Assert.Contains("href=\"Default.aspx?Name=Products%2FProduct\"", html);
+            Assert.True(File.Exists(Path.Combine(m_site.SiteFolder, "thumbnails", "Shipping.png")));
+        }
+
+        [Fact]
+        public void UnknownFormatGoesToTheErrorPageWhichShowsTheErrorOnce()
+        {
+            Browser browser = m_site.NewBrowser();
+            browser.Get("Default.aspx?Name=Missing");
+            Assert.Equal(HttpStatusCode.Found, browser.Status);
+            Assert.EndsWith("/Error.aspx", browser.Location);
+
+            Assert.Contains("The label format \"Missing\" was not found.", browser.Get("Error.aspx"));
+            Assert.Contains("id=\"hlReturn\"", browser.Html);
+            string again = browser.Get("Error.aspx?showLink=false");
+            Assert.Contains("No Errors.", again);
+            Assert.DoesNotContain("id=\"hlReturn\"", again);
+        }
+
+        [Fact]
+        public void OpenFormatShowsItsPanelsAndRefusesAValueBelowItsMinimum()
+        {
+            string name = m_site.AddFormat("Minimum", "Prompt.Customer=ACME\nPrompt.Order=\nMinimum.Order=5\nDataSource.Serial=001\n");
+            string url = "Default.aspx?Name=" + WebUtility.UrlEncode(name);
+            Browser browser = m_site.NewBrowser();
+            string html = browser.Get(url);
+
+            Assert.Contains("<label for=\"prompt_0\">Customer</label>", html);
+            // No client printers are enabled, and this browser runs no print client: no client-print script.
+            Assert.DoesNotContain("ClientPrintActiveX.js", html);
+            Assert.Contains("id=\"source_0\"", html);
+            Assert.Contains("OnCheckMinimums(\"A minimum of 5 characters is required for this prompt.\",\"prompt_1\");", html);
+            Assert.Matches("VisiblePanels = +new Array\\('dataEntryPanel_printingPanel_divPrintOptions', 'dataEntryPanel_namedDataSourcesPanel_divPanel', 'dataEntryPanel_promptPanel_divPanel'\\)", html);
+
+            html = browser.PostBack(url, Printing + "lstPrinter", ServerPrinter,
+                Printing + "hfPrintButtonPressed", "true", Panel + "promptPanel$prompt_1", "AB", Panel + "btnPrint", "Print");
+            Assert.Contains("&#39;Order&#39; needs at least 5 characters.", html);
+            Assert.DoesNotContain(m_site.Printed, line => line.Contains("Order=AB"));
+
+            html = browser.Get("Default.aspx?Name=AddressSheet");
+            Assert.Contains("<option selected=\"selected\" value=\"1\">1</option>", html);
+            Assert.Contains("<option value=\"6\">6</option>", html);
+            Assert.Contains("<label for=\"query_0\">Region</label>", html);
+        }
+
+        [Fact]
+        public void PrinterListHoldsServerPrintersAndPdfAndPreselectsTheFormatsPrinterThenTheLastUsed()
+        {
+            string url = "Default.aspx?Name=" + WebUtility.UrlEncode(m_site.AddFormat("Preselect", "Printer=Label Printer\n"));
+            Browser browser = m_site.NewBrowser();
+            string html = browser.Get("Default.aspx?Name=Products%2FProduct");
+            Assert.Contains("<option selected=\"selected\" value=\"Label Printer\nasynch\n\">Label Printer</option>", html);
+            Assert.Contains("<option value=\"AdobePS Acrobat Distiller\npdf\nPDF\">PDF</option>", html);
+            // The format names no printer: the first server printer is preselected for the script.
+            Assert.Matches("id=\"dataEntryPanel_printingPanel_hfLastPrinter\"[^>]*value=\"Label Printer\"", html);
+
+            html = browser.Get(url);
+            Assert.Matches("hfLastPrinter\"[^>]*value=\"Label Printer\nasynch\"", html);
+
+            browser.PostBack(url, Printing + "lstPrinter", ServerPrinter, Printing + "hfPrintButtonPressed", "true", Panel + "btnPrint", "Print");
+            html = browser.Get(url);
+            Assert.Matches("hfLastPrinter\"[^>]*value=\"Office Printer\nasynch\n\"", html);
+        }
+
+        [Fact]
+        public void ServerPrintSendsIdenticalAndSerializedCopiesCountsTheSerialOnAndRemakesTheThumbnail()
+        {
+            string thumbnail = Path.Combine(m_site.SiteFolder, "thumbnails", "Shipping.png");
+            Browser browser = m_site.NewBrowser();
+            browser.Get("BTFormatSelect.aspx");
+            File.SetLastWriteTimeUtc(thumbnail, new System.DateTime(2000, 1, 1));
+            string html = browser.Get("Default.aspx?Name=Shipping");
+            string serial = Regex.Match(html, "value=\"(\\d+)\" name=\"dataEntryPanel\\$namedDataSourcesPanel\\$source_0\"").Groups[1].Value;
+
+            html = browser.PostBack("Default.aspx?Name=Shipping", Printing + "lstPrinter", ServerPrinter, Printing + "hfPrintButtonPressed", "true",
+                Printing + "numCopiesSpinner", "2", Printing + "numSerializedCopiesSpinner", "3",
+                Panel + "promptPanel$prompt_1", "ORDER-42", Panel + "btnPrint", "Print");
+
+            Assert.Contains("6 label(s) sent to Office Printer.", html);
+            Assert.Contains("OnNotifyServerPrint(\"Office Printer\");", html);
+            Assert.Single(m_site.Printed, line => line.Contains("\tOffice Printer\t") && line.Contains("identical copies 2\tserialized labels 3")
+                && line.Contains("Order=ORDER-42") && line.Contains("Serial=" + serial));
+            string next = (long.Parse(serial) + 3).ToString().PadLeft(serial.Length, '0');
+            Assert.Contains("value=\"" + next + "\" name=\"dataEntryPanel$namedDataSourcesPanel$source_0\"", html);
+            Assert.Contains("DataSource.Serial=" + next, File.ReadAllText(Path.Combine(m_site.SiteFolder, "formats", "Shipping.btw")));
+            Assert.True(File.GetLastWriteTimeUtc(thumbnail).Year > 2000);
+
+            // printers.aspx answers the page's script: the print is confirmed once.
+            Assert.Equal("True", browser.PostBack("printers.aspx", "canPrint", "Office Printer"));
+            Assert.Equal("False", browser.PostBack("printers.aspx", "canPrint", "Office Printer"));
+        }
+
+        [Fact]
+        public void PdfPrintEndsAtThePrintClientsLicenceRefusal()
+        {
+            Browser browser = m_site.NewBrowser();
+            browser.Get("Default.aspx?Name=Products%2FProduct");
+            string html = browser.PostBack("Default.aspx?Name=Products%2FProduct", Printing + "lstPrinter", "AdobePS Acrobat Distiller\npdf\nPDF",
+                Printing + "hfPrintButtonPressed", "true", Panel + "btnPrint", "Print");
+
+            Assert.Contains("Printing to a file needs a print-to-file license.", html);
+            Assert.Matches("id=\"dataEntryPanel_printingPanel_hfPDFRedirectURL\" name=\"[^\"]*\" />", html);
+        }
+
+        [Fact]
+        public void PreviewPopupPagesThePreviewImagesInPageOrder()
+        {
+            Browser browser = m_site.NewBrowser();
+            browser.Get("Default.aspx?Name=AddressSheet");
+            string html = browser.PostBack("Default.aspx?Name=AddressSheet", Printing + "lstPrinter", ServerPrinter,
+                Printing + "hfPrintPreviewButtonPressed", "true", Panel + "btnPrintPreview", "Print Preview");
+            string popup = WebUtility.HtmlDecode(Regex.Match(html, "<iframe src=\"\\.\\./([^\"]+)\"").Groups[1].Value);
+            Assert.StartsWith("PrintPreviewPopup.aspx?FID=", popup);
+
+            html = browser.Get(popup);
+            Assert.Contains("Print Preview: AddressSheet", html);
+            Assert.Contains("var totalPages=3", html);
+            Assert.Contains("<span id=\"lblTotalPages\">of 3</span>", html);
+            MatchCollection pages = Regex.Matches(html, "\"(temp/[^\"]+_(\\d)\\.png)\"");
+            Assert.Equal(new[] { "1", "2", "3" }, new[] { pages[0].Groups[2].Value, pages[1].Groups[2].Value, pages[2].Groups[2].Value });
+            Assert.True(File.Exists(Path.Combine(m_site.SiteFolder, pages[2].Groups[1].Value)));
+            Assert.Contains("arrownext.png", html);
+            Assert.Contains("arrowprev_disabled.png", html);
+        }
+
+        [Fact]
+        public void ReturnGoesBackToTheFormatList()
+        {
+            Browser browser = m_site.NewBrowser();
+            browser.Get("Default.aspx?Name=AddressSheet");
+            browser.PostBack("Default.aspx?Name=AddressSheet", Panel + "btnReturn", "Return");
+
+            Assert.Equal(HttpStatusCode.Found, browser.Status);
+            Assert.EndsWith("/BTFormatSelect.aspx", browser.Location);
+        }
+
+        [Fact]
+        public void AdministrationShowsTheVersionAndNoDemoNoticeWhenDemoAdminIsOff()
+        {
+            Browser browser = m_site.NewBrowser();
+            string html = browser.Get("Administration.aspx");
+
+            Assert.Contains("<title>\n\tWeb Print Administration\n</title>", html.Replace("\r", ""));
+            Assert.Matches("<span id=\"lblVersion\">Version [0-9.]+</span>", html);
+            Assert.DoesNotContain("lblDemoMode", html);
+            browser.Get("AdminLogoff.aspx");
+            Assert.Equal(HttpStatusCode.OK, browser.Status);
+        }
+    }
+}
