@@ -1081,7 +1081,7 @@ namespace Seagull.DataViewer.UserActions
             _titleItem = m_titleItem;
             _timeSpanLabel = this.barStaticItem2;
             _timeSpanEdit = m_timeSpanItem;
-            _filterColumn = "ActionDateTime";
+            _filterColumn = "UTC";
             _filter = m_filter;
             _filteredView = this.m_eventsView;
 
@@ -1451,10 +1451,10 @@ namespace Seagull.DataViewer.UserActions
 
         private void LoadDefaultState()
         {
-            m_dateFrom.DateTime = DateTime.Now;
-            m_dateTo.DateTime = DateTime.Now.AddHours(-12);
-            m_timeFrom.Time = DateTime.Now;
-            m_timeTo.Time = DateTime.Now.AddHours(-12);
+            m_dateFrom.DateTime = DateTime.Now.AddHours(-12);
+            m_dateTo.DateTime = DateTime.Now;
+            m_timeFrom.Time = DateTime.Now.AddHours(-12);
+            m_timeTo.Time = DateTime.Now;
         }
 
         /// <summary>
@@ -1715,7 +1715,10 @@ namespace Seagull.DataViewer.UserActions
             m_viewIndex = DxGridUtility.ApplyItemsToCombobox(
                 m_view, 
                 resources.GetString("m_view.Properties.Items"),
-                resources.GetString("m_view.Properties.Items1"));
+                resources.GetString("m_view.Properties.Items1"),
+                resources.GetString("m_view.Properties.Items2"),
+                resources.GetString("m_view.Properties.Items3"),
+                resources.GetString("m_view.Properties.Items4"));
         }
     }
 }

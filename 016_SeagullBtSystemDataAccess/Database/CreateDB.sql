@@ -215,3 +215,12 @@ UPDATE [dbo].[JobStates] SET [Description] = CASE [Code] WHEN N'CREA' THEN N'Cre
     WHEN N'SENT' THEN N'Sent' WHEN N'PRIN' THEN N'Sent (Printing Verified)' WHEN N'COMP' THEN N'Sent' WHEN N'ERRO' THEN N'Error'
     ELSE N'Unknown' END
 GO
+-- What came of a permission check, for the security events of part 013.
+CREATE TABLE [dbo].[ScSecurityEventTypes] (
+    [EventTypeID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [EventTypeDescription] nvarchar(255) NULL,
+    [ResourceName] nvarchar(255) NULL
+)
+GO
+INSERT INTO [dbo].[ScSecurityEventTypes] ([EventTypeDescription], [ResourceName]) VALUES (N'Granted', N'IDS_GRANTED'), (N'Denied', N'IDS_DENIED')
+GO

@@ -28,7 +28,7 @@ namespace HistoryExplorer
         {
             Text = "History Explorer";
             Size = new Size(1200, 800);
-            m_plugins = new IViewerPlugin[] { new PrinterEventsPlugin(), new MaestroJobsPlugin(), new InventoryEventsPlugin() };
+            m_plugins = new IViewerPlugin[] { new PrinterEventsPlugin(), new MaestroJobsPlugin(), new InventoryEventsPlugin(), new Seagull.DataViewer.UserActions.ViewerPlugin() };
             foreach (IViewerPlugin plugin in m_plugins)
             {
                 TabPage page = new TabPage(plugin.Name);

@@ -59,6 +59,14 @@ namespace Seagull.Security
             }
         }
 
+        /// <summary>
+        /// Makes the maps complete before they are read. Every application and permission is known
+        /// here when the program starts, so there is nothing to add.
+        /// </summary>
+        public static void InitializeDynamicPermissions()
+        {
+        }
+
         /// <summary>Application -> its display name.</summary>
         public static Dictionary<SecurityApplication, string> ApplicationMap
         {
