@@ -110,21 +110,12 @@ namespace PrintStation.Commands
 
                         scrap.MakeTransparent(keyColor);
 
-                        BitmapImage newImage = ImageHelper.GetBitmapImage(scrap, ImageFormat.Png);
+                        // If the oversample just happens to be the size of the image then the system
+                        // somehow keeps track of that and doesn't anti-alias the dimensions. Try to avoid that and
+                        // use the "image size".
+                        FileTypeBase fileType = (file.FileInfo != null) ? file.FileInfo.GetPropertyValue<FileTypeBase>("FileType") : null;
 
-                        if (file.FileInfo != null && file.FileInfo.ContainsKey("FileType"))
-                        {
-                            // If the oversample just happens to be the size of the image then the system
-                            // somehow keeps track of that and doesn't anti-alias the dimensions. Try to avoid that and
-                            // use the "image size".
-                            FileTypeBase fileType = file.FileInfo.GetPropertyValue<FileTypeBase>("FileType");
-
-                            if (fileType != null)
-                            {
-                                newImage.DecodePixelWidth = fileType.ImageDecodeSize;
-                                newImage.DecodePixelHeight = fileType.ImageDecodeSize;
-                            }
-                        }
+                        BitmapImage newImage = ImageHelper.GetBitmapImage(scrap, ImageFormat.Png, (fileType != null) ? fileType.ImageDecodeSize : 0);
 
                         Image = newImage;
                         // Frozen so the preview can no longer change and can be used from other

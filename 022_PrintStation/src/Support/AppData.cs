@@ -10,18 +10,13 @@ namespace PrintStation.Support {
     /// <summary>
     /// Stores all settings that Print Station application uses to determine information.
     /// </summary>
-    [SettingsProvider(typeof(Seagull.Framework.Configuration.ConfigSettingsProvider))]
+    [SettingsProvider(typeof(ConfigSettingsProvider))]
     public class AppData : ApplicationSettingsBase {
         /// <summary>
         /// Default constructor
         /// </summary>
         /// 
         public AppData() {
-            // Every instance reports FirstRun as false once constructed. This class never calls
-            // Save, so the stored value is not changed by that assignment.
-            if (FirstRun) {
-                FirstRun = false;
-            }
         }
         #region Settings
         #region Application Settings

@@ -17,6 +17,7 @@ namespace PrintStation.Support
             // The string is wrapped in a Path. The site is kept separately in Site, so the path
             // must not start with the site name.
             Path = new Path(path);
+            Folder = folder;
         }
 
         /// <param name="path">Should not include the site name. Should be complete with file name.</param>
@@ -24,6 +25,7 @@ namespace PrintStation.Support
         {
             Site = site;
             Path = path;
+            Folder = folder;
         }
 
         public ISite Site

@@ -11,7 +11,7 @@ namespace PrintStation.DocumentLibrary.FileTypes
     public FileTypeBtXml()
     {
       Extension = "btxml";
-      DefaultImage = DefaultImage.GetInstance("PrintStation.Controls.LabelBrowser.Icons.BatchMakerDoc.ico");
+      DefaultImage = Controls.LabelBrowser.Core.DefaultImage.GetInstance("PrintStation.Controls.LabelBrowser.Icons.BatchMakerDoc.ico");
       ImageCreateSize = 400;
       ImageDecodeSize = 85;
     }

@@ -119,9 +119,7 @@ namespace PrintStation.DocumentLibrary.FileTypes
                             {
                                 if (bitmap3 != null)
                                 {
-                                    BitmapImage image = ImageHelper.GetBitmapImage(bitmap3, System.Drawing.Imaging.ImageFormat.Png);
-                                    image.DecodePixelWidth = ImageDecodeSize;
-                                    image.DecodePixelHeight = ImageDecodeSize;
+                                    BitmapImage image = ImageHelper.GetBitmapImage(bitmap3, System.Drawing.Imaging.ImageFormat.Png, ImageDecodeSize);
                                     bitmap1 = image;
                                     usingDefaultImage = false;
                                 }

@@ -137,7 +137,7 @@ namespace PrintStation.UI.Controls
         /// Indicates whether or not this item should show a comment. Generally the comment will display if there is one.
         /// Some views may want to not display the comment though.
         /// </summary>
-        public bool ShowComment
+        public bool ShowCommentInToolTip
         {
             get;
             set;
@@ -146,7 +146,7 @@ namespace PrintStation.UI.Controls
         /// <summary>
         /// Indicates whether or not this item should show the properties section on a tooltip.
         /// </summary>
-        public bool ShowInfo
+        public bool ShowInfoInToolTip
         {
             get;
             set;

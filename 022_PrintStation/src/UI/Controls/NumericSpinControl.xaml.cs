@@ -246,7 +246,7 @@ namespace PrintStation.UI.Controls
 
         /// <summary>
         /// Int32.Parse throws on empty text or on a number beyond int range. In that case, and
-        /// whenever IsValid fails, the text is restored from the spinner's value.
+        /// whenever the number is outside MinimumValue..MaximumValue, the text is restored from the spinner's value.
         /// </summary>
         private void TextNumber_LostFocus(object sender, RoutedEventArgs e)
         {
@@ -255,7 +255,7 @@ namespace PrintStation.UI.Controls
             try
             {
                 int newValue = Int32.Parse(_textNumber.Text);
-                if (IsValid())
+                if (newValue >= MinimumValue && newValue <= MaximumValue)
                 {
                     Value = newValue;
                     _skipValueChangeEvent = true;

@@ -27,7 +27,7 @@ namespace PrintStation.UI.MessageResponse
                 {
                     add = ((message.Severity == MessageSeverity.Warning) || (message.Severity == MessageSeverity.Error));
                 }
-                else if(severityLevel == AppData.SeverityLevel.ErrorsOnly)
+                else if(severityLevel == AppData.SeverityLevel.Errors)
                 {
                     if(message.Severity == MessageSeverity.Error)
                         add = true;

@@ -120,7 +120,7 @@ namespace PrintStation.UI.PrintWizard
         {
             get
             {
-                return _quantityPanel.IsEnabled;
+                return !_quantityPanel.IsEnabled;
             }
             set
             {

@@ -73,29 +73,33 @@ namespace PrintStation.UI.PrintWizard
         /// </summary>
         private void Window_Closed(object sender, EventArgs e)
         {
-            // just treat it like they've hit cancel.
-            PrintWizardPanel_WizardCanceled(this, new EventArgs());
+            // just treat it like they've hit cancel, unless the wizard already ended.
+            if (!_ended)
+            {
+                _ended = true;
+                if (WizardCanceled != null)
+                {
+                    WizardCanceled(this, e);
+                }
+            }
         }
+
+        private bool _ended;
 
         private void PrintWizardPanel_WizardCanceled(object sender, EventArgs eventArgs)
         {
+            Close();
+        }
+
+        private void PrintWizardPanel_WizardFinished(object sender, EventArgs eventArgs)
+        {
+            _ended = true;
             Close();
 
             // Hand the event to the outside...
             if (WizardFinished != null)
             {
                 WizardFinished(this, eventArgs);
-            }
-        }
-
-        private void PrintWizardPanel_WizardFinished(object sender, EventArgs eventArgs)
-        {
-            Close();
-
-            // Hand the event to the outside...
-            if (WizardCanceled != null)
-            {
-                WizardCanceled(this, eventArgs);
             }
         }
 

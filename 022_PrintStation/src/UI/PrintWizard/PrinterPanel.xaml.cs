@@ -33,7 +33,7 @@ namespace PrintStation.UI.PrintWizard
 
         #region Port Dependency Property
         public static readonly DependencyProperty PortProperty = DependencyProperty.Register(
-                        "PortName",
+                        "Port",
                         typeof(String),
                         typeof(PrinterPanel),
                         new FrameworkPropertyMetadata(""));
@@ -156,11 +156,11 @@ namespace PrintStation.UI.PrintWizard
         {
             get
             {
-                return (String)GetValue(PortProperty);
+                return (String)GetValue(LocationProperty);
             }
             private set
             {
-                SetValue(PortProperty, value);
+                SetValue(LocationProperty, value);
             }
 
         }

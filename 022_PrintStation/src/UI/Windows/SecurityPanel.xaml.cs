@@ -101,7 +101,7 @@ namespace PrintStation.UI.Windows
 
             Seagull.Librarian.Support.GetEditionInformation(out addressBarSecured, out librarianServerSet);
 
-            if ((!BtEditionHelper.IsBtEdition(BtEdition.BtAutomation, true)) || !Repository.Exists("SecurityCenter.exe"))
+            if ((!BtEditionHelper.IsBtEdition(BtEdition.BtAutomation, true)) || !Seagull.Repository.Repository.Exists("SecurityCenter.exe"))
             {
                 _userBasedHeader.Visibility = Visibility.Collapsed;
                 _userBasedSecurityPanel.Visibility = Visibility.Collapsed;

@@ -72,7 +72,7 @@ namespace PrintStation.UI.Windows
       {
          // For a location that does not exist, the window stays open and focus returns to the
          // field. OKButtonClick is raised only for an existing location.
-         if (!Repository.Exists(SiteLocation))
+         if (!Seagull.Repository.Repository.Exists(SiteLocation))
          {
             string message = Properties.Resources.Message_InvalidFolder;
             string text = String.Format(message, SiteLocation);
@@ -83,15 +83,16 @@ namespace PrintStation.UI.Windows
             return;
          }
 
-         // Hidden before raising, so handlers see the control already removed from the owner.
-         Hide();
+         // Raised before hiding, while the control is still in the owner, so the event bubbles
+         // to its ancestors.
          RaiseEvent(new RoutedEventArgs(OKButtonClickEvent));
+         Hide();
       }
 
       private void ButtonExit_Click(object sender, RoutedEventArgs e)
       {
-         Hide();
          RaiseEvent(new RoutedEventArgs(ExitButtonClickEvent));
+         Hide();
       }
 
       private void StartupWindow_Loaded(object sender, RoutedEventArgs e)

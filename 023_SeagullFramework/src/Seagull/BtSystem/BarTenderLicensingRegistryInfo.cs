@@ -30,5 +30,22 @@ namespace Seagull.BtSystem
         {
             return !m_bLicensed;
         }
+
+        /// <summary>Whether the licensed edition is Basic or a higher one.</summary>
+        public static bool IsBasicOrBetter()
+        {
+            return Edition >= Support.BtEdition.Basic;
+        }
+
+        /// <summary>The licensed edition's name.</summary>
+        public static string EditionString
+        {
+            get { return GetEditionString(Edition); }
+        }
+
+        public static string GetEditionString(Support.BtEdition edition)
+        {
+            return edition == Support.BtEdition.None ? "no edition" : edition + " Edition";
+        }
     }
 }

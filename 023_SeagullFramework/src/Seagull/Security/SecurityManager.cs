@@ -39,6 +39,15 @@ namespace Seagull.Security
         }
 
         /// <summary>
+        /// Whether a check may ask the user to sign in as another account. This library asks
+        /// nothing: a check answers for the current user only, whatever this is set to.
+        /// </summary>
+        public bool InteractiveSession { get; set; } = true;
+
+        /// <summary>The window that what a check shows belongs to.</summary>
+        public IntPtr ParentWindow { get; set; }
+
+        /// <summary>
         /// The keys label formats can be encrypted with: key number n is item n - 1. Null when the
         /// settings cannot be read.
         /// </summary>

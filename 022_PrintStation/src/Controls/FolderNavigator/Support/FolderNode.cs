@@ -25,7 +25,7 @@ namespace PrintStation.Controls.FolderNavigator.Support
 
         #region Dependency Properties
         public static readonly DependencyProperty DisplayNameProperty =
-            DependencyProperty.Register("Name", typeof(string), typeof(FolderNode),
+            DependencyProperty.Register("DisplayName", typeof(string), typeof(FolderNode),
             new UIPropertyMetadata(""));
 
         public static readonly DependencyProperty IsSelectedProperty =

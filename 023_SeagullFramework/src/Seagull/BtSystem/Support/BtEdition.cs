@@ -6,6 +6,7 @@ namespace Seagull.BtSystem.Support
         None,
         Basic,
         BtAutomation,
+        Librarian,
         Enterprise
     }
 }

@@ -34,6 +34,12 @@ namespace Seagull.BtSystem.Support
             return Launch(DatabaseWizardPath, args);
         }
 
+        /// <summary>Starts the security console, SecurityCenter.exe beside this program.</summary>
+        public static void LaunchSecurityCenter()
+        {
+            Launch(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SecurityCenter.exe"), new string[0]).Dispose();
+        }
+
         private static Process Launch(string path, string[] args)
         {
             if (!File.Exists(path))

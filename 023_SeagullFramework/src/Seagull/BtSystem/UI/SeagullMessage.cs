@@ -97,6 +97,11 @@ namespace Seagull.BtSystem.UI
             LIB106_ThisFileHasBeenDeleted,
             [Description("Unable to show help: {0}")]
             IDS_UNABLE_TO_SHOW_HELP,
+            // The print station's (part 022).
+            [Description("{0} cannot run: the trial period of this {1} installation has expired.")]
+            m1066 = 1066,
+            [Description("This installation is licensed as {0}. {1} needs the {2} or a higher edition.")]
+            m1067 = 1067,
         }
 
         public static DialogResult Show(MsgNum id, params string[] parameters)

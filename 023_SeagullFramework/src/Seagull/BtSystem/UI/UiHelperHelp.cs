@@ -9,11 +9,16 @@ namespace Seagull.BtSystem.UI
 {
     public static partial class UiHelper
     {
-        /// <summary>The running program's title (its AssemblyTitle, else its name).</summary>
+        private static string m_appName;
+
+        /// <summary>The running program's title: as set, else its AssemblyTitle, else its name.</summary>
         public static string AppName
         {
+            set { m_appName = value; }
             get
             {
+                if (m_appName != null)
+                    return m_appName;
                 Assembly entry = Assembly.GetEntryAssembly() ?? Assembly.GetCallingAssembly();
                 AssemblyTitleAttribute title = (AssemblyTitleAttribute)Attribute.GetCustomAttribute(entry, typeof(AssemblyTitleAttribute));
                 return title != null && title.Title.Length > 0 ? title.Title : entry.GetName().Name;

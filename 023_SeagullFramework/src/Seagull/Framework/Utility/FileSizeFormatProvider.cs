@@ -14,6 +14,9 @@ namespace Seagull.Framework.Utility
 
         public int LowerOrderLimit { get; set; }
 
+        /// <summary>The name of the smallest unit, "bytes" unless set (a translated text).</summary>
+        public string ByteSuffix { get; set; }
+
         public object GetFormat(Type formatType)
         {
             return formatType == typeof(ICustomFormatter) ? this : null;
@@ -31,7 +34,7 @@ namespace Seagull.Framework.Utility
                 size /= 1024;
             for (; Math.Abs(size) >= 1024 && order < Units.Length - 1; order++)
                 size /= 1024;
-            return size.ToString("N" + (order == 0 ? 0 : decimals), CultureInfo.CurrentCulture) + " " + Units[order];
+            return size.ToString("N" + (order == 0 ? 0 : decimals), CultureInfo.CurrentCulture) + " " + (order == 0 && ByteSuffix != null ? ByteSuffix : Units[order]);
         }
     }
 }
