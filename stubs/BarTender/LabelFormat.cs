@@ -116,7 +116,7 @@ namespace Seagull.BarTender.Print
     /// <summary>A label format, read from the stand-in's label-format file when it is made.</summary>
     public class LabelFormat
     {
-        private readonly List<string> _lines;
+        internal readonly List<string> _lines;
         private readonly List<DataItem> _items = new List<DataItem>();
 
         public LabelFormat(string fileName)

@@ -27,16 +27,25 @@ namespace Seagull.BarTender.Print
         }
     }
 
-    public class Documents
+    public partial class Documents
     {
         internal Documents()
         {
         }
 
-        /// <summary>Opens a label format from disk; throws on a missing file or one that is not a label format.</summary>
+        /// <summary>
+        /// The open document of that file, else opens it from disk; throws on a missing file or one that
+        /// is not a label format. It stays open (in this collection) until closed.
+        /// </summary>
         public LabelFormatDocument Open(string fileName)
         {
-            return new LabelFormatDocument(fileName);
+            LabelFormatDocument document = Find(fileName);
+            if (document == null)
+            {
+                document = new LabelFormatDocument(fileName) { _documents = this };
+                _open.Add(document);
+            }
+            return document;
         }
     }
 
@@ -46,20 +55,16 @@ namespace Seagull.BarTender.Print
         SaveChanges
     }
 
-    public class LabelFormatDocument
+    public partial class LabelFormatDocument : LabelFormat
     {
         internal const string Header = "LABEL FORMAT";
         private const string EncryptionLine = "Encryption=";
         private readonly string _fileName;
-        private readonly List<string> _lines;
 
+        /// <summary>Reads the file once, as a LabelFormat (its lines are the base's).</summary>
         internal LabelFormatDocument(string fileName)
+            : base(fileName)
         {
-            _lines = new List<string>(File.ReadAllLines(fileName));
-            if (_lines.Count == 0 || _lines[0] != Header)
-            {
-                throw new InvalidDataException(fileName + " is not a label format.");
-            }
             _fileName = fileName;
             string line = _lines.Find(l => l.StartsWith(EncryptionLine));
             Encryption = line == null ? 0 : int.Parse(line.Substring(EncryptionLine.Length));
@@ -70,11 +75,17 @@ namespace Seagull.BarTender.Print
 
         public void Close(SaveOptions saveChanges)
         {
+            _documents._open.Remove(this);
             if (saveChanges == SaveOptions.SaveChanges)
             {
                 _lines.RemoveAll(l => l.StartsWith(EncryptionLine));
                 _lines.Insert(1, EncryptionLine + Encryption);
                 File.WriteAllLines(_fileName, _lines);
+                if (IsModified)
+                {
+                    // The printer and counts too (LabelFormat).
+                    Save();
+                }
             }
         }
     }

@@ -29,7 +29,14 @@ namespace Seagull.BarTender.PrintServer.Tasks
             _fileName = fileName;
         }
 
-        public LabelFormat LabelFormat { get; private set; }
+        private LabelFormat _labelFormat;
+
+        /// <summary>The format; given a file name, the engine's open document of that file (opened when first needed).</summary>
+        public LabelFormat LabelFormat
+        {
+            get { return _labelFormat ?? (Engine == null ? null : _labelFormat = Engine.Documents.Open(_fileName)); }
+            private set { _labelFormat = value; }
+        }
 
         protected override bool OnRun()
         {

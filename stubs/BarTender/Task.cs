@@ -6,7 +6,7 @@ using Seagull.BarTender.Print;
 
 namespace Seagull.BarTender.PrintServer.Tasks
 {
-    public abstract class Task
+    public abstract partial class Task
     {
         private volatile bool _abortRequested;
 

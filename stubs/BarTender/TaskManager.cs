@@ -35,7 +35,7 @@ namespace Seagull.BarTender.PrintServer
         public Exception Exception { get; private set; }
     }
 
-    public class TaskManager
+    public partial class TaskManager
     {
         /// <summary>One engine: a thread with its own Engine.</summary>
         private class Worker
@@ -137,7 +137,9 @@ namespace Seagull.BarTender.PrintServer
             lock (_sync)
             {
                 task.Status = TaskStatus.Queued;
-                _waiting.Add(task);
+                // Before the first waiting task of lower priority: equal priorities keep their order.
+                int index = _waiting.FindIndex(t => t.Priority < task.Priority);
+                _waiting.Insert(index < 0 ? _waiting.Count : index, task);
                 Monitor.PulseAll(_sync);
             }
         }
