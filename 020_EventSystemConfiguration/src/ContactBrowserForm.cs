@@ -32,28 +32,16 @@ namespace EventSystem.Configuration
             contactListView.MultiSelect = false;
             contactListView.HideSelection = false;
             contactListView.Dock = DockStyle.Fill;
-            contactListView.Columns.Add(Properties.Resources.eventEmailUserName, 150);
-            contactListView.Columns.Add(Properties.Resources.eventEmailTo, 170);
+            contactListView.Columns.Add("Name", 150);
+            contactListView.Columns.Add("E-mail address", 170);
             contactListView.Columns.Add("Company", 130);
 
             Button okButton = new Button();
-            okButton.Text = "OK";
             okButton.DialogResult = DialogResult.OK;
             okButton.Click += new EventHandler(okButton_Click);
-            Button cancelButton = new Button();
-            cancelButton.Text = "Cancel";
-            cancelButton.DialogResult = DialogResult.Cancel;
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.FlowDirection = FlowDirection.RightToLeft;
-            buttons.Dock = DockStyle.Bottom;
-            buttons.AutoSize = true;
-            buttons.Controls.Add(cancelButton);
-            buttons.Controls.Add(okButton);
             Controls.Add(contactListView);
             Controls.Add(bookComboBox);
-            Controls.Add(buttons);
-            AcceptButton = okButton;
-            CancelButton = cancelButton;
+            NewFilterForm.AddOkCancel(this, okButton);
 
             AddOutlookBooks();
             AddActiveDirectoryBooks();
@@ -65,7 +53,6 @@ namespace EventSystem.Configuration
             {
                 bookComboBox.Items.Add(Properties.Resources.noAddressBooks);
                 bookComboBox.SelectedIndex = 0;
-                bookComboBox.Enabled = false;
             }
         }
 

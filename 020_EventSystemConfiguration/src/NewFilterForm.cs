@@ -53,10 +53,17 @@ namespace EventSystem.Configuration
             fieldTree.AfterSelect += delegate { okButton.Enabled = fieldTree.SelectedNode.Tag != null; };
             fieldTree.NodeMouseDoubleClick += delegate { if (okButton.Enabled) okButton.PerformClick(); };
 
-            okButton.Text = "OK";
             okButton.Enabled = false;
             okButton.DialogResult = DialogResult.OK;
             okButton.Click += delegate { selectedField = (string)fieldTree.SelectedNode.Tag; };
+            Controls.Add(fieldTree);
+            AddOkCancel(this, okButton);
+        }
+
+        /// <summary>Puts OK and Cancel at the bottom right of a dialog; Cancel closes it.</summary>
+        internal static void AddOkCancel(Form dialog, Button okButton)
+        {
+            okButton.Text = "OK";
             Button cancelButton = new Button();
             cancelButton.Text = "Cancel";
             cancelButton.DialogResult = DialogResult.Cancel;
@@ -66,10 +73,9 @@ namespace EventSystem.Configuration
             buttons.AutoSize = true;
             buttons.Controls.Add(cancelButton);
             buttons.Controls.Add(okButton);
-            Controls.Add(fieldTree);
-            Controls.Add(buttons);
-            AcceptButton = okButton;
-            CancelButton = cancelButton;
+            dialog.Controls.Add(buttons);
+            dialog.AcceptButton = okButton;
+            dialog.CancelButton = cancelButton;
         }
 
         /// <summary>The key of the chosen field; null until OK.</summary>
