@@ -168,6 +168,14 @@ namespace Seagull.DataViewer.Tests
         }
 
         [Fact]
+        public void TheSizeReportCountsThePrinterMonitorsTablesAsItsData()
+        {
+            Seagull.BtSystem.DataAccess.SqlClient.DatabaseSizeInfo info = new Seagull.BtSystem.DataAccess.SqlClient.DatabaseSizeInfo();
+            Assert.True(new Seagull.BtSystem.DataAccess.SqlClient.SqlClassifier(SystemDatabase.ConnectionString(m_db.Name)).ReadDbSizeInfo(info));
+            Assert.True(info.MaestroUsedBytes > 0);
+        }
+
+        [Fact]
         public void InventoryEventsSerializeForTheirOverview()
         {
             Sql("INSERT INTO PmInventoryStrings (StringID, Text) VALUES (40, N'4x6 labels')",

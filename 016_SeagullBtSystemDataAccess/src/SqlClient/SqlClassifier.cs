@@ -90,7 +90,7 @@ namespace Seagull.BtSystem.DataAccess.SqlClient
             {
                 info.LibrarianReservedBytes += reserved; info.LibrarianUsedBytes += used;
             }
-            else if (name.StartsWith("maestro"))
+            else if (name.StartsWith("pm"))
             {
                 info.MaestroReservedBytes += reserved; info.MaestroUsedBytes += used;
             }
