@@ -128,7 +128,8 @@ http {
   }
 }
 EOF
-  (cd "$site" && exec setsid fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:$fcgi \
+  # Its own temp folder: Mono's page-compilation cache there is deleted when the server stops.
+  (cd "$site" && TMPDIR="$WEB_DIR/tmp" exec setsid fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:$fcgi \
     >"$WEB_DIR/fastcgi.log" 2>&1 </dev/null) &
   echo $! >"$WEB_DIR/fastcgi.pid"
   nginx -c "$WEB_DIR/nginx.conf"

@@ -15,7 +15,7 @@
         <ul class="formatList">
         <% Config config = (Config)Application["Config"];
            foreach (WPSDocument doc in Common.GetWPSDocumentList(config, Session, Request, Server.MapPath(config.ThumbnailFolder), Server.MapPath("~"))) { %>
-            <li><a href="Default.aspx?Name=<%= Common.EscapeURIString(doc.DisplayName) %>"><img src="<%= doc.ThumbnailUrl %>" alt="" /><span><%= Server.HtmlEncode(doc.DisplayName) %></span></a></li>
+            <li><a href="Default.aspx?Name=<%= Common.EscapeURIString(doc.DisplayName) %>"><img src="<%= doc.ThumbnailUrl %>" alt="" style="max-width:<%= config.Width %>px;max-height:<%= config.Height %>px" /><span><%= Server.HtmlEncode(doc.DisplayName) %></span></a></li>
         <% } %>
         </ul>
     </div>

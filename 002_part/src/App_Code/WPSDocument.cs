@@ -26,14 +26,13 @@ public class WPSDocument
 
     public string ThumbnailUrl { get; private set; }
 
-    /// <summary>Makes the thumbnail when there is none, or always when forced.</summary>
+    /// <summary>Makes the thumbnail (at 96 dpi; the list page scales it to width x height) when there is none, or always when forced.</summary>
     public void SaveThumbnail(bool force, int width, int height)
     {
         if (!force && File.Exists(m_thumbnailPath))
             return;
         Directory.CreateDirectory(Path.GetDirectoryName(m_thumbnailPath));
         LabelFormat format = new LabelFormat(RepositoryFile.FullName);
-        // The resolution that fits the label's width into the thumbnail's.
         ExportImageToFileTask task = new ExportImageToFileTask(format, m_thumbnailPath, ImageType.PNG,
             new Resolution(96), ColorDepth.ColorDepth24bit, OverwriteOptions.Overwrite);
         Common.TaskManager.TaskQueue.QueueTaskAndWait(task, Common.TaskTimeout);
