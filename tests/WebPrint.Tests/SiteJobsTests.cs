@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -116,6 +117,23 @@ namespace WebPrint.Tests
             // printers.aspx answers the page's script: the print is confirmed once.
             Assert.Equal("True", browser.PostBack("printers.aspx", "canPrint", "Office Printer"));
             Assert.Equal("False", browser.PostBack("printers.aspx", "canPrint", "Office Printer"));
+        }
+
+        [Fact]
+        public void PortPrintToADirectToPortModelNeedsAPortAndEndsAtTheLicenceRefusal()
+        {
+            // A browser that runs the ActiveX print client is offered the enabled models for printing to its ports.
+            Browser browser = m_site.NewBrowser("Mozilla/5.0 (Windows NT 10.0; Trident/7.0; rv:11.0) like Gecko");
+            string html = browser.Get("Default.aspx?Name=Products%2FProduct");
+            Assert.Contains("<option value=\"Zebra ZT410\nclient\nport\">Zebra ZT410 (Direct to Port)</option>", html);
+            Assert.Contains("ClientPrintActiveX.js", html);
+
+            string[] print = { Printing + "lstPrinter", "Zebra ZT410\nclient\nport", Printing + "hfPrintButtonPressed", "true", Panel + "btnPrint", "Print" };
+            Assert.Contains("No port is selected for printing to a port.", browser.PostBack("Default.aspx?Name=Products%2FProduct", print));
+            html = browser.PostBack("Default.aspx?Name=Products%2FProduct",
+                new List<string>(print) { Printing + "_printOptionsPanel$_printerPortList", "LPT1" }.ToArray());
+            Assert.Contains("Printing to a file needs a print-to-file license.", html);
+            Assert.Contains("function OnPagePrint() { }", html);
         }
 
         [Fact]

@@ -60,9 +60,9 @@ namespace WebPrint.Tests
             }
         }
 
-        public Browser NewBrowser()
+        public Browser NewBrowser(string userAgent = "Mozilla/5.0 (X11; Linux x86_64) Firefox/115.0")
         {
-            return new Browser("http://127.0.0.1:" + Port + "/");
+            return new Browser("http://127.0.0.1:" + Port + "/", userAgent);
         }
 
         public void Dispose()
@@ -90,11 +90,11 @@ namespace WebPrint.Tests
     {
         private readonly HttpClient m_client;
 
-        public Browser(string baseUrl)
+        public Browser(string baseUrl, string userAgent)
         {
             HttpClientHandler handler = new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = false };
             m_client = new HttpClient(handler) { BaseAddress = new Uri(baseUrl) };
-            m_client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) Firefox/115.0");
+            m_client.DefaultRequestHeaders.TryAddWithoutValidation("User-Agent", userAgent);
         }
 
         public CookieContainer Cookies { get; } = new CookieContainer();
