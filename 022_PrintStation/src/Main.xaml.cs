@@ -47,7 +47,7 @@ namespace PrintStation
             _runCommand = new CommandRunCommandFile(appData, this, _labelBrowser, _folderNavigator, _breadCrumb);
 
             _filterer.AddFileType(new FileTypeBtw { ExecuteCommand = _runCommand, StringDescription = Properties.Resources.Control_BarTenderLabelFormatDescription, StringDateModified = Properties.Resources.Control_DateModified, StringFileSize = Properties.Resources.Control_FileSize });
-            _filterer.AddFileType(new FileTypeBtBatch { StringDescription = Properties.Resources.Control_BarTenderBatchDescription, StringDateModified = Properties.Resources.Control_DateModified, StringFileSize = Properties.Resources.Control_FileSize });
+            _filterer.AddFileType(new FileTypeBtBatch { ExecuteCommand = _runCommand, StringDescription = Properties.Resources.Control_BarTenderBatchDescription, StringDateModified = Properties.Resources.Control_DateModified, StringFileSize = Properties.Resources.Control_FileSize });
             _filterer.AddFileType(new FileTypeBtXml { StringDescription = Properties.Resources.Control_BarTenderXMLScriptDescription, StringDateModified = Properties.Resources.Control_DateModified, StringFileSize = Properties.Resources.Control_FileSize });
             _filterer.AddFileType(new FileTypeFolder());
 
@@ -277,6 +277,11 @@ namespace PrintStation
 
         private void Data_FilesChanged(object sender, FilesChangedEventArgs e)
         {
+            // Documents opened at startup are read again by the engine when their file changes.
+            if (_appData.OpenDocumentsOnStartup && e.File != null && e.File.TargetName.EndsWith(".btw", StringComparison.OrdinalIgnoreCase))
+            {
+                BarTenderTaskHelper.RefreshBarTenderDocument(e.File.FullName, null);
+            }
             Dispatcher.BeginInvoke(new Action(ShowData));
         }
 

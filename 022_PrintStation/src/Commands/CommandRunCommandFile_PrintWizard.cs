@@ -1,11 +1,14 @@
 using System;
 using System.Windows;
+using BatchMaker;
+using Seagull.BarTender.Print;
 using Seagull.BarTender.PrintServer;
 using Seagull.BarTender.PrintServer.Tasks;
 using Seagull.Repository;
 using PrintStation.Controls.BreadCrumbControl;
 using PrintStation.Controls.FolderNavigator;
 using PrintStation.Controls.LabelBrowser;
+using PrintStation.DocumentLibrary.FileTypes;
 using PrintStation.Support;
 using PrintStation.Tasks;
 using PrintStation.UI.MessageResponse;
@@ -14,9 +17,10 @@ using PrintStation.UI.PrintWizard;
 namespace PrintStation.Commands
 {
     /// <summary>
-    /// Prints a label format. Full: the wizard reads the document, asks for printer and quantity
-    /// (with preview) and prints; InstantPrint: prints at once with the document's own (or last
-    /// used) printer and counts. The print goes to the engine's task queue as BtTask_Print.
+    /// Prints a label format, or runs a batch (its formats in order). Full: the wizard reads the
+    /// document, asks for printer and quantity (with preview) and prints, or asks to run the batch;
+    /// InstantPrint: prints at once with the last used printer and counts (else the site's default
+    /// printer, else the document's own). Each print goes to the engine's task queue as BtTask_Print.
     /// </summary>
     public class CommandRunCommandFile_PrintWizard : ICommand
     {
@@ -55,10 +59,18 @@ namespace PrintStation.Commands
                 return false;
             }
             _fileName = file.FullName;
+            bool batch = file.FileInfo.GetPropertyValue<FileTypeBase>("FileType") is FileTypeBtBatch;
 
             if (_mode == WizardMode.InstantPrint)
             {
-                ReadPrintSetup(taskManager, () => Print(taskManager, null));
+                if (batch)
+                {
+                    RunBatch(taskManager, null);
+                }
+                else
+                {
+                    ReadPrintSetup(taskManager, () => Print(taskManager, null));
+                }
                 return true;
             }
 
@@ -67,6 +79,23 @@ namespace PrintStation.Commands
             _window.Width = 640;
             _window.Height = 480;
             _window.WizardPreview += (s, e) => new PrintPreviewWindow(_window, item).ShowDialog();
+
+            if (batch)
+            {
+                RunCommandFilePage run = new RunCommandFilePage();
+                run.Initialize += (s, e) =>
+                {
+                    run.DescriptionText = Properties.Resources.Control_RunBtBatchDescription;
+                    run.RunButtonDescription = Properties.Resources.Control_RunBtBatch;
+                    run.PreviewImageDataContext = item;
+                };
+                PrintingPage running = new PrintingPage { Status = Properties.Resources.Message_RunBtBatchStatus };
+                running.Print += (s, e) => RunBatch(taskManager, running);
+                _window.Add(run);
+                _window.Add(running);
+                _window.ShowDialog();
+                return true;
+            }
 
             ReadingLabelFormatPage reading = new ReadingLabelFormatPage();
             reading.PreviewImageDataContext = item;
@@ -122,7 +151,22 @@ namespace PrintStation.Commands
         private void Print(TaskManager taskManager, PrintingPage page)
         {
             BtTask_Print task = new BtTask_Print(_fileName);
-            if (page != null && _printPage.PrintSetupDataChanged)
+            if (page == null)
+            {
+                // At once: the printer and counts last used here, else the site's default printer.
+                bool used = PrintSetupCacheSingleton.GetInstance().Find(_fileName) != null;
+                string printer = used ? _setup.PrinterName : _appData.SiteDefaultPrinter;
+                if (!string.IsNullOrEmpty(printer))
+                {
+                    taskManager.TaskQueue.QueueTask(new BtTask_SetPrinter(printer, _fileName));
+                }
+                if (used)
+                {
+                    task.IdenticalCopies = _setup.IdenticalCopies;
+                    task.SerializedCopies = _setup.SerializedCopies;
+                }
+            }
+            else if (_printPage.PrintSetupDataChanged)
             {
                 task.IdenticalCopies = _printPage.IdenticalCopies;
                 task.SerializedCopies = _printPage.SerializedCopies;
@@ -133,20 +177,66 @@ namespace PrintStation.Commands
                     SerializedCopies = _printPage.SerializedCopies
                 });
             }
-            task.Completed += (s, e) => Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+            task.Completed += (s, e) => Report(page, task.Messages, task.Status == TaskStatus.Successful);
+            taskManager.TaskQueue.QueueTask(task);
+        }
+
+        /// <summary>Runs a batch: prints its label formats in their order, each with its own settings.</summary>
+        private void RunBatch(TaskManager taskManager, PrintingPage page)
+        {
+            Batch batch;
+            try
             {
-                MessageCollection messages = new MessageCollection(task.Messages, _appData.MessageSeverityLevel);
-                string status = task.Status == TaskStatus.Successful ? Properties.Resources.Control_PrintCompleted : Properties.Resources.Message_LabelNotPrintable;
+                batch = Batch.Load(_fileName);
+            }
+            catch (Exception e)
+            {
+                Report(page, new Messages { new Message(0, MessageSeverity.Error, e.Message) }, false);
+                return;
+            }
+
+            Messages messages = new Messages();
+            int remaining = batch.LabelFormats.Count;
+            bool success = true;
+            if (remaining == 0)
+            {
+                Report(page, messages, true);
+            }
+            foreach (BatchLabelFormat format in batch.LabelFormats)
+            {
+                BtTask_Print task = new BtTask_Print(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(_fileName), format.FileName));
+                task.Completed += (s, e) =>
+                {
+                    lock (messages)
+                    {
+                        messages.AddRange(task.Messages);
+                        success &= task.Status == TaskStatus.Successful;
+                        if (--remaining == 0)
+                        {
+                            Report(page, messages, success);
+                        }
+                    }
+                };
+                taskManager.TaskQueue.QueueTask(task);
+            }
+        }
+
+        /// <summary>The outcome, with the messages the settings let through: on the wizard's page, else in a box when there is something to say.</summary>
+        private void Report(PrintingPage page, Messages engineMessages, bool success)
+        {
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                MessageCollection messages = new MessageCollection(engineMessages, _appData.MessageSeverityLevel);
+                string status = success ? Properties.Resources.Control_PrintCompleted : Properties.Resources.Message_LabelNotPrintable;
                 if (page != null)
                 {
                     page.Done(status, messages);
                 }
-                else if (messages.Count > 0 || task.Status != TaskStatus.Successful)
+                else if (messages.Count > 0 || !success)
                 {
                     MessageBox.Show(_owner, status + Environment.NewLine + string.Join(Environment.NewLine, messages), Properties.Resources.Control_MainWindowTitle);
                 }
             }));
-            taskManager.TaskQueue.QueueTask(task);
         }
     }
 }

@@ -15,11 +15,15 @@ namespace PrintStation.UI.PrintWizard
         public PrintingPage()
         {
             InitializeComponent();
+            Status = Properties.Resources.Control_Printing;
         }
+
+        /// <summary>What the page says while the work runs.</summary>
+        public string Status { get; set; }
 
         public override void PageEntered()
         {
-            _printingPanel.StatusMessage = Properties.Resources.Control_Printing;
+            _printingPanel.StatusMessage = Status;
             _printingPanel.Start();
             if (Print != null)
             {

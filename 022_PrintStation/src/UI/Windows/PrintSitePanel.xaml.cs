@@ -69,6 +69,7 @@ namespace PrintStation.UI.Windows
 
         private void Name_TextChanged(object sender, TextChangedEventArgs e)
         {
+            _data.NameToDisplay = _nameText.Text;
             _data.HasChanged = true;
             OnPropertyChanged("NameToDisplay");
         }
