@@ -137,6 +137,20 @@ namespace WebPrint.Tests
         }
 
         [Fact]
+        public void PrintStartsAtTheChosenSheetPositionAndTheNextStartsAfterTheLabelsPrinted()
+        {
+            string url = "Default.aspx?Name=" + WebUtility.UrlEncode(m_site.AddFormat("Sheet", "Positions=6\nPrompt.Name=Jane\n"));
+            Browser browser = m_site.NewBrowser();
+            browser.Get(url);
+            string html = browser.PostBack(url, Printing + "lstPrinter", ServerPrinter, Printing + "hfPrintButtonPressed", "true",
+                Printing + "numCopiesSpinner", "4", Panel + "startingPositionPanel$lstStartingPosition", "5", Panel + "btnPrint", "Print");
+
+            Assert.Single(m_site.Printed, line => line.Contains("Sheet.btw") && line.Contains("identical copies 4") && line.Contains("starting position 5"));
+            Assert.Contains("<option selected=\"selected\" value=\"3\">3</option>", html);
+            Assert.Contains("id=\"hfPostPrintStartingPosition\" value=\"3\"", html);
+        }
+
+        [Fact]
         public void PdfPrintEndsAtThePrintClientsLicenceRefusal()
         {
             Browser browser = m_site.NewBrowser();
