@@ -309,13 +309,10 @@ namespace DevExpress.XtraBars
                 if (image != null && PaintStyle != BarItemPaintStyle.Caption)
                 {
                     item.Image = image;
-                    item.DisplayStyle = PaintStyle == BarItemPaintStyle.Standard && this is BarButtonItem && !string.IsNullOrEmpty(m_caption) && ButtonShowsImageOnly
-                        ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.ImageAndText;
+                    item.DisplayStyle = string.IsNullOrEmpty(m_caption) ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.ImageAndText;
                 }
             }
         }
-
-        internal virtual bool ButtonShowsImageOnly { get { return true; } }
     }
 
     public class BarStaticItem : BarItem
