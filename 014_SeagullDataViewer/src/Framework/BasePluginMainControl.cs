@@ -271,9 +271,9 @@ namespace Seagull.DataViewer
         {
             if (_filterManager == null || _timeSpanEdit == null || !(_timeSpanEdit.Edit is DevExpress.XtraEditors.Repository.RepositoryItemComboBox combo))
                 return;
+            // The date range has no toolbar item: the toolbar then shows none.
             int index = _filterManager.TimeSpanIndex;
-            if (index >= 0 && index < combo.Items.Count)
-                _timeSpanEdit.EditValue = combo.Items[index];
+            _timeSpanEdit.EditValue = index >= 0 && index < combo.Items.Count ? combo.Items[index] : null;
         }
     }
 }
