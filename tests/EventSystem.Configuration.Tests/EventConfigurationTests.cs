@@ -355,6 +355,18 @@ namespace EventSystem.Configuration.Tests
         }
 
         [Fact]
+        public void MissingPasswords_LoadAndSaveAsEmpty()
+        {
+            XmlDocument sample = Sample();
+            ((XmlElement)Saved(sample, Mail).SelectSingleNode(".//SMTP")).RemoveAttribute("Password");
+            using (EventConfigurationForm form = Open(sample))
+            {
+                Assert.Equal("", MailSettings(form).Password);
+                Assert.Equal("", ((XmlElement)Saved(Xml(Ok(form)), Mail).SelectSingleNode(".//SMTP")).GetAttribute("Password"));
+            }
+        }
+
+        [Fact]
         public void CodePages_ReloadAsWritten()
         {
             XmlDocument sample = Sample();
