@@ -6,6 +6,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Threading;
+using Seagull.BarTender.PrintServer;
 using Seagull.Framework.About;
 using Seagull.Repository;
 using PrintStation.Commands;
@@ -14,6 +16,7 @@ using PrintStation.DocumentLibrary;
 using PrintStation.DocumentLibrary.Events;
 using PrintStation.DocumentLibrary.FileTypes;
 using PrintStation.Support;
+using PrintStation.Tasks;
 using PrintStation.UI.Controls;
 using PrintStation.UI.Windows;
 
@@ -37,6 +40,8 @@ namespace PrintStation
         private Site _site;
         private string _path;
         private SiteData _data;
+        private readonly Dictionary<string, DateTime> _documentsUsed = new Dictionary<string, DateTime>(StringComparer.OrdinalIgnoreCase);
+        private readonly DispatcherTimer _documentCacheTimer = new DispatcherTimer { Interval = TimeSpan.FromMinutes(1) };
         private bool _fullScreen;
         private WindowState _stateBeforeFullScreen;
 
@@ -95,6 +100,7 @@ namespace PrintStation
                         {
                             if (file.FileInfo.GetPropertyValue<FileTypeBase>("FileType") is FileTypeBtw)
                             {
+                                _documentsUsed[file.FullName] = DateTime.Now;
                                 BarTenderTaskHelper.LoadBarTenderDocument(file.FullName, null);
                             }
                         }
@@ -120,6 +126,9 @@ namespace PrintStation
             _searchText.Visibility = _appData.EnableDocumentSearch ? Visibility.Visible : Visibility.Collapsed;
             _searchText.Text = _appData.EnableDocumentSearch ? _appData.LastSearchTerm : string.Empty;
             _filterer.FirstPassFilterString = _searchText.Text;
+            _documentCacheTimer.Tick -= DocumentCacheTimer_Tick;
+            _documentCacheTimer.Tick += DocumentCacheTimer_Tick;
+            _documentCacheTimer.IsEnabled = _appData.LimitOpenDocuments || _appData.CloseUnusedDocuments;
             LoadSites();
             GoHome();
         }
@@ -314,8 +323,43 @@ namespace PrintStation
             }
             else if (item.Data is RepositoryFile)
             {
+                _documentsUsed[((RepositoryFile)item.Data).FullName] = DateTime.Now;
                 _runCommand.Execute(new PrintStationCommandItem((RepositoryFile)item.Data) { BrowserItem = item as DocumentBrowserItem });
             }
+        }
+
+        /// <summary>
+        /// Keeps the engine's open documents within the settings: those unused for the idle time
+        /// are closed, and beyond the limit the least recently used ones.
+        /// </summary>
+        private void DocumentCacheTimer_Tick(object sender, EventArgs e)
+        {
+            TaskManager taskManager = TaskManagerSingleton.GetInstance();
+            if (taskManager == null)
+            {
+                return;
+            }
+            BtTask_GetOpenDocument task = new BtTask_GetOpenDocument();
+            task.Completed += (s, args) => Dispatcher.BeginInvoke(new Action(() =>
+            {
+                List<string> open = task.OpenDocumentPathsCollection;
+                open.Sort((a, b) => LastUsed(b).CompareTo(LastUsed(a)));
+                for (int i = 0; i < open.Count; i++)
+                {
+                    bool idle = _appData.CloseUnusedDocuments && DateTime.Now - LastUsed(open[i]) > TimeSpan.FromMinutes(_appData.OpenDocumentIdleTime);
+                    if (idle || (_appData.LimitOpenDocuments && i >= _appData.OpenDocumentLimit))
+                    {
+                        taskManager.TaskQueue.QueueTask(new BtTask_CloseDocument(open[i]));
+                    }
+                }
+            }));
+            taskManager.TaskQueue.QueueTask(task);
+        }
+
+        private DateTime LastUsed(string fileName)
+        {
+            DateTime used;
+            return _documentsUsed.TryGetValue(fileName, out used) ? used : DateTime.MinValue;
         }
 
         private void Startup_OK(object sender, RoutedEventArgs e)
