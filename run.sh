@@ -171,6 +171,8 @@ start() {
     event-config) build; gui mono "$(exe examples/EventConfig EventConfig)" "$@" ;;
     batchmaker) build; gui mono "$(exe 015_BatchMaker BatchMaker)" "$@" ;;
     web)        [ -n "${NO_BUILD:-}" ] || build; web_start ;;
+    reprint)    if [ -f "$ROOT/.service.lock" ]; then build; else start service; fi
+                gui mono "$(exe examples/HistoryExplorer HistoryExplorer)" --reprint "$@" ;;
     *) echo "unknown program '$name'; see README.md for the names" >&2; exit 2 ;;
   esac
 }

@@ -223,4 +223,94 @@ CREATE TABLE [dbo].[ScSecurityEventTypes] (
 )
 GO
 INSERT INTO [dbo].[ScSecurityEventTypes] ([EventTypeDescription], [ResourceName]) VALUES (N'Granted', N'IDS_GRANTED'), (N'Denied', N'IDS_DENIED')
+-- What the label engine logs of its print jobs, labels, label objects and messages (part 021's persistent
+-- classes): the job's format, printer and settings on BtPrintJobs (label sizes in thousandths of an inch).
+ALTER TABLE [dbo].[BtPrintJobs] ADD (
+    [FormatPath] nvarchar(260) NULL, [FormatName] nvarchar(260) NULL, [Revision] int NULL,
+    [FormatModifiedDateTime] datetime(3) NULL, [SpoolerID] int NULL, [VersionDescription] nvarchar(255) NULL,
+    [JobName] nvarchar(255) NULL, [PrinterComment] nvarchar(255) NULL, [CommandLine] nvarchar(4000) NULL,
+    [IdenticalCopies] int NULL, [SerializedCopies] int NULL, [TotalLabels] int NULL,
+    [LabelWidth] int NULL, [LabelHeight] int NULL, [LabelRows] int NULL, [LabelColumns] int NULL,
+    [AllowFormatCaching] bit NULL, [AllowGraphicCaching] bit NULL, [AllowSerialization] bit NULL,
+    [AllowStaticGraphics] bit NULL, [AllowStaticObjects] bit NULL, [AllowVariableDataOptimization] bit NULL,
+    [WarnWhenUsingTrueTypeFonts] bit NULL, [TrueTypeText] int NULL, [Unsupported1DBarCodes] int NULL,
+    [Unsupported2DBarCodes] int NULL, [Lines] int NULL, [Boxes] int NULL, [Ellipses] int NULL,
+    [Action] nvarchar(255) NULL, [MediaHandlingItemName] nvarchar(255) NULL, [DataItemType] nvarchar(255) NULL,
+    [MediaHandlingIgnoreCase] bit NULL, [MediaHandlingNumberLabels] int NULL, [Occurrence] int NULL,
+    [LogPrintJob] bit NULL, [AutoPrintAgain] bit NULL, [EnablePrinterCodeModifier] bit NULL, [PrintToFile] bit NULL,
+    [PrintOnBothSides] bit NULL, [PrintToFileFilename] nvarchar(260) NULL, [ShowPrinterCode] bit NULL,
+    [EnablePrompting] bit NULL, [RefreshDatabases] bit NULL
+)
+GO
+-- One row a printed side of a label; LabelNumber 0 is a blank page, Blank a label printed empty.
+CREATE TABLE [dbo].[BtLabels] (
+    [PrintedLabelID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PrintJobID] int NOT NULL,
+    [Back] bit NOT NULL DEFAULT 0,
+    [PageNumber] int NOT NULL,
+    [PageLabelNumber] int NOT NULL,
+    [LabelNumber] int NOT NULL,
+    [Blank] bit NOT NULL DEFAULT 0,
+    [Image] longblob NULL
+)
+GO
+CREATE VIEW [dbo].[LabelDetailsView] AS
+    SELECT [PrintedLabelID], [PrintJobID], [Back], [PageNumber], [PageLabelNumber], [LabelNumber] AS [JobLabelNumber], [Blank]
+    FROM [dbo].[BtLabels]
+GO
+CREATE TABLE [dbo].[BtObjectNames] (
+    [ObjectNameID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Name] nvarchar(255) NULL
+)
+GO
+CREATE TABLE [dbo].[BtObjectTypes] (
+    [TypeID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ObjectTypeDescription] nvarchar(255) NULL
+)
+GO
+INSERT INTO [dbo].[BtObjectTypes] ([ObjectTypeDescription]) VALUES (N'Text'), (N'Barcode'), (N'Picture'), (N'MergeFields')
+GO
+CREATE TABLE [dbo].[BtLabelObjects] (
+    [ObjectID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PrintJobID] int NOT NULL,
+    [PrintedLabelID] int NOT NULL,
+    [PageLabelNumber] int NOT NULL,
+    [PrintedPageNumber] int NOT NULL,
+    [JobLabelNumber] int NOT NULL,
+    [Back] bit NOT NULL DEFAULT 0,
+    [ObjectString] nvarchar(4000) NULL,
+    [ObjectNameID] int NULL,
+    [TypeID] int NULL
+)
+GO
+CREATE TABLE [dbo].[BtMessageTypes] (
+    [MessageTypeID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [MessageDescription] nvarchar(255) NULL
+)
+GO
+CREATE TABLE [dbo].[BtMessageResponses] (
+    [ResponseID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ResponseDescription] nvarchar(255) NULL
+)
+GO
+CREATE TABLE [dbo].[BtApplications] (
+    [ApplicationID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Name] nvarchar(255) NULL,
+    [Version] nvarchar(255) NULL
+)
+GO
+-- SeverityID is the StringID of the severity's string resource.
+CREATE TABLE [dbo].[BtPrintMessages] (
+    [MessageEventID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PrintJobID] int NOT NULL,
+    [SeverityID] int NULL,
+    [Text] nvarchar(4000) NULL,
+    [EventDateTime] datetime(3) NULL,
+    [UTC] datetime(3) NULL,
+    [Number] int NULL,
+    [MessageTypeID] int NULL,
+    [ResponseID] int NULL,
+    [ApplicationID] int NULL,
+    [ServerID] int NULL
+)
 GO

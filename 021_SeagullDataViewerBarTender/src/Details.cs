@@ -491,11 +491,9 @@ namespace Seagull.DataViewer.BarTender {
 						// Multi-up layouts (more than one label row or column per page) show the
 						// page number column and group by page.
 						if(m_currentPrintJob.LabelRows > 1 || m_currentPrintJob.LabelColumns > 1) {
-							if(m_currentPrintJob.LabelRows > 1 || m_currentPrintJob.LabelColumns > 1) {
-								SetPageVisible(true);
-							} else {
-								SetPageVisible(false);
-							}
+							SetPageVisible(true);
+						} else {
+							SetPageVisible(false);
 						}
 					} else {
 						// With no job known, page grouping is shown as well.
@@ -691,10 +689,6 @@ namespace Seagull.DataViewer.BarTender {
 			try {
 				if (m_currentLabelId == label.PrintedLabelID) return;
 
-				// Set before moving focus, so OnFocusedRowChanged swallows the resulting event
-				// once and does not send the label back out through LabelRowChanged.
-				m_settingLabel = true;
-
 				// True while this control is itself raising LabelRowChanged, so a listener that
 				// calls back here must not move focus again.
 				if (m_changingFocus) return;
@@ -708,6 +702,10 @@ namespace Seagull.DataViewer.BarTender {
 				// alone.
 				int detailIndex = DxGridUtility.GetRowIndexFromKey(m_labelGridView, "PrintedLabelID", m_currentLabelId);
 				if (detailIndex == -1) return;
+
+				// Set before moving focus, so OnFocusedRowChanged swallows the resulting event
+				// once and does not send the label back out through LabelRowChanged.
+				m_settingLabel = true;
 
 				// Walks up from the detail row to its label group and then to its page group. With
 				// page grouping off (see SetPageVisible), the label group is the top level and the
@@ -761,7 +759,7 @@ namespace Seagull.DataViewer.BarTender {
 		//-------------------------------------------
 		private void DisplayPrintedLabel(GridControl grid, int printJobId) {
 			//-------------------------------------------
-			if (grid.MainView != m_labelGridView || !m_lastLabelFocusedRowId.ContainsKey(printJobId)) return;
+			if (grid == null || grid.MainView != m_labelGridView || !m_lastLabelFocusedRowId.ContainsKey(printJobId)) return;
 
 			try {
 				int rowHandle = m_lastLabelFocusedRowId[printJobId];
@@ -782,6 +780,7 @@ namespace Seagull.DataViewer.BarTender {
 				bool found = false;
 				if (m_dataSource == null) {
 					label = m_labelGridView.GetRow(m_labelGridView.FocusedRowHandle) as LabelObject;
+					found = label != null;
 				}
 				else {
 					found = DxGridUtility.GetGridRowAsObject(m_labelGridView, m_labelGridView.FocusedRowHandle, label);
@@ -1250,7 +1249,8 @@ namespace Seagull.DataViewer.BarTender {
                         else {
                             barButtonItem1.Enabled = true;
                             m_copyToolbarButton.Enabled = true;
-                            m_printToolbarButton.Enabled = true;
+                            // Reprint stays as CheckForValidReprint set it for the focused row.
+                            this.CheckForValidReprint();
                         }
 
 						GridView gridView = this.TargetGrid.MainView as GridView;

@@ -10,7 +10,6 @@ using DevExpress.Xpo.Metadata;
 using DevExpress.Xpo.Metadata.Helpers;
 using DevExpress.XtraEditors;
 
-using Seagull.BtSystem.StringHandling;
 using Seagull.XpoDataAccess;
 using Seagull.BtSystem.BtStringResources;
 using System.Threading;
@@ -1053,7 +1052,7 @@ namespace Seagull.DataViewer.BarTender
 				if( label == null )
 				{
 					// Invoke SetLabelInvoked if label is deleted.
-					this.Invoke( new DelegateLabel( SetLabelInvoked ), null );
+					this.Invoke( new DelegateLabel( SetLabelInvoked ), new object[] { null } );
 					return;
 				}
 

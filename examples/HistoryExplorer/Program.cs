@@ -9,6 +9,8 @@ using System.Windows.Forms;
 using Seagull.BtSystem.Client;
 using Seagull.BtSystem.DataAccess;
 using Seagull.DataViewer;
+using Seagull.DataViewer.BarTender;
+using Seagull.DataViewer.BarTender.Reprint;
 using Seagull.DataViewer.InventoryEvents;
 using Seagull.DataViewer.MaestroJobs;
 using Seagull.DataViewer.PrinterEvents;
@@ -24,11 +26,15 @@ namespace HistoryExplorer
         private readonly ToolStripStatusLabel m_status = new ToolStripStatusLabel();
         private bool m_showingViews;
 
-        public HistoryExplorerForm()
+        private readonly ToolStripTextBox m_search = new ToolStripTextBox { Width = 300, ToolTipText = "Criteria of the label objects searched for, e.g. [ObjectString] Like '%42%'; empty ends search mode" };
+
+        /// <summary>The history viewer, or with reprint the reprint console (the reprint plug-in alone).</summary>
+        public HistoryExplorerForm(bool reprint)
         {
-            Text = "History Explorer";
+            Text = reprint ? "Reprint Console" : "History Explorer";
             Size = new Size(1200, 800);
-            m_plugins = new IViewerPlugin[] { new PrinterEventsPlugin(), new MaestroJobsPlugin(), new InventoryEventsPlugin(), new Seagull.DataViewer.UserActions.ViewerPlugin() };
+            m_plugins = reprint ? new IViewerPlugin[] { new ReprintPlugin() }
+                : new IViewerPlugin[] { new PrinterEventsPlugin(), new MaestroJobsPlugin(), new InventoryEventsPlugin(), new Seagull.DataViewer.UserActions.ViewerPlugin(), new Seagull.DataViewer.BarTender.ViewerPlugin() };
             foreach (IViewerPlugin plugin in m_plugins)
             {
                 TabPage page = new TabPage(plugin.Name);
@@ -47,6 +53,10 @@ namespace HistoryExplorer
                     page.Layout += (s, e) => split.SplitterDistance = Math.Max(50, page.ClientSize.Height * 2 / 3);
                 }
                 m_tabs.TabPages.Add(page);
+                // The panes follow the connection from other threads (Invoke), so they get their windows now, shown or not.
+                plugin.MainControl.CreateControl();
+                if (plugin.DetailsControl != null)
+                    plugin.DetailsControl.CreateControl();
             }
             m_tabs.SelectedIndexChanged += (s, e) => ShowViews();
             m_views.SelectedIndexChanged += OnViewSelected;
@@ -64,12 +74,28 @@ namespace HistoryExplorer
                 CultureInfo culture = CultureInfo.GetCultureInfo(name);
                 language.DropDownItems.Add(culture.NativeName, null, (s, e) => GeneralPreferences.CurrentCulture = culture);
             }
-            menu.Items.AddRange(new ToolStripItem[] { file, view, language });
+            ToolStripMenuItem images = new ToolStripMenuItem("Label &Images");
+            foreach (GeneralPreferences.LabelImageSources source in Enum.GetValues(typeof(GeneralPreferences.LabelImageSources)))
+            {
+                ToolStripMenuItem item = new ToolStripMenuItem(source.ToString()) { Checked = source == GeneralPreferences.LabelImageSource };
+                item.Click += (s, e) =>
+                {
+                    GeneralPreferences.LabelImageSource = source;
+                    foreach (ToolStripMenuItem other in images.DropDownItems)
+                        other.Checked = other == item;
+                };
+                images.DropDownItems.Add(item);
+            }
+            menu.Items.AddRange(new ToolStripItem[] { file, view, language, images });
 
             ToolStrip tools = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
             tools.Items.Add(new ToolStripLabel("View:"));
             tools.Items.Add(m_views);
             tools.Items.Add(new ToolStripButton("Refresh", null, (s, e) => CurrentPlugin.RefreshGrid()));
+            tools.Items.Add(new ToolStripSeparator());
+            tools.Items.Add(new ToolStripLabel("Search:"));
+            tools.Items.Add(m_search);
+            tools.Items.Add(new ToolStripButton("Search", null, (s, e) => Search()));
 
             StatusStrip status = new StatusStrip();
             status.Items.Add(m_status);
@@ -99,6 +125,31 @@ namespace HistoryExplorer
                     plugin.SaveState();
                 XpoDatabaseConnection.Instance.Disconnect();
             };
+        }
+
+        /// <summary>
+        /// Search mode of the print-job panes: they show only the labels and objects that match the
+        /// criteria (the host's answer to their criteria queries); empty criteria end it.
+        /// </summary>
+        private void Search()
+        {
+            string criteria = m_search.Text.Trim();
+            foreach (IViewerPlugin plugin in m_plugins)
+            {
+                if (plugin is ViewerPlugin viewer)
+                {
+                    viewer.SearchCriteria = criteria;
+                    viewer.SearchMode = criteria.Length > 0;
+                }
+                else if (plugin is ReprintPlugin reprint)
+                {
+                    reprint.ObjectCriteria = criteria;
+                    reprint.SearchMode = criteria.Length > 0;
+                }
+                else
+                    continue;
+                plugin.Populate();
+            }
         }
 
         private IViewerPlugin CurrentPlugin { get { return m_plugins[Math.Max(0, m_tabs.SelectedIndex)]; } }
@@ -152,10 +203,11 @@ namespace HistoryExplorer
     public static class Program
     {
         [STAThread]
-        public static void Main()
+        /// <summary>--reprint: the reprint console instead of the history viewer.</summary>
+        public static void Main(string[] args)
         {
             Application.EnableVisualStyles();
-            Application.Run(new HistoryExplorerForm());
+            Application.Run(new HistoryExplorerForm(args.Contains("--reprint")));
         }
     }
 }

@@ -301,17 +301,36 @@ namespace DevExpress.XtraBars
             foreach (ToolStripItem item in m_links)
             {
                 if (!(item is ToolStripControlHost))
-                    item.Text = m_caption;
+                    item.Text = string.IsNullOrEmpty(m_caption) && IsBlank(Manager?.GetImage(ImageIndex) ?? Glyph) ? SuperTipTitle : m_caption;
                 item.Enabled = m_enabled;
                 item.Visible = m_visibility != BarItemVisibility.Never && m_visibility != BarItemVisibility.OnlyInCustomizing;
                 item.ToolTipText = m_superTip != null && m_superTip.Items.Count > 0 ? m_superTip.ToString() : Hint;
                 Image image = Manager?.GetImage(ImageIndex) ?? Glyph;
-                if (image != null && PaintStyle != BarItemPaintStyle.Caption)
+                if (image != null && !IsBlank(image) && PaintStyle != BarItemPaintStyle.Caption)
                 {
                     item.Image = image;
                     item.DisplayStyle = string.IsNullOrEmpty(m_caption) ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.ImageAndText;
                 }
             }
+        }
+
+        /// <summary>The title of the super tip: the text of a button that has neither caption nor picture.</summary>
+        private string SuperTipTitle
+        {
+            get { return m_superTip?.Items.OfType<ToolTipTitleItem>().Select(t => t.Text).FirstOrDefault() ?? Hint; }
+        }
+
+        /// <summary>Whether a picture shows nothing (a blank placeholder): then the item shows its text instead.</summary>
+        private static bool IsBlank(Image image)
+        {
+            Bitmap bitmap = image as Bitmap;
+            if (bitmap == null)
+                return image == null;
+            for (int y = 0; y < bitmap.Height; y++)
+                for (int x = 0; x < bitmap.Width; x++)
+                    if (bitmap.GetPixel(x, y).A != 0)
+                        return false;
+            return true;
         }
     }
 

@@ -183,7 +183,11 @@ namespace DevExpress.XtraGrid.Columns
         public int MinWidth { get; set; } = 20;
         public int ImageIndex { get; set; } = -1;
         public RepositoryItem ColumnEdit { get; set; }
+        /// <summary>For an unbound column, the path its value is read from ("[A].[B]"); the field name only names it.</summary>
         public string UnboundExpression { get; set; }
+
+        /// <summary>Where the column's value is read: the unbound expression, else the field name.</summary>
+        internal string ValuePath { get { return string.IsNullOrEmpty(UnboundExpression) ? FieldName : UnboundExpression; } }
         public UnboundColumnType UnboundType { get; set; }
         public ColumnSortMode SortMode { get; set; }
         public int SortIndex { get; set; } = -1;
@@ -591,7 +595,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public virtual object GetRowCellValue(int rowHandle, string fieldName)
         {
-            return IsDataRow(rowHandle) ? GetFieldValue(m_rows[rowHandle], fieldName) : null;
+            GridColumn column = Columns.ColumnByFieldName(fieldName);
+            return IsDataRow(rowHandle) ? GetFieldValue(m_rows[rowHandle], column != null ? column.ValuePath : fieldName) : null;
         }
 
         public object GetFocusedRowCellValue(string fieldName) { return GetRowCellValue(FocusedRowHandle, fieldName); }
@@ -652,7 +657,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 column.GroupIndex = -1;
         }
 
-        public int GroupCount { get { return Columns.Count(c => c.GroupIndex >= 0); } }
+        /// <summary>The grouped columns; the designer's setting is ignored (GroupIndex decides).</summary>
+        public int GroupCount { get { return Columns.Count(c => c.GroupIndex >= 0); } set { } }
 
         /// <summary>The grouped columns, outermost first.</summary>
         public IList<GridColumn> GroupedColumns { get { return Columns.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).ToList(); } }
@@ -703,7 +709,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 {
                     foreach (GridColumn column in order)
                     {
-                        int result = CompareValues(GetFieldValue(a.row, column.FieldName), GetFieldValue(b.row, column.FieldName));
+                        int result = CompareValues(GetFieldValue(a.row, column.ValuePath), GetFieldValue(b.row, column.ValuePath));
                         if (column.SortOrder == ColumnSortOrder.Descending)
                             result = -result;
                         if (result != 0)
@@ -1066,6 +1072,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         public void ExpandGroupRow(int rowHandle) { SetRowExpanded(rowHandle, true); }
+        public void ExpandGroupRow(int rowHandle, bool recursive) { SetRowExpanded(rowHandle, true); }
         public void CollapseGroupRow(int rowHandle) { SetRowExpanded(rowHandle, false); }
 
         public void SetRowExpanded(int rowHandle, bool expanded)
@@ -1223,7 +1230,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             GroupRow group = null;
             foreach (int handle in rows)
             {
-                object value = GetFieldValue(m_rows[handle], column.FieldName);
+                object value = GetFieldValue(m_rows[handle], column.ValuePath);
                 if (group == null || !Equals(group.Value, value))
                 {
                     group = new GroupRow { Handle = -(m_groups.Count + 1), Level = level, Column = column, Value = value, Parent = parent };

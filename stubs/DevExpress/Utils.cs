@@ -62,6 +62,7 @@ namespace DevExpress.Utils
         }
 
         public void AddImage(Image image) { Images.Add(image); }
+        public void Clear() { Images.Clear(); }
         public void AddImage(Image image, string name) { Images.Add(image); }
         public void BeginInit() { }
         public void EndInit() { }

@@ -214,9 +214,14 @@ namespace DevExpress.Xpo
             List<object> result = new List<object>(rows.Count);
             lock (m_loaded)
             {
+                int keyIndex = members.IndexOf(info.KeyProperty);
                 foreach (object[] values in rows)
                 {
-                    object obj = info.CreateObject(this);
+                    // One object per row and session, as XPO's identity map keeps it: a row read again
+                    // updates the object already loaded (its non-persistent state stays).
+                    object obj;
+                    if (keyIndex < 0 || !Loaded(info).TryGetValue(info.KeyProperty.FromStorage(values[keyIndex]), out obj))
+                        obj = info.CreateObject(this);
                     for (int i = 0; i < members.Count; i++)
                     {
                         XPClassInfo reference = members[i].ReferenceType;

@@ -73,6 +73,18 @@ namespace Seagull.DataViewer.DataAccess
         public JobState State { get; set; }
         [Persistent("PrinterStatusID")]
         public PrinterStatus PrinterStatus { get; set; }
+
+        /// <summary>The key of the state, as the image combo of the states takes it.</summary>
+        public int JobStateID
+        {
+            get { return State != null ? State.JobStateID : 0; }
+        }
+
+        /// <summary>The printer's status at the change.</summary>
+        public string Description
+        {
+            get { return PrinterStatus != null ? PrinterStatus.Status : null; }
+        }
     }
 
     /// <summary>A time stored as its ticks (bigint).</summary>

@@ -29,5 +29,14 @@ namespace Seagull.DataViewer
 
         /// <summary>Gives the panes the captions of the current language.</summary>
         void UpdatePanelNames();
+
+        /// <summary>The control the plug-in's panes sit in; null when it has no label image.</summary>
+        IPluginControl MyPluginControl { get; }
+    }
+
+    /// <summary>The control a plug-in's panes sit in: it lays them out again when the label image's minimum size changes.</summary>
+    public interface IPluginControl
+    {
+        void PreviewMinSizeChanged();
     }
 }

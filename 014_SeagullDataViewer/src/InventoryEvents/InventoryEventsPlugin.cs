@@ -63,5 +63,7 @@ namespace Seagull.DataViewer.InventoryEvents
         }
 
         public void UpdatePanelNames() { }
+
+        public IPluginControl MyPluginControl { get { return null; } }
     }
 }

@@ -70,5 +70,7 @@ namespace Seagull.DataViewer.MaestroJobs
         }
 
         public void UpdatePanelNames() { }
+
+        public IPluginControl MyPluginControl { get { return null; } }
     }
 }

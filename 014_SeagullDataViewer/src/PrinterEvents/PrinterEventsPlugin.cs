@@ -45,5 +45,6 @@ namespace Seagull.DataViewer.PrinterEvents
         public void RefreshGrid() { m_main.RefreshGrid(); }
         public void SaveState() { m_main.SaveState(); }
         public void UpdatePanelNames() { }
+        public IPluginControl MyPluginControl { get { return null; } }
     }
 }

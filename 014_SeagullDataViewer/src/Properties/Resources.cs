@@ -16,5 +16,9 @@ namespace Seagull.DataViewer.Properties
         public static Bitmap PrintError { get { return new Bitmap(SystemIcons.Error.ToBitmap(), 16, 16); } }
         public static Bitmap PrintUnknown { get { return new Bitmap(16, 16); } }
         public static Bitmap Print { get { return new Bitmap(16, 16); } }
+        public static Bitmap RepeatHS { get { return new Bitmap(16, 16); } }
+        public static Bitmap PrintSpooled { get { return new Bitmap(16, 16); } }
+        public static Bitmap CheckBox { get { return new Bitmap(16, 16); } }
+        public static Bitmap EmptyCheckBox { get { return new Bitmap(16, 16); } }
     }
 }

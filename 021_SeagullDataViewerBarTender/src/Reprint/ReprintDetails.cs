@@ -14,7 +14,6 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Repository;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -2094,6 +2093,7 @@ namespace Seagull.DataViewer.BarTender.Reprint
                     m_refreshingData = true;
                     m_labelGridView.ActiveFilterString = string.Empty;
                     m_objectGridView2.ActiveFilterString = string.Empty;
+                    m_refreshingData = false;
                 }
 
 				// Each view's layout is stored under a subkey named after the view.
@@ -2231,7 +2231,7 @@ namespace Seagull.DataViewer.BarTender.Reprint
 			NonResourceManagerLocalize();
 		}
 
-		public void SetLabel(DataAccess.Label label)
+		public void SetLabel(Seagull.DataViewer.DataAccess.Label label)
 		{
 			try
 			{

@@ -13,6 +13,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
 using DevExpress.XtraTab;
+using Seagull.BtSystem.Support;
 using Seagull.BtSystem.UI;
 
 namespace Seagull.BtSystem.DevExpressUtil
@@ -118,6 +119,37 @@ namespace Seagull.BtSystem.DevExpressUtil
         }
 
         public static object GetGridRowAsObject(ColumnView view, int rowHandle) { return view.GetRow(rowHandle); }
+
+        /// <summary>
+        /// Fills a grid in the background: gather reads its data source on a worker thread, which the grid
+        /// then shows; after follows on the UI thread, or afterFailure when gather threw.
+        /// </summary>
+        public static void PopulateGrid(GridControl grid, DelegateGatherCollection gather, DelegateObject after, DelegateObject afterFailure, object state)
+        {
+            System.Threading.ThreadPool.QueueUserWorkItem(delegate
+            {
+                object source = null;
+                bool gathered = false;
+                try { source = gather(state); gathered = true; }
+                catch (Exception) { }
+                try
+                {
+                    grid.BeginInvoke((MethodInvoker)delegate
+                    {
+                        if (gathered) grid.DataSource = source;
+                        (gathered ? after : afterFailure)(state);
+                    });
+                }
+                catch (InvalidOperationException) { }
+            });
+        }
+
+        /// <summary>Copies the row into target; false when the handle has no row.</summary>
+        public static bool GetGridRowAsObject(ColumnView view, int rowHandle, IAbsorbGridRow target)
+        {
+            object row = view.IsValidRowHandle(rowHandle) ? view.GetRow(rowHandle) : null;
+            return row != null && target.AbsorbRow(row);
+        }
 
         public static void SetSupertipText(SuperToolTip tip, string title, string text)
         {

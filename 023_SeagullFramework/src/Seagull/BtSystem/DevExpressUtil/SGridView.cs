@@ -91,6 +91,16 @@ namespace Seagull.BtSystem.DevExpressUtil
             e.Menu.Items.Add(new DXMenuItem(BtStrings.IDS_COPY_ROW, (s, a) => Copy(true, view)));
         }
 
+        /// <summary>Adds Copy and Copy row to a menu a view shows (after the caller's own items).</summary>
+        public static void AddCustomGridViewMenu(object sender, DXPopupMenu menu)
+        {
+            GridView view = sender as GridView;
+            if (view == null || menu == null)
+                return;
+            menu.Items.Add(new DXMenuItem(BtStrings.IDS_COPY_CELL, (s, a) => Copy(false, view)));
+            menu.Items.Add(new DXMenuItem(BtStrings.IDS_COPY_ROW, (s, a) => Copy(true, view)));
+        }
+
         /// <summary>Groups expanded (also those made later), so that the grouped rows show.</summary>
         public static void ApplyPreferencesToGridView(BaseView view)
         {

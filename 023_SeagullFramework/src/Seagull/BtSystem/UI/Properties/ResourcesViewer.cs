@@ -10,5 +10,6 @@ namespace Seagull.BtSystem.UI.Properties
         public static Bitmap Warning { get { return new Bitmap(SystemIcons.Warning.ToBitmap(), 16, 16); } }
         public static Bitmap CopyButton { get { return new Bitmap(16, 16); } }
         public static Bitmap CopyRowButton { get { return new Bitmap(16, 16); } }
+        public static Bitmap SaveButton { get { return new Bitmap(16, 16); } }
     }
 }

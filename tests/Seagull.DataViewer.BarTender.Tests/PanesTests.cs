@@ -1,0 +1,307 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
+using Microsoft.Win32;
+using Seagull.BtSystem.DataAccess;
+using Seagull.BtSystem.DataAccess.Tests;
+using Seagull.DataViewer.BarTender.Reprint;
+using Seagull.DataViewer.DataAccess;
+using Seagull.XpoDataAccess;
+using Xunit;
+
+namespace Seagull.DataViewer.BarTender.Tests
+{
+    /// <summary>
+    /// A system database made from CreateDB.sql with three logged jobs: 1, single-sided, three labels, the
+    /// first with its image; 2, duplex, two labels with backs and a blank page; 3, two by two on a sheet,
+    /// six labels. Each label has a Serial, a Barcode and a merge field. The history viewer's and the
+    /// reprint console's plug-ins are shown on forms as the example host shows them, for all tests.
+    /// </summary>
+    public sealed class PanesFixture : IDisposable
+    {
+        public readonly SystemDatabase Db = new SystemDatabase();
+        public readonly string StandIn = Path.Combine(Path.GetTempPath(), "bt_reprint_" + Guid.NewGuid().ToString("N"));
+        public readonly ViewerPlugin Viewer;
+        public readonly ReprintPlugin Reprint;
+        private readonly List<Form> m_forms = new List<Form>();
+
+        public PanesFixture()
+        {
+            Environment.SetEnvironmentVariable("BARTENDER_STANDIN", StandIn);
+            Seed(SystemDatabase.ConnectionString(Db.Name));
+            Viewer = Show(new ViewerPlugin());
+            Reprint = Show(new ReprintPlugin());
+            // As in the host, the panes are there when the database connects.
+            Connect();
+            Viewer.Populate();
+            Reprint.Populate();
+        }
+
+        public void Connect()
+        {
+            XpoDatabaseConnection.Instance.Connect(EntityFactory.DbFactory, SystemDatabase.ConnectionString(Db.Name));
+        }
+
+        private T Show<T>(T plugin) where T : IViewerPlugin
+        {
+            Form form = new Form { Size = new Size(1200, 800) };
+            plugin.MainControl.Dock = DockStyle.Top;
+            plugin.MainControl.Height = 250;
+            form.Controls.Add(plugin.DetailsControl);
+            form.Controls.Add(plugin.MainControl);
+            form.Show();
+            m_forms.Add(form);
+            return plugin;
+        }
+
+        public void Dispose()
+        {
+            XpoDatabaseConnection.Instance.Disconnect();
+            foreach (Form form in m_forms) form.Dispose();
+            Db.Dispose();
+            if (Directory.Exists(StandIn)) Directory.Delete(StandIn, true);
+        }
+
+        private static void Seed(string connection)
+        {
+            List<string> sql = new List<string>
+            {
+                "INSERT INTO Servers (ServerDescription) VALUES (N'WS1')",
+                "INSERT INTO BtObjectNames (Name) VALUES (N'Serial'), (N'Barcode'), (N'DataField')",
+                "INSERT INTO BtMessageTypes (MessageDescription) VALUES (N'Printer')",
+            };
+            int[][] jobs = { new[] { 1, 1, 0 }, new[] { 1, 1, 1 }, new[] { 2, 2, 0 } };
+            for (int j = 0; j < 3; j++)
+            {
+                sql.Add("INSERT INTO BtPrintJobs (ErrorOccurred, ServerID, FormatName, IdenticalCopies, SerializedCopies, LabelWidth, LabelHeight, LabelRows, LabelColumns, PrintOnBothSides) " +
+                        "VALUES (0, 1, N'Job" + (j + 1) + ".btw', 0, 2, 2000, 1000, " + jobs[j][0] + ", " + jobs[j][1] + ", " + jobs[j][2] + ")");
+                sql.Add("INSERT INTO BtJobStatus (PrintJobID, JobStateID, ChangeDateTime, UTC) VALUES (" + (j + 1) + ", 7, 638700000000000000, 638700000000000000)");
+            }
+            sql.Add("UPDATE BtPrintJobs SET CurrentJobStatusID = PrintJobID");
+            // job, back, page, page label, label number, blank
+            int[][] labels =
+            {
+                new[] { 1, 0, 1, 1, 1, 0 }, new[] { 1, 0, 2, 1, 2, 0 }, new[] { 1, 0, 3, 1, 3, 0 },
+                new[] { 2, 0, 1, 1, 1, 0 }, new[] { 2, 1, 1, 1, 1, 0 }, new[] { 2, 0, 2, 1, 2, 0 }, new[] { 2, 1, 2, 1, 2, 0 }, new[] { 2, 0, 3, 1, 0, 1 },
+                new[] { 3, 0, 1, 1, 1, 0 }, new[] { 3, 0, 1, 2, 2, 0 }, new[] { 3, 0, 1, 3, 3, 0 }, new[] { 3, 0, 1, 4, 4, 0 }, new[] { 3, 0, 2, 1, 5, 0 }, new[] { 3, 0, 2, 2, 6, 0 },
+            };
+            for (int i = 0; i < labels.Length; i++)
+            {
+                int[] l = labels[i];
+                string image = i == 0 ? "0x" + BitConverter.ToString(Png(300, 150)).Replace("-", "") : "NULL";
+                sql.Add(string.Format("INSERT INTO BtLabels (PrintJobID, Back, PageNumber, PageLabelNumber, LabelNumber, Blank, Image) VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {6})", l[0], l[1], l[2], l[3], l[4], l[5], image));
+                if (l[4] == 0) continue;
+                for (int type = 1; type <= 4; type += type == 2 ? 2 : 1)
+                    sql.Add(string.Format("INSERT INTO BtLabelObjects (PrintJobID, PrintedLabelID, PageLabelNumber, PrintedPageNumber, JobLabelNumber, Back, ObjectString, ObjectNameID, TypeID) " +
+                                          "VALUES ({0}, {1}, {2}, {3}, {4}, {5}, N'J{0}L{4}{6}T{7}', {8}, {7})", l[0], i + 1, l[3], l[2], l[4], l[1], l[1] == 1 ? "B" : "F", type, Math.Min(type, 3)));
+            }
+            sql.Add("INSERT INTO BtPrintMessages (PrintJobID, SeverityID, Text, Number, MessageTypeID, ServerID) VALUES (3, 2, N'Low on labels', 7, 1, 1)");
+            SystemDatabase.Run(connection, sql.ToArray());
+        }
+
+        private static byte[] Png(int width, int height)
+        {
+            using (Bitmap bitmap = new Bitmap(width, height))
+            using (MemoryStream stream = new MemoryStream())
+            {
+                bitmap.Save(stream, ImageFormat.Png);
+                return stream.ToArray();
+            }
+        }
+
+    }
+
+    /// <summary>The jobs of the print-job panes and the reprint pane, tried through the plug-ins as the host joins them.</summary>
+    public class PanesTests : IClassFixture<PanesFixture>
+    {
+        private readonly PanesFixture m_fixture;
+
+        public PanesTests(PanesFixture fixture)
+        {
+            m_fixture = fixture;
+            if (!XpoDatabaseConnection.Instance.Connected) fixture.Connect();
+            GeneralPreferences.LabelImageSource = GeneralPreferences.LabelImageSources.DatabaseOrGeneratedPreview;
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        /// <summary>Runs the message loop until the condition holds (or ten seconds pass).</summary>
+        private static bool Pump(Func<bool> condition, int milliseconds = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                try { if (condition()) return true; } catch (Exception) { }
+                Thread.Sleep(20);
+            }
+            return false;
+        }
+
+        private static void FocusJob(IViewerPlugin plugin, int printJobId)
+        {
+            GridView jobs = (GridView)Field<DevExpress.XtraGrid.GridControl>(plugin.MainControl, "m_grid").MainView;
+            Assert.True(Pump(() => jobs.RowCount == 3));
+            jobs.FocusedRowHandle = Enumerable.Range(0, 3).Single(h => (int)jobs.GetRowCellValue(h, "PrintJobID") == printJobId);
+        }
+
+        private static string Overview(Details details)
+        {
+            return Field<DevExpress.XtraRichEdit.RichEditControl>(details, "m_richEditOverview").HtmlText ?? "";
+        }
+
+        [Fact]
+        public void FocusingAJobShowsItsOverviewAndItsLabelImageFromTheDatabase()
+        {
+            ViewerPlugin plugin = m_fixture.Viewer;
+            Details details = Field<Details>(plugin, "m_details");
+            Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 0;
+            FocusJob(plugin, 1);
+            Preview preview = Field<Preview>(plugin, "m_preview");
+            Assert.True(Pump(() => Overview(details).Contains("Job1.btw")), Overview(details));
+            string html = Overview(details);
+            Assert.Contains("Document Name", html);
+            Assert.Contains(GeneralPreferences.GetUnitString(2000), html);
+            Assert.Contains("Set by data source", html);
+            Assert.Contains("Sent", html);
+            PreviewEdit image = Field<PreviewEdit>(preview, "m_image");
+            Assert.True(Pump(() => image.Image != null && image.Image.Width == 300));
+            Assert.Contains("Database", preview.PreviewName);
+        }
+
+        [Fact]
+        public void WithoutAnImageInTheDatabaseTheEngineGeneratesAPreviewOfTheLabelsSize()
+        {
+            ViewerPlugin plugin = m_fixture.Viewer;
+            FocusJob(plugin, 3);
+            PreviewEdit image = Field<PreviewEdit>(Field<Preview>(plugin, "m_preview"), "m_image");
+            // 2 x 1 inches at 96 dpi.
+            Assert.True(Pump(() => image.Image != null && image.Image.Width == 192 && image.Image.Height == 96));
+        }
+
+        [Fact]
+        public void LabelObjectsLeaveOutMergeFieldsAndGroupByPageOnlyForMultiUpJobs()
+        {
+            ViewerPlugin plugin = m_fixture.Viewer;
+            Details details = Field<Details>(plugin, "m_details");
+            Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 3;
+            GridView objects = Field<GridView>(details, "m_labelGridView");
+            FocusJob(plugin, 3);
+            Assert.True(Pump(() => objects.DataRowCount == 12 && objects.Columns["PrintedPageNumber"].GroupIndex == 0), objects.DataRowCount + " " + objects.Columns["PrintedPageNumber"].GroupIndex);
+            FocusJob(plugin, 1);
+            Assert.True(Pump(() => objects.DataRowCount == 6 && objects.Columns["PrintedPageNumber"].GroupIndex == -1));
+            for (int row = 0; row < objects.DataRowCount; row++)
+                Assert.NotEqual("DataField", objects.GetRowCellValue(row, "unboundObjectNameId"));
+        }
+
+        [Fact]
+        public void ReprintingADuplexLabelSendsItsBackAndTheBlankPageAfterIt()
+        {
+            ViewerPlugin plugin = m_fixture.Viewer;
+            FocusJob(plugin, 2);
+            Preview preview = Field<Preview>(plugin, "m_preview");
+            Assert.True(Pump(() => Field<Seagull.DataViewer.DataAccess.Label>(preview, "m_currentLabel") != null));
+            preview.ChangeLabel(6);
+            Assert.True(Pump(() => Field<Seagull.DataViewer.DataAccess.Label>(preview, "m_currentLabel").PrintedLabelID == 6));
+            List<int> ids = new List<int>();
+            object[] args = { ids };
+            typeof(Preview).GetMethod("GetReprintLabels", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(preview, args);
+            // The blank page follows each side printed on the page before it.
+            Assert.Equal(new[] { 6, 7, 8, 8 }, ((List<int>)args[0]).OrderBy(i => i));
+
+            ReprintJob job = new ReprintJob(null);
+            job.AddReprint(Field<Seagull.DataViewer.DataAccess.Label>(preview, "m_currentLabel"), ((List<int>)args[0]).ToArray());
+            Assert.Contains("4 label(s) of print job 2", job.Send().Single().Text);
+            Assert.Contains("print job 2\tlabels " + string.Join(",", (List<int>)args[0]), File.ReadAllText(Path.Combine(m_fixture.StandIn, "reprinted.txt")));
+        }
+
+        [Fact]
+        public void TheReprintPaneReprintsTheCheckedLabelsWithTheirBacksAndBlankPages()
+        {
+            ReprintPlugin plugin = m_fixture.Reprint;
+            FocusJob(plugin, 2);
+            ReprintDetails details = Field<ReprintDetails>(plugin, "m_details");
+            GridView labels = Field<GridView>(details, "m_labelGridView");
+            Assert.True(Pump(() => labels.DataRowCount == 2));
+            // The pane loads in the background; what is still queued lands first.
+            Pump(() => false, 1500);
+            MethodInfo enumerate = typeof(ReprintDetails).GetMethod("EnumerateCheckedLabels", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            Call(details, "OnCheckAllButtonItemClick", null, null);
+            Assert.True(details.AreAllReprintsChecked == true);
+            Assert.Equal(new[] { 4, 5, 6, 7, 8 }, ((List<int>)enumerate.Invoke(details, null)).OrderBy(i => i));
+
+            Call(details, "OnClearAllButtonItemClick", null, null);
+            Assert.False(details.IsAnyReprintChecked);
+            labels.FocusedRowHandle = 0;
+            labels.ClearSelection();
+            labels.SelectRow(0);
+            typeof(ReprintDetails).GetMethod("CheckSelected", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(details, new object[] { true });
+            Assert.Equal(new[] { 4, 5 }, ((List<int>)enumerate.Invoke(details, null)).OrderBy(i => i));
+        }
+
+        [Fact]
+        public void InSearchModeTheObjectsAreThoseTheHostsCriteriaFind()
+        {
+            ViewerPlugin plugin = m_fixture.Viewer;
+            Details details = Field<Details>(plugin, "m_details");
+            Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 3;
+            GridView objects = Field<GridView>(details, "m_labelGridView");
+            plugin.SearchCriteria = "[ObjectString] = 'J1L2FT1'";
+            plugin.SearchMode = true;
+            FocusJob(plugin, 1);
+            try
+            {
+                Assert.True(Pump(() => objects.DataRowCount == 1 && (string)objects.GetRowCellValue(0, "ObjectString") == "J1L2FT1"));
+            }
+            finally
+            {
+                plugin.SearchMode = false;
+            }
+        }
+
+        [Fact]
+        public void ADisconnectClearsThePanes()
+        {
+            ViewerPlugin plugin = m_fixture.Viewer;
+            FocusJob(plugin, 1);
+            Preview preview = Field<Preview>(plugin, "m_preview");
+            PreviewEdit image = Field<PreviewEdit>(preview, "m_image");
+            Assert.True(Pump(() => image.Image != null));
+            XpoDatabaseConnection.Instance.Disconnect();
+            Assert.True(Pump(() => image.Image == null));
+            Assert.Equal(0, ((GridView)Field<DevExpress.XtraGrid.GridControl>(plugin.MainControl, "m_grid").MainView).DataRowCount);
+            m_fixture.Connect();
+            plugin.Populate();
+        }
+
+        [Fact]
+        public void LayoutsAndTheSplitterAreKeptInTheRegistry()
+        {
+            ReprintPlugin plugin = m_fixture.Reprint;
+            plugin.SaveState();
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(ReprintPlugin.RegistryPath + @"\Details"))
+                Assert.NotNull(key.GetValue("SplitterPosition"));
+            ViewerPlugin viewer = m_fixture.Viewer;
+            Field<DevExpress.XtraTab.XtraTabControl>(Field<Details>(viewer, "m_details"), "m_tabs").SelectedTabPageIndex = 2;
+            viewer.SaveState();
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(ViewerPlugin.RegistryPath + @"\Details"))
+                Assert.Equal(2, key.GetValue("CurrentTab"));
+        }
+    }
+}
