@@ -48,5 +48,6 @@ namespace Seagull.DataViewer.UserActions
         public void RefreshGrid() { m_main.RefreshGrid(); }
         public void SaveState() { m_main.SaveState(); }
         public void UpdatePanelNames() { }
+        public IPluginControl MyPluginControl { get { return null; } }
     }
 }
