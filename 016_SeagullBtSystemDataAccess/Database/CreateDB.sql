@@ -223,6 +223,7 @@ CREATE TABLE [dbo].[ScSecurityEventTypes] (
 )
 GO
 INSERT INTO [dbo].[ScSecurityEventTypes] ([EventTypeDescription], [ResourceName]) VALUES (N'Granted', N'IDS_GRANTED'), (N'Denied', N'IDS_DENIED')
+GO
 -- What the label engine logs of its print jobs, labels, label objects and messages (part 021's persistent
 -- classes): the job's format, printer and settings on BtPrintJobs (label sizes in thousandths of an inch).
 ALTER TABLE [dbo].[BtPrintJobs] ADD (

@@ -240,6 +240,9 @@ namespace Seagull.DataViewer.BarTender.Tests
             Assert.True(Pump(() => labels.DataRowCount == 2));
             // The pane loads in the background; what is still queued lands first.
             Pump(() => false, 1500);
+            // The focused label's objects are those of both its sides, merge fields left out.
+            GridView objects = Field<GridView>(details, "m_objectGridView2");
+            Assert.True(Pump(() => objects.DataRowCount == 4));
             MethodInfo enumerate = typeof(ReprintDetails).GetMethod("EnumerateCheckedLabels", BindingFlags.NonPublic | BindingFlags.Instance);
 
             Call(details, "OnCheckAllButtonItemClick", null, null);

@@ -44,7 +44,7 @@ namespace Seagull.DataViewer.BarTender.Reprint
 		/// <summary>
 		/// The first parameter is the label's own ID and the second is its complementary side's ID.
 		/// </summary>
-		private static readonly string FrontBackCriteria = @"[PrintedLabelID] = ? OR [PrintedLabelID] = ?";
+		private static readonly string FrontBackCriteria = @"([PrintedLabelID] = ? OR [PrintedLabelID] = ?)";
 		private static readonly string OneSideCriteria = @"[PrintedLabelID] = ?";
 		private static readonly string MergeFields = @"MergeFields";
 		/// <summary>
