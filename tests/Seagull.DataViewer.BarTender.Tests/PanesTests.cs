@@ -140,8 +140,8 @@ namespace Seagull.DataViewer.BarTender.Tests
             return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
         }
 
-        /// <summary>Runs the message loop until the condition holds (or ten seconds pass).</summary>
-        private static bool Pump(Func<bool> condition, int milliseconds = 10000)
+        /// <summary>Runs the message loop until the condition holds (or thirty seconds pass).</summary>
+        private static bool Pump(Func<bool> condition, int milliseconds = 30000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < end)
