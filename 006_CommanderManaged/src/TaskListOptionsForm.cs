@@ -171,7 +171,7 @@ namespace Commander.Managed {
 		}
 
 		private void AddGridRow(int nFocus) {
-			m_dataGridViewVariables.Rows.InsertCopy(nFocus, nFocus);
+			m_dataGridViewVariables.Rows.Insert(nFocus, 1);
 		}
 
 		private void AddDataRow(int nFocus) {
@@ -418,6 +418,13 @@ namespace Commander.Managed {
 			/*The grid has an additional row below the content rows*/
 			if (e.RowIndex <= LastGridContentRowIndex()) {
 				UpdateDataRow(e.RowIndex, e.ColumnIndex);
+			} else {
+				// Mono commits an edited blank row, with its value, only after this handler.
+				BeginInvoke((MethodInvoker)delegate {
+					if (e.RowIndex <= LastGridContentRowIndex()) {
+						UpdateDataRow(e.RowIndex, e.ColumnIndex);
+					}
+				});
 			}
 		}
 

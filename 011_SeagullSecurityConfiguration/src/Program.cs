@@ -51,7 +51,7 @@ namespace Seagull.Security.Configuration
             }
          }
 
-         Application.Run(new SecurityCenterForm(xmlDoc, edition));
+         new SecurityCenterForm(xmlDoc, edition).ShowDialog();
       }
 
       /// <summary>

@@ -342,7 +342,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
 
 		/// <summary>
 		/// SQL Server's BACKUP DATABASE has no stand-in: the stand-in's own dump tool writes the
-		/// database to a file beside the log. Returns null on success, else the reason.
+		/// database to a file in the default log folder. Returns null on success, else the reason.
 		/// </summary>
 		private string Backup(string db)
 		{

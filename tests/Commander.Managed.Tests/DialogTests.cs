@@ -41,13 +41,31 @@ namespace Commander.Managed.Tests
                 form.BeginInvoke((MethodInvoker)delegate
                 {
                     try { steps(); }
-                    catch (Exception e) { failure = e; form.Close(); }
+                    catch (Exception e) { failure = e; form.DialogResult = DialogResult.Cancel; }
                 });
             };
             DialogResult result = form.ShowDialog();
             if (failure != null)
                 throw new Exception("dialog step failed", failure);
             return result;
+        }
+
+        /// <summary>Types into the cell as the user does: through the grid's editing control, then leaves the cell.</summary>
+        static void Type(DataGridView grid, int row, int column, string text)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+            Application.DoEvents();
+        }
+
+        static void RightClick(DataGridView grid, int row)
+        {
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(0, row, true);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Right, 1, cell.X + 5, cell.Y + 5, 0);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(DataGridView).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { click });
         }
 
         [Fact]
@@ -60,14 +78,23 @@ namespace Commander.Managed.Tests
                 DialogResult result = ShowDialog(form, delegate
                 {
                     Field<RichTextBox>(Field<CommentsControl>(form, "m_commentsControl"), "m_rbComments").Text = "Use roll 2";
+                    DataGridView grid = Field<DataGridView>(form, "m_dataGridViewVariables");
+                    Type(grid, 1, 0, "Copies");   // the blank row
+                    Type(grid, 1, 1, "2");
+                    RightClick(grid, 2);
+                    Field<ToolStripMenuItem>(form, "m_addToolStripMenuItem").PerformClick();
+                    Field<ContextMenuStrip>(form, "m_menustripAdd").Close();
+                    Assert.Null(grid.Rows[2].Cells[0].Value);
+                    Type(grid, 2, 0, "Tray");
                     Field<Button>(form, "m_buttonOK").PerformClick();
+                    Assert.False(form.Visible, "the variables were refused");
                 });
                 Assert.Equal(DialogResult.OK, result);
                 TaskListOptionsForm.TaskListParam output = null;
                 form.DataOut(ref output);
                 Assert.Equal("Use roll 2", output.sTaskListComments);
                 Assert.Equal(CheckState.Checked, output.cbPopup);
-                Assert.Equal("Office", Assert.Single(output.listVariables).sValue);
+                Assert.Equal(new[] { "Printer=Office", "Copies=2", "Tray=" }, output.listVariables.ConvertAll(v => v.sName + "=" + v.sValue));
             }
         }
 
@@ -81,9 +108,7 @@ namespace Commander.Managed.Tests
                 ShowDialog(form, delegate
                 {
                     DataGridView grid = Field<DataGridView>(form, "m_dataGridViewVariables");
-                    grid.Rows[0].Cells[0].Value = " Renamed ";
-                    typeof(TaskListOptionsForm).GetMethod("m_dataGridViewVariables_CellEndEdit", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(0, 0) });
+                    Type(grid, 0, 0, " Renamed ");
                     Assert.Equal("Renamed", grid.Rows[0].Cells[0].Value);
                     Field<Button>(form, "m_buttonCancel").PerformClick();
                 });
@@ -149,6 +174,10 @@ namespace Commander.Managed.Tests
                 DialogResult result = ShowDialog(dialog, delegate
                 {
                     CommentsControl control = Field<CommentsControl>(dialog, "m_commentsControl");
+                    CheckBox popup = Field<CheckBox>(control, "m_cbPopupComments");
+                    System.Drawing.Rectangle box = dialog.RectangleToClient(popup.RectangleToScreen(popup.ClientRectangle));
+                    Assert.True(dialog.ClientRectangle.Contains(box));
+                    Assert.False(box.IntersectsWith(Field<FlowLayoutPanel>(dialog, "flowLayoutPanel1").Bounds));
                     Assert.Equal("Old", Field<RichTextBox>(control, "m_rbComments").Text);
                     Field<RichTextBox>(control, "m_rbComments").Text = "New";
                     Field<CheckBox>(control, "m_cbPopupComments").Checked = true;

@@ -1,7 +1,10 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -13,8 +16,9 @@ using Xunit;
 namespace Seagull.BtSystem.Setup.Tests
 {
     /// <summary>
-    /// The data service started in-process as the service host starts it, on the ports of this
-    /// project's App.config (where the setup program's clients look), over a fresh system database.
+    /// The data service started in-process as the service host starts it, on a free port and an IPC
+    /// name of this run's own, set in the program's appSettings (where the setup program's clients
+    /// look), over a fresh system database.
     /// </summary>
     public sealed class SetupService : IDisposable
     {
@@ -24,10 +28,16 @@ namespace Seagull.BtSystem.Setup.Tests
 
         public SetupService()
         {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            SetAppSetting("DataServiceTcpPort", port.ToString());
+            SetAppSetting("DataServiceIpcPort", "btsetup" + port);
             Directory.CreateDirectory(Dir);
             ServiceProperties.FileName = Path.Combine(Dir, "DataService.xml");
-            File.WriteAllText(ServiceProperties.FileName, "<DataService><Settings><TcpPortDataService>17161</TcpPortDataService>"
-                + "<IpcPortDataService>btsetuptest</IpcPortDataService><ConnectionString>" + SystemDatabase.ConnectionString(Db.Name)
+            File.WriteAllText(ServiceProperties.FileName, "<DataService><Settings><TcpPortDataService>" + port + "</TcpPortDataService>"
+                + "<IpcPortDataService>btsetup" + port + "</IpcPortDataService><ConnectionString>" + SystemDatabase.ConnectionString(Db.Name)
                 + "</ConnectionString><SystemDbIsSetup>true</SystemDbIsSetup></Settings></DataService>");
             typeof(Service).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_service, new object[] { new string[0] });
         }
@@ -37,6 +47,18 @@ namespace Seagull.BtSystem.Setup.Tests
             typeof(Service).GetMethod("OnStop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_service, null);
             Db.Dispose();
             Directory.Delete(Dir, true);
+        }
+
+        /// <summary>
+        /// Mono reads the config file once into its config system's Configuration, of which each
+        /// read of ConfigurationManager.AppSettings takes a copy: the entry is set there.
+        /// </summary>
+        private static void SetAppSetting(string key, string value)
+        {
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Configuration config = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
+            config.AppSettings.Settings.Remove(key);
+            config.AppSettings.Settings.Add(key, value);
         }
 
         /// <summary>A client of the service, as the setup program makes one.</summary>

@@ -384,10 +384,12 @@ namespace Seagull.BtSystem.Setup.Tests
                     main.Invoke(null, new object[] { new[] { "/?" } });
                     main.Invoke(null, new object[] { new[] { "/Backup:" } });
                     main.Invoke(null, new object[] { new[] { "/Purge:now" } });
-                    Assert.Equal(3, dialogs.Messages.Count);
+                    main.Invoke(null, new object[] { new[] { "/Bogus" } });
+                    Assert.Equal(4, dialogs.Messages.Count);
                     Assert.Contains("BtSystem.Configure.chm", dialogs.Messages[0]);
                     Assert.Equal("The option /Backup needs a value.", dialogs.Messages[1]);
                     Assert.Equal("'now' cannot be used with /Purge.", dialogs.Messages[2]);
+                    Assert.Equal("Invalid command line option: /Bogus", dialogs.Messages[3]);
                     Assert.Empty(File.ReadAllText(log));
 
                     // What Main does past the edition check with /Silent and /Log: only the file hears of it.
@@ -399,7 +401,7 @@ namespace Seagull.BtSystem.Setup.Tests
                     SetPlan(new DataServiceMaintenanceTasksTask { Name = "Stats", Type = EMaintenanceTypes.UpdateStatistics });
                     SetupExe.GetMethod("PerformOperations", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { parse(new[] { "/RunMaintenance" }) });
                     LogPublisher.Close();
-                    Assert.Equal(3, dialogs.Messages.Count);
+                    Assert.Equal(4, dialogs.Messages.Count);
                 }
             });
             Assert.Equal("1,2", Numbers(Db));

@@ -240,6 +240,7 @@ namespace Seagull.BtSystem.Wizard.LogDb.Tests
                 Control<RadioButton>(choice, "m_rbExistingInstance").Checked = true;
                 Next(form);
                 SQLSelectServerPage server = Assert.IsType<SQLSelectServerPage>(Page(form));
+                Assert.DoesNotContain("%", Control<Label>(server, "lblConnInfo").Text);
                 Control<ComboBox>(server, "m_cbxServer").Text = "localhost";
                 Next(form);
                 if (Page(form) is SelectDBPage)
@@ -259,10 +260,25 @@ namespace Seagull.BtSystem.Wizard.LogDb.Tests
                 Assert.True(m_config.SetupSuccess);
                 Pump(() => Control<Button>(form, "m_btnCancel").Enabled, form);
                 Assert.Equal("&Finish", Control<Button>(form, "m_btnCancel").Text);
+                // The whole result text, and a details box of several lines where a failure's reason can be read.
+                Label result = Control<Label>(Page(form), "m_lblSetUp");
+                TextBox details = Control<TextBox>(Page(form), "m_txtCreateDB");
+                Assert.True(TextRenderer.MeasureText(result.Text, result.Font, new System.Drawing.Size(result.Width, 0), TextFormatFlags.WordBreak).Height <= result.Height, "result text cut");
+                Assert.True(Uncut(result) && Uncut(details) && details.Height > 4 * details.Font.Height, "result page cut: details " + details.Size);
                 Control<Button>(form, "m_btnCancel").PerformClick();
                 Pump(() => !form.Visible);
             }
             AssertSchemaVersion(name);
+        }
+
+        /// <summary>Whether each of the control's parents shows the whole control.</summary>
+        private static bool Uncut(Control control)
+        {
+            System.Drawing.Rectangle shown = control.RectangleToScreen(control.ClientRectangle);
+            for (Control parent = control.Parent; parent != null; parent = parent.Parent)
+                if (!parent.RectangleToScreen(parent.ClientRectangle).Contains(shown))
+                    return false;
+            return true;
         }
 
         private static T Control<T>(object owner, string field)

@@ -50,14 +50,20 @@ namespace Seagull.Security.Configuration.Tests
         public void Start_WithSecurityOff_AsksForStorageFirst_ThenOpensTheConsole()
         {
             NewLocalFile();
-            bool consoleShown = false;
+            bool consoleShown = false, stayedOpen = false;
             using (new Dialogs()
                 .On<ModifyStorageSecurityForm>(f => { Get<CheckBox>(f, "checkBoxEnableSecurity").Checked = true; Click(f, "buttonOK"); })
-                .On<SecurityCenterForm>(f => { consoleShown = true; f.Close(); }))
+                .On<SecurityCenterForm>(f =>
+                {
+                    consoleShown = true;
+                    Click(f, "buttonCancel");
+                    f.BeginInvoke((MethodInvoker)(() => { if (f.Visible) { stayedOpen = true; f.Close(); } }));
+                }))
             {
                 typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             }
             Assert.True(consoleShown);
+            Assert.False(stayedOpen, "Cancel left the console open");
             Assert.True(StorageManager.GetSecurityXmlDocument().Security.SecurityEnabled);
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Seagull.BtSystem.UI;
 
 namespace Seagull.BtSystem.Support
 {
@@ -59,6 +60,12 @@ namespace Seagull.BtSystem.Support
         public static void Error(int msgNumber, string format, params object[] args)
         {
             Write(TraceEventType.Error, msgNumber, format, args);
+        }
+
+        /// <summary>Message msgNumber in its own words (SeagullMessage's text), with the value put in.</summary>
+        public static void Error(int msgNumber, string value)
+        {
+            Error(msgNumber, SeagullMessage.GetFormat((SeagullMessage.MsgNum)msgNumber), value);
         }
 
         public static void Information(int msgNumber, string format, params object[] args)
