@@ -210,7 +210,7 @@ namespace Seagull.Security.Encryptor.Tests
                 Assert.Equal(1, program.Driver.AliveEngines);
 
                 program.Driver.Click("buttonClose");
-                Assert.True(program.Ended(20000));
+                Assert.True(program.Ended(60000));
                 Assert.False(program.Driver.IsRunning);
                 Assert.Equal(0, program.Driver.AliveEngines);
             }

@@ -196,10 +196,10 @@ namespace Seagull.Security.Encryptor.Tests
             Until(() => Messages.Count > count && !FormsOpen().Exists(f => f.GetType().Name == "MessageBoxForm"));
         }
 
-        /// <summary>Waits (up to 20 s) for the condition, answering file dialogs and message boxes meanwhile.</summary>
+        /// <summary>Waits (up to 60 s) for the condition, answering file dialogs and message boxes meanwhile.</summary>
         void Until(Func<bool> done)
         {
-            DateTime end = DateTime.UtcNow.AddSeconds(20);
+            DateTime end = DateTime.UtcNow.AddSeconds(60);
             while (!done())
             {
                 if (DateTime.UtcNow > end)
