@@ -47,6 +47,8 @@ namespace HistoryExplorer
                 {
                     SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
                     plugin.DetailsControl.Dock = DockStyle.Fill;
+                    // The pane posts its results to its own window, which a tab not shown yet has not made.
+                    IntPtr handle = plugin.DetailsControl.Handle;
                     split.Panel1.Controls.Add(plugin.MainControl);
                     split.Panel2.Controls.Add(plugin.DetailsControl);
                     page.Controls.Add(split);

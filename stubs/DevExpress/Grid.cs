@@ -543,8 +543,19 @@ namespace DevExpress.XtraGrid.Views.Base
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
         public event ColumnEventHandler ColumnWidthChanged;
 
+        private bool m_isDetail;
+        private object m_detailRows;
+
         /// <summary>The rows of the data source (an IList, an IListSource's list, or an enumeration).</summary>
-        public object DataSource { get { return GridControl?.DataSource; } }
+        public object DataSource { get { return m_isDetail ? m_detailRows : GridControl?.DataSource; } }
+
+        /// <summary>Shows these rows instead of the grid control's (a detail view below its master row).</summary>
+        internal void ShowDetailRows(object rows)
+        {
+            m_isDetail = true;
+            m_detailRows = rows;
+            DataSourceChanged();
+        }
 
         public string ActiveFilterString
         {
@@ -899,7 +910,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// The table view: a DataGridView in virtual mode whose rows are the view's group rows (handles
     /// -1, -2, ...) and, under expanded groups, its data rows.
     /// </summary>
-    public class GridView : ColumnView
+    public partial class GridView : ColumnView
     {
         private sealed class GroupRow
         {
@@ -947,6 +958,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_table.CellMouseLeave += (s, e) => m_tip.Hide(m_table);
             m_table.Paint += OnTablePaint;
             m_table.DoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
+            InitializeDetail();
         }
 
         public GridView(GridControl grid) : this() { GridControl = grid; }
@@ -1026,7 +1038,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void UpdateNavigator()
         {
-            GridControl?.UpdateNavigator(IsDataRow(m_focused) ? m_focused : -1, m_rows.Count);
+            if (GridControl?.MainView == this)
+                GridControl.UpdateNavigator(IsDataRow(m_focused) ? m_focused : -1, m_rows.Count);
         }
 
         public int GetVisibleIndex(int rowHandle) { return m_visible.IndexOf(rowHandle); }
@@ -1211,6 +1224,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 m_filling = false;
             }
+            PlaceDetail();
             m_table.Invalidate();
         }
 
@@ -1274,6 +1288,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 m_filling = false;
             }
+            PlaceDetail();
             m_table.Invalidate();
             int now = m_table.CurrentCell != null && m_table.CurrentCell.RowIndex < m_visible.Count
                 ? m_visible[m_table.CurrentCell.RowIndex] : GridControl.InvalidRowHandle;
@@ -1341,9 +1356,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             using (Brush back = new SolidBrush(selected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
                 e.Graphics.FillRectangle(back, e.CellBounds);
             e.Paint(e.CellBounds, DataGridViewPaintParts.Border);
-            int size = Math.Min(16, e.CellBounds.Height - 2);
-            e.Graphics.DrawImage(image, e.CellBounds.X + 2, e.CellBounds.Y + (e.CellBounds.Height - size) / 2, size, size);
-            Rectangle textBounds = new Rectangle(e.CellBounds.X + size + 4, e.CellBounds.Y, Math.Max(0, e.CellBounds.Width - size - 4), e.CellBounds.Height);
+            Rectangle cell = new Rectangle(e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width, e.CellBounds.Height - e.CellStyle.Padding.Bottom);
+            int size = Math.Min(16, cell.Height - 2);
+            e.Graphics.DrawImage(image, cell.X + 2, cell.Y + (cell.Height - size) / 2, size, size);
+            Rectangle textBounds = new Rectangle(cell.X + size + 4, cell.Y, Math.Max(0, cell.Width - size - 4), cell.Height);
             TextRenderer.DrawText(e.Graphics, Convert.ToString(e.FormattedValue), e.CellStyle.Font, textBounds,
                 selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.Left);
             e.Handled = true;

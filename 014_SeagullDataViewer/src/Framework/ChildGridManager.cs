@@ -1,12 +1,14 @@
 using System;
-using System.Collections.Generic;
+using DevExpress.Data.Filtering;
 using DevExpress.XtraGrid.Views.Grid;
+using Seagull.XpoDataAccess;
 
 namespace Seagull.DataViewer
 {
     /// <summary>
     /// The detail levels of a master grid: per level, the child view, its persistent class and the
-    /// key that joins its rows to the master row.
+    /// key that joins its rows to the master row. An expanded master row lists its child rows, read
+    /// from the connected database.
     /// </summary>
     public class ChildGridManager
     {
@@ -23,6 +25,7 @@ namespace Seagull.DataViewer
             m_types = new Type[levels];
             m_childKeys = new string[levels];
             m_mainKeys = new string[levels];
+            mainView.MasterRowGetChildList += OnMasterRowGetChildList;
         }
 
         public void AddChildView(int level, GridView view, Type type)
@@ -37,11 +40,11 @@ namespace Seagull.DataViewer
             m_mainKeys[level] = mainKey;
         }
 
-        /// <summary>The criteria of a level's rows for a master row: "[childKey] = value".</summary>
-        public string GetChildCriteria(int level, int mainRowHandle)
+        private void OnMasterRowGetChildList(object sender, MasterRowGetChildListEventArgs e)
         {
-            object key = m_mainView.GetRowCellValue(mainRowHandle, m_mainKeys[level]);
-            return key == null ? null : "[" + m_childKeys[level] + "] = " + key;
+            int level = e.RelationIndex;
+            object key = m_mainView.GetRowCellValue(e.RowHandle, m_mainKeys[level]);
+            e.ChildList = XpoCollectionUtility.CreateCollection(m_types[level], CriteriaOperator.Parse("[" + m_childKeys[level] + "] = ?", key), false);
         }
     }
 }

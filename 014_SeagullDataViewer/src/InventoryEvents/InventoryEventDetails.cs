@@ -520,7 +520,7 @@ namespace Seagull.DataViewer.InventoryEvents
 		{
 			// Wraps plain text in a minimal HTML body with a 12px Tahoma font stack. {0} receives
 			// the already localized text.
-			return String.Format("<html><body><font style=font:12px/1.0;font-family:\"Tahoma\", \"Bitstream Vera Sans\", Verdana, Helvetica, sans-serif> {0}<//font><//body><//html>", text);
+			return String.Format("<html><body><font style=font:12px/1.0;font-family:\"Tahoma\", \"Bitstream Vera Sans\", Verdana, Helvetica, sans-serif> {0}</font></body></html>", text);
 		}
 
 		public static string GeneratingText

@@ -514,11 +514,11 @@ namespace Seagull.DataViewer.InventoryEvents
 		{
 			// Tasks need to occur if the user is coming in for the first
 			// time without any registry settings.
-			m_dateFrom.DateTime = DateTime.Now;
-			m_dateTo.DateTime = DateTime.Now.AddHours(-12.0);
+			m_dateFrom.DateTime = DateTime.Now.AddHours(-12.0);
+			m_dateTo.DateTime = DateTime.Now;
 
-			m_timeFrom.Time = DateTime.Now;
-			m_timeTo.Time = DateTime.Now.AddHours(-12.0);
+			m_timeFrom.Time = DateTime.Now.AddHours(-12.0);
+			m_timeTo.Time = DateTime.Now;
 		}
 		
 		/// <summary>
@@ -828,6 +828,7 @@ namespace Seagull.DataViewer.InventoryEvents
 		{
 			m_inventoryEventView.EmptyMessage = BtStrings.IDS_NOMESSAGESVIEW;
 			m_grid.EmbeddedNavigator.TextStringFormat = BtStrings.IDS_MESSAGE_TEXT_STRING_FORMAT;
+			_imageComboHelper.PopulateSync();
 
 			UpdateTitle();
 			_filterManager.Update();
@@ -870,14 +871,10 @@ namespace Seagull.DataViewer.InventoryEvents
 			// This forces the combo box to be recalculated for view refreshing
 			m_timeSpanItem.EditValue = m_timeSpanItemEdit.Items[0];
 
-			// After localization m_view holds five entries, although the designer fills it with
-			// two. CustomViewIndex (1) must still point at the custom entry.
+			// CustomViewIndex (1) must still point at the custom entry.
 			m_viewIndex = DxGridUtility.ApplyItemsToCombobox(m_view,
 				resources.GetString("m_view.Properties.Items"),
-				resources.GetString("m_view.Properties.Items1"),
-				resources.GetString("m_view.Properties.Items2"),
-				resources.GetString("m_view.Properties.Items3"),
-				resources.GetString("m_view.Properties.Items4")
+				resources.GetString("m_view.Properties.Items1")
 				);
 		}
 		

@@ -1,14 +1,15 @@
+using System;
 using System.Windows.Forms;
 
 namespace Seagull.DataViewer.MaestroJobs
 {
-    /// <summary>The views of the print jobs. Warnings and errors keep the numbers the screen passes for them.</summary>
+    /// <summary>The views of the print jobs.</summary>
     public enum MaestroJobFilterTypes
     {
         None = 0,
         All = 1,
-        JobsWithWarnings = 2,
-        JobsWithErrors = 3,
+        JobsWithErrors = 2,
+        JobsWithWarnings = 3,
         JobsByComputer = 4,
         JobsByComputerAndPrinter = 5,
         Custom = 6
@@ -22,6 +23,7 @@ namespace Seagull.DataViewer.MaestroJobs
     {
         private readonly PrintJobsMain m_main;
         private readonly PrintJobsDetails m_details;
+        private int m_detailsJobID = int.MinValue;
 
         public MaestroJobsPlugin()
         {
@@ -30,9 +32,17 @@ namespace Seagull.DataViewer.MaestroJobs
             m_main.FocusedRowChanged += (sender, id) =>
             {
                 if (id == int.MinValue)
+                {
                     m_details.ClearSync();
+                }
                 else
+                {
+                    // Another job: the pane lets go of the last job's rows until this one's are read.
+                    if (id != m_detailsJobID)
+                        m_details.ClearAndRetrievingSync();
                     m_details.Populate(id);
+                }
+                m_detailsJobID = id;
             };
         }
 
@@ -46,13 +56,17 @@ namespace Seagull.DataViewer.MaestroJobs
 
         public string[] ViewNames
         {
-            get { return new[] { "All Jobs", "Jobs with Warnings", "Jobs with Errors", "Jobs by Computer", "Jobs by Computer and Printer", "Custom" }; }
+            get { return new[] { "All Jobs", "Jobs with Errors", "Jobs with Warnings", "Jobs by Computer", "Jobs by Computer and Printer", "Custom" }; }
         }
 
         public int CurrentView
         {
             get { return (int)CurrentFilterType - 1; }
-            set { CurrentFilterType = (MaestroJobFilterTypes)(value + 1); }
+            set
+            {
+                CurrentFilterType = (MaestroJobFilterTypes)(value + 1);
+                m_main.ShowView(CurrentFilterType);
+            }
         }
 
         public void Populate() { m_main.PopulateGrid(); }
@@ -72,5 +86,16 @@ namespace Seagull.DataViewer.MaestroJobs
         public void UpdatePanelNames() { }
 
         public IPluginControl MyPluginControl { get { return null; } }
+    }
+
+    internal partial class PrintJobsMain
+    {
+        /// <summary>The filter panel shows the view the host chose, where the panel has it.</summary>
+        internal void ShowView(MaestroJobFilterTypes view)
+        {
+            int index = Array.IndexOf(new[] { MaestroJobFilterTypes.All, MaestroJobFilterTypes.JobsWithErrors, MaestroJobFilterTypes.JobsWithWarnings, MaestroJobFilterTypes.Custom }, view);
+            if (index >= 0)
+                m_view.SelectedIndex = index;
+        }
     }
 }

@@ -117,7 +117,6 @@ namespace Seagull.DataViewer.MaestroJobs
                 typeof (StringResourcesSeverity),
                 DetermineSeverityImageIndex);
 
-            m_comboHelper = new ImageComboPreQuery();
             m_textMemo.Parent = m_printEventsGrid;
 
             InternetFeaturesHelper.DisableSound();
@@ -287,7 +286,7 @@ namespace Seagull.DataViewer.MaestroJobs
         private static string DecorateText(string text)
         {
             return string.Format(
-                "<html><body><font style=font:12px/1.0;font-family:\"Tahoma\", \"Bitstream Vera Sans\", Verdana, Helvetica, sans-serif> {0}<//font><//body><//html>",
+                "<html><body><font style=font:12px/1.0;font-family:\"Tahoma\", \"Bitstream Vera Sans\", Verdana, Helvetica, sans-serif> {0}</font></body></html>",
                 text);
         }
 
@@ -605,9 +604,13 @@ namespace Seagull.DataViewer.MaestroJobs
                         uow.Dispose();
                 }
 
-                // When no details are found, this returns without replacing whatever text the
-                // report control currently shows.
-                if (details == null) return;
+                // When no details are found, the report shows the no-data text.
+                if (details == null)
+                {
+                    if (IsHandleCreated)
+                        BeginInvoke(new DelegateString(ConfigureReportControl), new object[] {NoDataText});
+                    return;
+                }
                 m_reportDocumentName = details.Document;
                 XmlSerializer serializer = new XmlSerializer(typeof (MaestroJobDetails));
                 StringBuilder temp = new StringBuilder();
@@ -974,11 +977,11 @@ namespace Seagull.DataViewer.MaestroJobs
 
             ComponentResourceManager resourceManager = UiHelper.GetResourceManager(typeof (PrintJobsDetails));
 
-            resourceManager.ApplyResources(m_copyToolbarButton.SuperTip.Items[0], "toolTipTitleItem1");
-            resourceManager.ApplyResources(m_copyToolbarButton.SuperTip.Items[1], "toolTipItem1");
+            resourceManager.ApplyResources(m_copyToolbarButton.SuperTip.Items[0], "toolTipTitleItem2");
+            resourceManager.ApplyResources(m_copyToolbarButton.SuperTip.Items[1], "toolTipItem2");
 
-            resourceManager.ApplyResources(barButtonItem1.SuperTip.Items[0], "toolTipTitleItem2");
-            resourceManager.ApplyResources(barButtonItem1.SuperTip.Items[1], "toolTipItem2");
+            resourceManager.ApplyResources(barButtonItem1.SuperTip.Items[0], "toolTipTitleItem1");
+            resourceManager.ApplyResources(barButtonItem1.SuperTip.Items[1], "toolTipItem1");
 
             resourceManager.ApplyResources(m_printToolbarButton.SuperTip.Items[0], "toolTipTitleItem3");
             resourceManager.ApplyResources(m_printToolbarButton.SuperTip.Items[1], "toolTipItem3");

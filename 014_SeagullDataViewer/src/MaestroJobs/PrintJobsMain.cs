@@ -290,13 +290,12 @@ namespace Seagull.DataViewer.MaestroJobs
             StringBuilder builder = new StringBuilder();
             switch (m_view.SelectedIndex)
             {
-                // Passes raw MaestroJobFilterTypes numbers, so this relies on that enum's values.
                 case 1:
-                    builder.Append(CreateFilterString(3));
+                    builder.Append(CreateFilterString((int)MaestroJobFilterTypes.JobsWithErrors));
                     break;
 
                 case 2:
-                    builder.Append(CreateFilterString(2));
+                    builder.Append(CreateFilterString((int)MaestroJobFilterTypes.JobsWithWarnings));
                     break;
 
                 case 0:
@@ -361,10 +360,10 @@ namespace Seagull.DataViewer.MaestroJobs
 
 		private void LoadDefaultState()
 		{
-			m_dateFrom.DateTime = DateTime.Now;
-			m_dateTo.DateTime = DateTime.Now.AddHours(-12);
-			m_timeFrom.Time = DateTime.Now;
-			m_timeTo.Time = DateTime.Now.AddHours(-12);
+			m_dateFrom.DateTime = DateTime.Now.AddHours(-12);
+			m_dateTo.DateTime = DateTime.Now;
+			m_timeFrom.Time = DateTime.Now.AddHours(-12);
+			m_timeTo.Time = DateTime.Now;
 		}
 
 		/// <summary>
@@ -600,8 +599,7 @@ namespace Seagull.DataViewer.MaestroJobs
 				resources.GetString("m_view.Properties.Items"),
 				resources.GetString("m_view.Properties.Items1"),
 				resources.GetString("m_view.Properties.Items2"),
-				resources.GetString("m_view.Properties.Items3"),
-                resources.GetString("m_view.Properties.Items4"));
+				resources.GetString("m_view.Properties.Items3"));
 		}
 
 		/// <summary>

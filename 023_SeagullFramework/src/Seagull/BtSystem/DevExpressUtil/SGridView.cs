@@ -87,8 +87,8 @@ namespace Seagull.BtSystem.DevExpressUtil
             GridView view = sender as GridView;
             if (view == null || e.Menu == null || e.MenuType != GridMenuType.Row)
                 return;
-            e.Menu.Items.Add(new DXMenuItem(BtStrings.IDS_COPY_CELL, (s, a) => Copy(false, view)));
-            e.Menu.Items.Add(new DXMenuItem(BtStrings.IDS_COPY_ROW, (s, a) => Copy(true, view)));
+            e.Menu.Items.Add(new DXMenuItem(BtStrings.IDS_COPY_CELL, (s, a) => Copy(true, view)));
+            e.Menu.Items.Add(new DXMenuItem(BtStrings.IDS_COPY_ROW, (s, a) => Copy(false, view)));
         }
 
         /// <summary>Adds Copy and Copy row to a menu a view shows (after the caller's own items).</summary>
@@ -112,19 +112,20 @@ namespace Seagull.BtSystem.DevExpressUtil
         }
 
         /// <summary>
-        /// Puts the selected rows on the clipboard, one a line, cells separated by tabs: all visible
-        /// cells of each row (with a header line) when copying rows, else the focused column's cells.
+        /// Puts the selected rows on the clipboard, one a line, cells separated by tabs: the focused
+        /// column's cells when copying cells (as the details panes' Copy button does), else all visible
+        /// cells of each row with a header line.
         /// </summary>
-        public static void Copy(bool copyRows, GridView view)
+        public static void Copy(bool copyCells, GridView view)
         {
             int[] rows = view.GetSelectedRows().Where(view.IsDataRow).ToArray();
             if (rows.Length == 0)
                 return;
             List<GridColumn> columns = view.Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
-            if (!copyRows)
+            if (copyCells)
                 columns = new List<GridColumn> { view.FocusedColumn ?? columns.FirstOrDefault() };
             StringBuilder text = new StringBuilder();
-            if (copyRows)
+            if (!copyCells)
                 text.AppendLine(string.Join("\t", columns.Select(c => c.Caption)));
             foreach (int row in rows)
                 text.AppendLine(string.Join("\t", columns.Select(c => view.GetRowCellDisplayText(row, c))));
