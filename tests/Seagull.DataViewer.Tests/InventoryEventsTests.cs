@@ -84,10 +84,11 @@ namespace Seagull.DataViewer.Tests
             return All<ToolStrip>(m_plugin.MainControl).SelectMany(s => s.Items.OfType<ToolStripButton>()).First(i => i.Text.Contains(word));
         }
 
-        private string Overview()
+        /// <summary>The overview once it shows that text (the report arrives from a pool thread).</summary>
+        private string Overview(string expected)
         {
             RichEditControl pane = All<RichEditControl>(m_plugin.DetailsControl).Single();
-            for (int i = 0; i < 50 && (pane.Text.Contains("Generating") || pane.Text.Length == 0); i++)
+            for (int i = 0; i < 100 && !pane.Text.Contains(expected); i++)
                 Pump();
             return pane.Text;
         }
@@ -130,14 +131,14 @@ namespace Seagull.DataViewer.Tests
         {
             View.FocusedRowHandle = 1;
             Pump();
-            Assert.Contains("Ribbon low", Overview());
+            Assert.Contains("Ribbon low", Overview("Ribbon low"));
 
             m_plugin.CurrentView = 2;
             All<ComboBoxEdit>(m_plugin.MainControl).Single(c => c.Name == "m_view").SelectedIndex = 1;
             All<SFilterControl>(m_plugin.MainControl).Single().FilterString = "[Text] = 'none'";
             All<SimpleButton>(m_plugin.MainControl).Single().PerformClick();
             Pump();
-            Assert.Equal("No data", Overview().Trim());
+            Assert.Equal("No data", Overview("No data").Trim());
         }
 
         [Fact]
