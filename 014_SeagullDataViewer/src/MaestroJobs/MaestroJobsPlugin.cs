@@ -37,9 +37,9 @@ namespace Seagull.DataViewer.MaestroJobs
                 }
                 else
                 {
-                    // Another job: the pane lets go of the last job's rows until this one's are read.
+                    // Another job: the pane lets go of the last job's rows before this one's are read.
                     if (id != m_detailsJobID)
-                        m_details.ClearAndRetrievingSync();
+                        m_details.ClearSync();
                     m_details.Populate(id);
                 }
                 m_detailsJobID = id;
