@@ -104,7 +104,7 @@ namespace Seagull.DataViewer.BarTender
             UpdatePanelNames();
         }
 
-        public static string RegistryPath { get { return @"SOFTWARE\BrivaTia\System\HistoryViewer\BarTenderPrintJobs"; } }
+        public static string RegistryPath { get { return @"SOFTWARE\BrivaTia\System\HistoryViewer\LabelPrintJobs"; } }
 
         public PrintJobFilterTypes CurrentFilterType { get; set; } = PrintJobFilterTypes.All;
 

@@ -26,7 +26,7 @@ namespace HistoryExplorer
         private readonly ToolStripStatusLabel m_status = new ToolStripStatusLabel();
         private bool m_showingViews;
 
-        private readonly ToolStripTextBox m_search = new ToolStripTextBox { Width = 300, ToolTipText = "Criteria of the label objects searched for, e.g. [ObjectString] Like '%42%'; empty ends search mode" };
+        private readonly ToolStripComboBox m_search = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDown, Width = 300, ToolTipText = "Criteria of the label objects searched for, e.g. [ObjectString] Like '%42%'; empty ends search mode" };
 
         /// <summary>The history viewer, or with reprint the reprint console (the reprint plug-in alone).</summary>
         public HistoryExplorerForm(bool reprint)
@@ -98,6 +98,7 @@ namespace HistoryExplorer
             tools.Items.Add(new ToolStripLabel("Search:"));
             tools.Items.Add(m_search);
             tools.Items.Add(new ToolStripButton("Search", null, (s, e) => Search()));
+            m_search.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) Search(); };
 
             StatusStrip status = new StatusStrip();
             status.Items.Add(m_status);

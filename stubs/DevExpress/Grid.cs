@@ -103,6 +103,12 @@ namespace DevExpress.XtraGrid
         public string DataMember { get; set; }
 
         /// <summary>Reads the data source again.</summary>
+        /// <summary>A click on the view is a click on the grid control too (its MouseDown, in the control's coordinates).</summary>
+        internal void RaiseMouseDown(MouseEventArgs e)
+        {
+            OnMouseDown(e);
+        }
+
         public void RefreshDataSource()
         {
             m_mainView?.DataSourceChanged();
@@ -576,7 +582,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public abstract int FocusedRowHandle { get; set; }
         public GridColumn FocusedColumn { get; set; }
         public virtual bool IsEditing { get { return false; } }
-        public object ActiveEditor { get { return null; } }
+        /// <summary>The in-place editor ShowEditor opened on the focused cell (a check box for a check column), else null.</summary>
+        public object ActiveEditor { get; protected set; }
 
         public virtual bool IsDataRow(int rowHandle) { return rowHandle >= 0 && rowHandle < m_rows.Count; }
         public virtual bool IsGroupRow(int rowHandle) { return false; }
@@ -1166,8 +1173,18 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void SelectAll() { m_table.SelectAll(); }
         public void ClearSelection() { m_table.ClearSelection(); }
-        public void ShowEditor() { }
-        public void HideEditor() { }
+        /// <summary>Opens a check column's in-place editor on the focused cell, holding the cell's value; no other editors open here.</summary>
+        public void ShowEditor()
+        {
+            if (FocusedColumn != null && FocusedColumn.ColumnEdit is RepositoryItemCheckEdit && IsDataRow(FocusedRowHandle))
+                ActiveEditor = new DevExpress.XtraEditors.CheckEdit { Checked = GetRowCellValue(FocusedRowHandle, FocusedColumn) as bool? == true };
+        }
+
+        public void HideEditor()
+        {
+            ActiveEditor = null;
+            m_table.Invalidate();
+        }
         public void CloseEditor() { }
         public void BestFitColumns() { m_table.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells); }
 
@@ -1414,6 +1431,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             Point point = GridControl == null ? Point.Empty : GridControl.PointToClient(m_table.PointToScreen(
                 m_table.GetCellDisplayRectangle(Math.Max(e.ColumnIndex, 0), Math.Max(e.RowIndex, -1), false).Location + new Size(e.X, e.Y)));
             MouseDown?.Invoke(this, new MouseEventArgs(e.Button, e.Clicks, point.X, point.Y, e.Delta));
+            GridControl?.RaiseMouseDown(new MouseEventArgs(e.Button, e.Clicks, point.X, point.Y, e.Delta));
             if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.RowIndex < m_visible.Count && !m_table.Rows[e.RowIndex].Selected)
                 FocusedRowHandle = m_visible[e.RowIndex];
         }

@@ -147,8 +147,10 @@ namespace DevExpress.XtraEditors
 
         public override Size GetPreferredSize(Size proposedSize)
         {
-            Size preferred = m_panel.GetPreferredSize(proposedSize);
-            return new Size(Math.Max(preferred.Width, proposedSize.Width), Math.Max(preferred.Height, 19));
+            int width = 0;
+            foreach (Control control in m_panel.Controls)
+                width += (control.AutoSize ? control.PreferredSize.Width : control.Width) + control.Margin.Horizontal;
+            return new Size(Math.Max(width + 4, proposedSize.Width), 19);
         }
 
         private void OnPositionChanged()
@@ -167,7 +169,7 @@ namespace DevExpress.XtraEditors
                 if (button.Control == null)
                 {
                     NavigatorButtonBase target = button;
-                    button.Control = new Button { Size = new Size(24, 19), Margin = new Padding(1, 0, 0, 0), Padding = Padding.Empty, FlatStyle = FlatStyle.Flat, Font = new Font(FontFamily.GenericSansSerif, 7f), ForeColor = SystemColors.Control };
+                    button.Control = new Button { Size = new Size(20, 19), Margin = new Padding(1, 0, 0, 0), Padding = Padding.Empty, FlatStyle = FlatStyle.Flat, Font = new Font(FontFamily.GenericSansSerif, 7f), ForeColor = SystemColors.Control };
                     button.Control.Click += (s, e) => OnButton(target);
                     // The symbol is drawn over the (possibly blank) picture.
                     button.Control.Paint += (s, e) => TextRenderer.DrawText(e.Graphics, ((Button)s).Text, ((Button)s).Font,

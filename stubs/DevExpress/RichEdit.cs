@@ -14,7 +14,7 @@ namespace DevExpress.XtraRichEdit
 
     public class RichEditControl : Control
     {
-        private readonly TextBox m_text = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Dock = DockStyle.Fill };
+        private readonly TextBox m_text = new TextBox { Multiline = true, AutoSize = false, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Dock = DockStyle.Fill };
         private string m_html = string.Empty;
 
         public RichEditControl()
@@ -22,6 +22,13 @@ namespace DevExpress.XtraRichEdit
             Controls.Add(m_text);
             m_text.BackColor = System.Drawing.SystemColors.Window;
             Document = new Document(this);
+        }
+
+        /// <summary>The text box fills the control also when it was made on a hidden tab page (Mono lays it out once only).</summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            m_text.Bounds = ClientRectangle;
         }
 
         public RichEditViewType ActiveViewType { get; set; }

@@ -30,7 +30,7 @@ namespace Seagull.DataViewer.BarTender.Reprint
             UpdatePanelNames();
         }
 
-        public static string RegistryPath { get { return @"SOFTWARE\BrivaTia\System\ReprintConsole\BarTenderPrintJobs"; } }
+        public static string RegistryPath { get { return @"SOFTWARE\BrivaTia\System\ReprintConsole\LabelPrintJobs"; } }
 
         public PrintJobFilterTypes CurrentFilterType { get; set; } = PrintJobFilterTypes.All;
 
