@@ -173,14 +173,16 @@ namespace Seagull.DataViewer.BarTender.Tests
             Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 0;
             FocusJob(plugin, 1);
             Preview preview = Field<Preview>(plugin, "m_preview");
-            Assert.True(Pump(() => Overview(details).Contains("Job1.btw")), Overview(details));
+            // The first overview compiles the XSL, which Mono takes long over on a busy machine.
+            Assert.True(Pump(() => Overview(details).Contains("Job1.btw"), 120000), Overview(details));
             string html = Overview(details);
             Assert.Contains("Document Name", html);
             Assert.Contains(GeneralPreferences.GetUnitString(2000), html);
             Assert.Contains("Set by data source", html);
             Assert.Contains("Sent", html);
             PreviewEdit image = Field<PreviewEdit>(preview, "m_image");
-            Assert.True(Pump(() => image.Image != null && image.Image.Width == 300));
+            Assert.True(Pump(() => image.Image != null), preview.PreviewName);
+            Assert.Equal(300, image.Image.Width);
             Assert.Contains("Database", preview.PreviewName);
         }
 
