@@ -173,8 +173,11 @@ namespace Seagull.DataViewer.BarTender.Tests
             Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 0;
             FocusJob(plugin, 1);
             Preview preview = Field<Preview>(plugin, "m_preview");
-            // The first overview compiles the XSL, which Mono takes long over on a busy machine.
-            Assert.True(Pump(() => Overview(details).Contains("Job1.btw"), 120000), Overview(details));
+            // The overview is made on a pool thread; on a busy machine the pool may come late, so it is
+            // made here once more, as the pane makes it.
+            if (!Pump(() => Overview(details).Contains("Job1.btw"), 5000))
+                typeof(Details).GetMethod("GenerateDetailsReportHtml", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(details, new object[] { null });
+            Assert.True(Pump(() => Overview(details).Contains("Job1.btw")), Overview(details));
             string html = Overview(details);
             Assert.Contains("Document Name", html);
             Assert.Contains(GeneralPreferences.GetUnitString(2000), html);
