@@ -70,49 +70,4 @@ namespace BatchMaker.Tests
             return form.Batch.LabelFormats.ConvertAll(f => f.ToString()).ToArray();
         }
     }
-
-    /// <summary>
-    /// While a test runs: answers message boxes (with Answer: "Ok", "Cancel", "Yes" or "No") and
-    /// hands each other window that opens to its handler once, from the message loop.
-    /// </summary>
-    sealed class Dialogs : IDisposable
-    {
-        readonly Timer _timer = new Timer { Interval = 50 };
-        readonly Dictionary<Type, Action<Form>> _handlers = new Dictionary<Type, Action<Form>>();
-        readonly HashSet<Form> _handled = new HashSet<Form>();
-        public readonly List<string> Messages = new List<string>();
-        public string Answer = "Ok";
-
-        public Dialogs()
-        {
-            _timer.Tick += delegate
-            {
-                List<Form> forms = new List<Form>();
-                foreach (Form form in Application.OpenForms)
-                    forms.Add(form);
-                foreach (Form form in forms)
-                {
-                    if (form.GetType().Name == "MessageBoxForm" && _handled.Add(form))
-                    {
-                        Messages.Add(Ui.Get<string>(form, "msgbox_text"));
-                        form.BeginInvoke((MethodInvoker)(() => Ui.Call(form, Answer + "Click", null, EventArgs.Empty)));
-                    }
-                    else if (_handlers.ContainsKey(form.GetType()) && form.Visible && _handled.Add(form))
-                        form.BeginInvoke((MethodInvoker)(() => _handlers[form.GetType()](form)));
-                }
-            };
-            _timer.Start();
-        }
-
-        public Dialogs On<T>(Action<T> handle) where T : Form
-        {
-            _handlers[typeof(T)] = form => handle((T)form);
-            return this;
-        }
-
-        public void Dispose()
-        {
-            _timer.Dispose();
-        }
-    }
 }
