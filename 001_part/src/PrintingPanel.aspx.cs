@@ -89,6 +89,7 @@ public class PrintingPanel : PanelControl
         Common.CreateJavaScriptControlName(Page, GetType(), hfPrintRequest);
         Common.CreateJavaScriptControlName(Page, GetType(), hfLastPrintQueue);
         Common.CreateJavaScriptControlName(Page, GetType(), hfWindowSize);
+        Common.CreateJavaScriptControlName(Page, GetType(), hfPrintConfirmation);
         hfUnknown.Value = Resources.resource.PortUnknown;
 
         //Grab Printerlist
@@ -217,15 +218,14 @@ public class PrintingPanel : PanelControl
         if (string.IsNullOrEmpty(m_formatPrinter))
             DeterminePrinter();
 
-        // The last printer goes to the client only on loads that are not print requests. During a
-        // print the posted selection is used instead.
-        if (!bPrintPressed && !string.IsNullOrEmpty(m_formatPrinter))
+        // The last printer goes to the client on every load, so the printer of a print stays chosen.
+        if (!string.IsNullOrEmpty(m_formatPrinter))
         {
             Common.CreateJavaScriptControlName(Page, GetType(), hfLastPrinter);
             hfLastPrinter.Value = m_formatPrinter;
             // Only the name part of the stored value is shown. For example, "P1\nasynch" gives
             // "P1".
-            _printOptionsPanel.ClientPrinterName = m_formatPrinter.Split('\n')[0];
+            _printOptionsPanel.ClientPrinterName = m_formatPrinter.Split('\r', '\n')[0];
             
             if (bCanClientPrint && printClientType == PrintClientType.Java)
             {
@@ -1307,10 +1307,10 @@ public class PrintingPanel : PanelControl
                 if (addSuffix)
                     suffix = " (" + Resources.resource.DirectToPort + ")";
                 
-                // The value has three newline-separated fields: name, method, and port or printer.
+                // The value has three fields split by "\r\n" (as browsers post them): name, method, port or printer.
                 // PrinterItem parses this from the posted selection. "client" plus "port" marks a
                 // direct-to-port entry.
-                ListItem lstItem = new ListItem(name + suffix, name + "\nclient\nport");
+                ListItem lstItem = new ListItem(name + suffix, name + "\r\nclient\r\nport");
                 lstPrinter.Items.Add(lstItem);
                 bRetVal = true;
             }
@@ -1343,7 +1343,7 @@ public class PrintingPanel : PanelControl
             // The value is friendly name, method, then port. Server printers take the configured
             // ServerPrintingMethod. PDF drivers get "pdf" with the friendly name as the third
             // field.
-            ListItem lstItem = new ListItem(name + suffix, sp[i].FriendlyName + "\n" + type + "\n" + port);
+            ListItem lstItem = new ListItem(name + suffix, sp[i].FriendlyName + "\r\n" + type + "\r\n" + port);
             lstPrinter.Items.Add(lstItem);
         }
     }
@@ -1367,7 +1367,7 @@ public class PrintingPanel : PanelControl
 
                 // The third field repeats the model name. For non-port client entries this is the
                 // ServerPrinter that GetServerPrinterName maps back to a queue.
-                ListItem lstItem = new ListItem(name, name + "\nclient\n" + name);
+                ListItem lstItem = new ListItem(name, name + "\r\nclient\r\n" + name);
                 lstPrinter.Items.Add(lstItem);
                 bRetVal = true;
             }
@@ -1495,7 +1495,7 @@ public class PrintingPanel : PanelControl
         // Uses the same three-field shape as the other list values, so PrinterItem reads it as a
         // PDF entry.
         if (!string.IsNullOrEmpty(pdfPrinterFriendly))
-            return "AdobePS Acrobat Distiller\npdf\n" + pdfPrinterFriendly;
+            return "AdobePS Acrobat Distiller\r\npdf\r\n" + pdfPrinterFriendly;
 
         return string.Empty;
     }

@@ -3,7 +3,10 @@
 // to no device but is recorded as a line of printed.txt in the stand-in's folder (Printers.Folder), or
 // written as a PostScript print file when printing to a file; preview pages and format images are blank
 // placeholder PNGs of the label's size. See LabelFormat.cs for the stand-in's label-format file.
+// No print-to-file licence exists here: a print to a file refuses every licence but one that a test's own
+// call issued (PrintLabelFormatTask.IssuePrintToFileLicense).
 using System;
+using System.Collections.Concurrent;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
@@ -141,6 +144,16 @@ namespace Seagull.BarTender.PrintServer.Tasks
     /// <summary>Prints the format on its printer (PrintSetup.PrinterName), or into a print file.</summary>
     public class PrintLabelFormatTask : LabelFormatTask
     {
+        private static readonly ConcurrentDictionary<string, bool> s_issuedLicenses = new ConcurrentDictionary<string, bool>();
+
+        /// <summary>A print-to-file licence that prints of this process accept; only a test calls this.</summary>
+        public static string IssuePrintToFileLicense()
+        {
+            string license = Guid.NewGuid().ToString("N");
+            s_issuedLicenses[license] = true;
+            return license;
+        }
+
         public enum SaveTypes
         {
             UpdateCurrentFormat
@@ -192,9 +205,10 @@ namespace Seagull.BarTender.PrintServer.Tasks
                     "'{0}' needs at least {1} characters.", tooShort.Name, tooShort.MinimumLength)));
                 return false;
             }
-            if (setup.PrintToFile && string.IsNullOrEmpty(setup.PrintToFileLicense))
+            if (setup.PrintToFile && !s_issuedLicenses.ContainsKey(setup.PrintToFileLicense ?? ""))
             {
-                messages.Add(new Message(1003, MessageSeverity.Error, "Printing to a file needs a print-to-file license."));
+                messages.Add(new Message(1003, MessageSeverity.Error, string.IsNullOrEmpty(setup.PrintToFileLicense)
+                    ? "Printing to a file needs a print-to-file license." : "The print-to-file license is not valid."));
                 return false;
             }
 

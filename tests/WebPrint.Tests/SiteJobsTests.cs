@@ -12,7 +12,8 @@ namespace WebPrint.Tests
     {
         private const string Panel = "dataEntryPanel$";
         private const string Printing = "dataEntryPanel$printingPanel$";
-        private const string ServerPrinter = "Office Printer\nasynch\n";
+        // A browser posts the line breaks of a value as "\r\n".
+        private const string ServerPrinter = "Office Printer\r\nasynch\r\n";
         private readonly WebSite m_site;
 
         public SiteJobsTests(WebSite site)
@@ -23,12 +24,18 @@ namespace WebPrint.Tests
         [Fact]
         public void FormatListLinksEachFormatToTheDataEntryPage()
         {
-            string html = m_site.NewBrowser().Get("BTFormatSelect.aspx");
+            m_site.AddFormat("Tag #1", "");
+            Browser browser = m_site.NewBrowser();
+            string html = browser.Get("BTFormatSelect.aspx");
 
             Assert.Contains("href=\"Default.aspx?Name=Shipping\"", html);
             Assert.Contains("href=\"Default.aspx?Name=AddressSheet\"", html);
             Assert.Contains("href=\"Default.aspx?Name=Products%2FProduct\"", html);
             Assert.True(File.Exists(Path.Combine(m_site.SiteFolder, "thumbnails", "Shipping.png")));
+            string thumbnail = "/thumbnails/test-" + m_site.Port + "_Tag%20%231.png";
+            Assert.Contains("<img src=\"" + thumbnail + "\"", html);
+            browser.Get(thumbnail);
+            Assert.Equal(HttpStatusCode.OK, browser.Status);
         }
 
         [Fact]
@@ -78,15 +85,19 @@ namespace WebPrint.Tests
             string url = "Default.aspx?Name=" + WebUtility.UrlEncode(m_site.AddFormat("Preselect", "Printer=Label Printer\n"));
             Browser browser = m_site.NewBrowser();
             string html = browser.Get("Default.aspx?Name=Products%2FProduct");
-            Assert.Contains("<option selected=\"selected\" value=\"Label Printer\nasynch\n\">Label Printer</option>", html);
-            Assert.Contains("<option value=\"AdobePS Acrobat Distiller\npdf\nPDF\">PDF</option>", html);
+            Assert.Contains("<option selected=\"selected\" value=\"Label Printer\r\nasynch\r\n\">Label Printer</option>", html);
+            Assert.Contains("<option value=\"AdobePS Acrobat Distiller\r\npdf\r\nPDF\">PDF</option>", html);
             // The format names no printer: the first server printer is preselected for the script.
             Assert.Matches("id=\"dataEntryPanel_printingPanel_hfLastPrinter\"[^>]*value=\"Label Printer\"", html);
 
             html = browser.Get(url);
             Assert.Matches("hfLastPrinter\"[^>]*value=\"Label Printer\nasynch\"", html);
 
-            browser.PostBack(url, Printing + "lstPrinter", ServerPrinter, Printing + "hfPrintButtonPressed", "true", Panel + "btnPrint", "Print");
+            // The printer of a print stays chosen, in the list and for the page's script.
+            html = browser.PostBack(url, Printing + "lstPrinter", ServerPrinter, Printing + "hfPrintButtonPressed", "true", Panel + "btnPrint", "Print");
+            Assert.Contains("<option selected=\"selected\" value=\"" + ServerPrinter + "\">Office Printer</option>", html);
+            Assert.Contains("var hfLastPrinterId=", html);
+            Assert.Matches("hfLastPrinter\"[^>]*value=\"" + ServerPrinter + "\"", html);
             html = browser.Get(url);
             Assert.Matches("hfLastPrinter\"[^>]*value=\"Office Printer\nasynch\n\"", html);
         }
@@ -107,6 +118,7 @@ namespace WebPrint.Tests
 
             Assert.Contains("6 label(s) sent to Office Printer.", html);
             Assert.Contains("OnNotifyServerPrint(\"Office Printer\");", html);
+            Assert.Contains("var hfPrintConfirmationId='dataEntryPanel_printingPanel_hfPrintConfirmation';", html);
             Assert.Single(m_site.Printed, line => line.Contains("\tOffice Printer\t") && line.Contains("identical copies 2\tserialized labels 3")
                 && line.Contains("Order=ORDER-42") && line.Contains("Serial=" + serial));
             string next = (long.Parse(serial) + 3).ToString().PadLeft(serial.Length, '0');
@@ -125,14 +137,14 @@ namespace WebPrint.Tests
             // A browser that runs the ActiveX print client is offered the enabled models for printing to its ports.
             Browser browser = m_site.NewBrowser("Mozilla/5.0 (Windows NT 10.0; Trident/7.0; rv:11.0) like Gecko");
             string html = browser.Get("Default.aspx?Name=Products%2FProduct");
-            Assert.Contains("<option value=\"Zebra ZT410\nclient\nport\">Zebra ZT410 (Direct to Port)</option>", html);
+            Assert.Contains("<option value=\"Zebra ZT410\r\nclient\r\nport\">Zebra ZT410 (Direct to Port)</option>", html);
             Assert.Contains("ClientPrintActiveX.js", html);
 
-            string[] print = { Printing + "lstPrinter", "Zebra ZT410\nclient\nport", Printing + "hfPrintButtonPressed", "true", Panel + "btnPrint", "Print" };
+            string[] print = { Printing + "lstPrinter", "Zebra ZT410\r\nclient\r\nport", Printing + "hfPrintButtonPressed", "true", Panel + "btnPrint", "Print" };
             Assert.Contains("No port is selected for printing to a port.", browser.PostBack("Default.aspx?Name=Products%2FProduct", print));
             html = browser.PostBack("Default.aspx?Name=Products%2FProduct",
-                new List<string>(print) { Printing + "_printOptionsPanel$_printerPortList", "LPT1" }.ToArray());
-            Assert.Contains("Printing to a file needs a print-to-file license.", html);
+                new List<string>(print) { Printing + "_printOptionsPanel$_printerPortList", "LPT1", Printing + "hfPrintLicense", "anything" }.ToArray());
+            Assert.Contains("The print-to-file license is not valid.", html);
             Assert.Contains("function OnPagePrint() { }", html);
         }
 
@@ -155,7 +167,7 @@ namespace WebPrint.Tests
         {
             Browser browser = m_site.NewBrowser();
             browser.Get("Default.aspx?Name=Products%2FProduct");
-            string html = browser.PostBack("Default.aspx?Name=Products%2FProduct", Printing + "lstPrinter", "AdobePS Acrobat Distiller\npdf\nPDF",
+            string html = browser.PostBack("Default.aspx?Name=Products%2FProduct", Printing + "lstPrinter", "AdobePS Acrobat Distiller\r\npdf\r\nPDF",
                 Printing + "hfPrintButtonPressed", "true", Panel + "btnPrint", "Print");
 
             Assert.Contains("Printing to a file needs a print-to-file license.", html);

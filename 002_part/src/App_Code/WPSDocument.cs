@@ -17,7 +17,7 @@ public class WPSDocument
         DisplayName = Path.ChangeExtension(relative, null).Replace(Path.DirectorySeparatorChar, '/');
         string thumbnail = DisplayName.Replace('/', '_') + ".png";
         m_thumbnailPath = Path.Combine(thumbnailPath, thumbnail);
-        ThumbnailUrl = thumbnailUrl + thumbnail;
+        ThumbnailUrl = thumbnailUrl + Common.EscapeURIString(thumbnail);
     }
 
     public string DisplayName { get; private set; }
