@@ -1,7 +1,8 @@
 // Stand-in for the DevExpress bar manager (DevExpress.XtraBars): each bar is a ToolStrip in the
 // manager's top dock control; static items are labels, button items buttons (check buttons keep
 // Down), edit items combo boxes or text boxes over their repository item. Items follow later
-// changes of their caption, state and visibility.
+// changes of their caption, state and visibility. Shortcut keys pressed anywhere in the manager's
+// Form reach its items (a message filter, as the real manager's keyboard hook).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -44,7 +45,7 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>Keeps the bars, items and dock controls of a form and shows the bars as tool strips.</summary>
-    public class BarManager : Component, ISupportInitialize
+    public class BarManager : Component, ISupportInitialize, IMessageFilter
     {
         private Control m_form;
 
@@ -76,8 +77,8 @@ namespace DevExpress.XtraBars
             set
             {
                 m_form = value;
-                if (m_form is Control control)
-                    control.KeyDown += OnFormKeyDown;
+                if (m_form != null)
+                    Application.AddMessageFilter(this);
             }
         }
 
@@ -101,15 +102,27 @@ namespace DevExpress.XtraBars
                 dock.Size = Size.Empty;
         }
 
-        private void OnFormKeyDown(object sender, KeyEventArgs e)
+        /// <summary>A key pressed in the Form or any control inside it clicks the item it is the shortcut of.</summary>
+        public bool PreFilterMessage(ref Message m)
         {
+            const int WM_KEYDOWN = 0x100, WM_SYSKEYDOWN = 0x104;
+            Control target = m.Msg == WM_KEYDOWN || m.Msg == WM_SYSKEYDOWN ? Control.FromChildHandle(m.HWnd) : null;
+            if (target == null || m_form == null || !(target == m_form || m_form.Contains(target)))
+                return false;
+            Keys keys = (Keys)(int)m.WParam | Control.ModifierKeys;
             foreach (BarItem item in Items.OfType<BarItem>())
-                if (item.ItemShortcut != null && item.ItemShortcut.Key == e.KeyData && item.Enabled && item.Visibility != BarItemVisibility.Never)
+                if (item.ItemShortcut != null && item.ItemShortcut.Key == keys && item.Enabled && item.Visibility != BarItemVisibility.Never)
                 {
                     item.PerformClick();
-                    e.Handled = true;
-                    return;
+                    return true;
                 }
+            return false;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            Application.RemoveMessageFilter(this);
+            base.Dispose(disposing);
         }
 
         internal Image GetImage(int index) { return ImageCollection.GetImageListImage(Images, index); }

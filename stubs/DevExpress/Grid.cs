@@ -95,10 +95,16 @@ namespace DevExpress.XtraGrid
             get { return m_dataSource; }
             set
             {
+                if (m_dataSource is Xpo.XPServerModeSourceBase old)
+                    old.FilterChanged -= OnSourceFilterChanged;
                 m_dataSource = value;
+                if (value is Xpo.XPServerModeSourceBase source)
+                    source.FilterChanged += OnSourceFilterChanged;
                 m_mainView?.DataSourceChanged();
             }
         }
+
+        private void OnSourceFilterChanged(object sender, EventArgs e) { RefreshDataSource(); }
 
         public string DataMember { get; set; }
 
@@ -931,7 +937,23 @@ namespace DevExpress.XtraGrid.Views.Grid
             public readonly List<GroupRow> Children = new List<GroupRow>();
         }
 
-        private readonly DataGridView m_table = new DataGridView();
+        /// <summary>The table; a right-click on a selected row leaves the selection as it is (Mono's would keep only that row).</summary>
+        private sealed class GridTable : DataGridView
+        {
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                HitTestInfo hit = HitTest(e.X, e.Y);
+                if (e.Button != MouseButtons.Right || hit.Type != DataGridViewHitTestType.Cell || !Rows[hit.RowIndex].Selected)
+                {
+                    base.OnMouseDown(e);
+                    return;
+                }
+                Rectangle cell = GetCellDisplayRectangle(hit.ColumnIndex, hit.RowIndex, false);
+                OnCellMouseDown(new DataGridViewCellMouseEventArgs(hit.ColumnIndex, hit.RowIndex, e.X - cell.X, e.Y - cell.Y, e));
+            }
+        }
+
+        private readonly DataGridView m_table = new GridTable();
         private readonly ToolTip m_tip = new ToolTip();
         private readonly List<GroupRow> m_groups = new List<GroupRow>();
         private readonly List<int> m_visible = new List<int>();
@@ -1149,6 +1171,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             return handles.ToArray();
         }
 
+        /// <summary>Puts the selected data rows on the clipboard, a row a line, their shown cells separated by tabs.</summary>
+        public void CopyToClipboard()
+        {
+            int[] rows = GetSelectedRows().Where(IsDataRow).ToArray();
+            if (rows.Length > 0)
+                Clipboard.SetText(string.Join(Environment.NewLine, rows.Select(row => string.Join("\t", m_shownColumns.Select(c => GetRowCellDisplayText(row, c))))));
+        }
+
         public int SelectedRowsCount { get { return GetSelectedRows().Length; } }
 
         public void SelectRow(int rowHandle)
@@ -1215,6 +1245,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_filling = true;
             try
             {
+                m_table.MultiSelect = OptionsSelection.MultiSelect;
                 m_shownColumns.Clear();
                 m_shownColumns.AddRange(Columns.Where(c => c.Visible && (c.GroupIndex < 0 || OptionsView.ShowGroupedColumns)).OrderBy(c => c.VisibleIndex));
                 m_table.RowCount = 0;
@@ -1451,6 +1482,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void OnTableKeyDown(object sender, KeyEventArgs e)
         {
+            if (e.KeyData == (Keys.Control | Keys.C))
+            {
+                CopyToClipboard();
+                e.Handled = true;
+                return;
+            }
             if (m_table.CurrentCell == null || m_table.CurrentCell.RowIndex >= m_visible.Count)
                 return;
             int handle = m_visible[m_table.CurrentCell.RowIndex];

@@ -1,6 +1,7 @@
 // Stand-in for DevExpress printing (DevExpress.XtraPrinting): a link that turns its component (a
-// rich edit control, or any control) into a document of text pages, shown in a PrintPreviewDialog.
+// rich edit control, or any control) into a document of text pages, shown in a preview window.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -59,33 +60,68 @@ namespace DevExpress.XtraPrinting
 
         public void ShowPreviewDialog() { ShowPreviewDialog(null); }
 
+        /// <summary>Shows the document's pages, drawn here: Mono's print preview asks for an installed printer.</summary>
         public void ShowPreviewDialog(IWin32Window owner)
         {
-            string[] lines = System.Document.Text.Replace("\r\n", "\n").Split('\n');
-            int next = 0;
-            using (PrintDocument document = new PrintDocument { DocumentName = System.Document.Name })
-            using (Font font = new Font(FontFamily.GenericSansSerif, 10))
-            using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document, Text = System.Document.Name, Width = 800, Height = 600 })
-            {
-                document.DefaultPageSettings.Landscape = Landscape;
-                document.BeginPrint += (s, e) => next = 0;
-                document.PrintPage += (s, e) =>
-                {
-                    float y = e.MarginBounds.Top;
-                    float height = font.GetHeight(e.Graphics);
-                    while (next < lines.Length && y + height <= e.MarginBounds.Bottom)
-                    {
-                        e.Graphics.DrawString(lines[next++].Replace("\t", "    "), font, Brushes.Black, e.MarginBounds.Left, y);
-                        y += height;
-                    }
-                    e.HasMorePages = next < lines.Length;
-                };
+            using (Preview.PrintPreviewFormEx dialog = new Preview.PrintPreviewFormEx(CreatePages()) { Text = System.Document.Name })
                 dialog.ShowDialog(owner);
-            }
+        }
+
+        /// <summary>The document's lines on pages of the paper (a pixel a hundredth of an inch), inside margins of an inch.</summary>
+        private List<Image> CreatePages()
+        {
+            string[] lines = System.Document.Text.Replace("\r\n", "\n").Split('\n');
+            Size paper = Landscape ? new Size(1100, 850) : new Size(850, 1100);
+            List<Image> pages = new List<Image>();
+            using (Font font = new Font(FontFamily.GenericSansSerif, 10))
+                for (int next = 0; next < lines.Length;)
+                {
+                    Bitmap page = new Bitmap(paper.Width, paper.Height);
+                    page.SetResolution(100, 100);
+                    using (Graphics graphics = Graphics.FromImage(page))
+                    {
+                        graphics.Clear(Color.White);
+                        float height = font.GetHeight(graphics);
+                        for (float y = 100; next < lines.Length && y + height <= paper.Height - 100; y += height)
+                            graphics.DrawString(lines[next++].Replace("\t", "    "), font, Brushes.Black, 100, y);
+                    }
+                    pages.Add(page);
+                }
+            return pages;
         }
 
         public void BeginInit() { }
         public void EndInit() { }
+    }
+}
+
+namespace DevExpress.XtraPrinting.Preview
+{
+    /// <summary>The preview window: a document's pages, one under the other; Escape closes it.</summary>
+    public class PrintPreviewFormEx : Form
+    {
+        public PrintPreviewFormEx(IList<Image> pages)
+        {
+            Pages = pages;
+            Size = new Size(900, 700);
+            StartPosition = FormStartPosition.CenterParent;
+            FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, BackColor = SystemColors.AppWorkspace };
+            foreach (Image page in pages)
+                panel.Controls.Add(new PictureBox { Image = page, Size = page.Size, BorderStyle = BorderStyle.FixedSingle });
+            Controls.Add(panel);
+            KeyPreview = true;
+            KeyDown += (s, e) => { if (e.KeyCode == Keys.Escape) Close(); };
+        }
+
+        public IList<Image> Pages { get; }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                foreach (Image page in Pages)
+                    page.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }
 

@@ -375,12 +375,14 @@ namespace DevExpress.Xpo
             set { m_fixedFilter = value; Reload(); }
         }
 
-        /// <summary>A further filter, such as a grid's own.</summary>
+        /// <summary>A further filter, such as a grid's own; the grids bound to the source show the rows that fit it.</summary>
         public CriteriaOperator FilterCriteria
         {
             get { return m_filter; }
-            set { m_filter = value; Reload(); }
+            set { m_filter = value; Reload(); FilterChanged?.Invoke(this, EventArgs.Empty); }
         }
+
+        internal event EventHandler FilterChanged;
 
         public bool ContainsListCollection { get { return false; } }
 
