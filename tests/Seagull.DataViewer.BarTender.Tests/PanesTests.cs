@@ -8,7 +8,9 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraPrinting.Preview;
 using Microsoft.Win32;
+using Seagull.BtSystem.BtStringResources;
 using Seagull.BtSystem.DataAccess;
 using Seagull.BtSystem.DataAccess.Tests;
 using Seagull.DataViewer.BarTender.Reprint;
@@ -165,6 +167,15 @@ namespace Seagull.DataViewer.BarTender.Tests
             return Field<DevExpress.XtraRichEdit.RichEditControl>(details, "m_richEditOverview").HtmlText ?? "";
         }
 
+        private static void WaitForOverview(Details details, string text)
+        {
+            // The overview is made on a pool thread; on a busy machine the pool may come late, so it is
+            // made here once more, as the pane makes it.
+            if (!Pump(() => Overview(details).Contains(text), 5000))
+                typeof(Details).GetMethod("GenerateDetailsReportHtml", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(details, new object[] { null });
+            Assert.True(Pump(() => Overview(details).Contains(text)), Overview(details));
+        }
+
         [Fact]
         public void FocusingAJobShowsItsOverviewAndItsLabelImageFromTheDatabase()
         {
@@ -173,11 +184,7 @@ namespace Seagull.DataViewer.BarTender.Tests
             Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 0;
             FocusJob(plugin, 1);
             Preview preview = Field<Preview>(plugin, "m_preview");
-            // The overview is made on a pool thread; on a busy machine the pool may come late, so it is
-            // made here once more, as the pane makes it.
-            if (!Pump(() => Overview(details).Contains("Job1.btw"), 5000))
-                typeof(Details).GetMethod("GenerateDetailsReportHtml", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(details, new object[] { null });
-            Assert.True(Pump(() => Overview(details).Contains("Job1.btw")), Overview(details));
+            WaitForOverview(details, "Job1.btw");
             string html = Overview(details);
             Assert.Contains("Document Name", html);
             Assert.Contains(GeneralPreferences.GetUnitString(2000), html);
@@ -187,6 +194,34 @@ namespace Seagull.DataViewer.BarTender.Tests
             Assert.True(Pump(() => image.Image != null), preview.PreviewName);
             Assert.Equal(300, image.Image.Width);
             Assert.Contains("Database", preview.PreviewName);
+        }
+
+        [Fact]
+        public void CtrlPInTheOverviewShowsItsTextOnPreviewPages()
+        {
+            ViewerPlugin plugin = m_fixture.Viewer;
+            Details details = Field<Details>(plugin, "m_details");
+            Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 0;
+            FocusJob(plugin, 1);
+            WaitForOverview(details, "Job1.btw");
+            Assert.True(Pump(() => Field<DevExpress.XtraBars.BarItem>(details, "m_printToolbarButton").Enabled));
+            Field<DevExpress.XtraRichEdit.RichEditControl>(details, "m_richEditOverview").Controls[0].Focus();
+            int pages = 0, inked = 0;
+            using (new Dialogs().On<PrintPreviewFormEx>(preview =>
+            {
+                pages = preview.Pages.Count;
+                Bitmap page = (Bitmap)preview.Pages[0];
+                for (int y = 0; y < page.Height; y += 2)
+                    for (int x = 0; x < page.Width; x += 2)
+                        inked += page.GetPixel(x, y).GetBrightness() < 0.5 ? 1 : 0;
+                preview.Close();
+            }))
+            {
+                Keyboard.Press(plugin.MainControl.FindForm(), "^p");
+                Assert.True(Pump(() => pages > 0));
+            }
+            Assert.Equal(1, pages);
+            Assert.True(inked > 500, inked.ToString());
         }
 
         [Fact]
@@ -235,8 +270,23 @@ namespace Seagull.DataViewer.BarTender.Tests
             Assert.Contains("print job 2\tlabels " + string.Join(",", (List<int>)args[0]), File.ReadAllText(Path.Combine(m_fixture.StandIn, "reprinted.txt")));
         }
 
+        /// <summary>Right-clicks a row of a grid (the table the view draws in) and clicks the item of its menu.</summary>
+        private static void RightClickMenuItem(GridView view, int row, string item)
+        {
+            DataGridView table = view.GridControl.Controls.OfType<DataGridView>().Single();
+            Rectangle cell = table.GetCellDisplayRectangle(0, row, false);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Right, 1, cell.X + 5, cell.Y + 5, 0);
+            DevExpress.Utils.Menu.DXPopupMenu menu = null;
+            PopupMenuShowingEventHandler shown = (s, e) => { menu = e.Menu; e.Allow = false; };
+            view.PopupMenuShowing += shown;
+            Call(table, "OnMouseDown", click);
+            Call(table, "OnMouseUp", click);
+            view.PopupMenuShowing -= shown;
+            menu.Items.Single(i => i.Caption == item).PerformClick();
+        }
+
         [Fact]
-        public void TheReprintPaneReprintsTheCheckedLabelsWithTheirBacksAndBlankPages()
+        public void TheReprintPaneChecksLabelsByItsKeysAndByTheMenuOfASelectionWithTheirBacksAndBlankPages()
         {
             ReprintPlugin plugin = m_fixture.Reprint;
             FocusJob(plugin, 2);
@@ -249,18 +299,50 @@ namespace Seagull.DataViewer.BarTender.Tests
             GridView objects = Field<GridView>(details, "m_objectGridView2");
             Assert.True(Pump(() => objects.DataRowCount == 4));
             MethodInfo enumerate = typeof(ReprintDetails).GetMethod("EnumerateCheckedLabels", BindingFlags.NonPublic | BindingFlags.Instance);
+            Form form = plugin.MainControl.FindForm();
 
-            Call(details, "OnCheckAllButtonItemClick", null, null);
-            Assert.True(details.AreAllReprintsChecked == true);
+            // Ctrl+A in the labels grid is the bar's Check All.
+            labels.FocusedRowHandle = 0;
+            labels.GridControl.Controls.OfType<DataGridView>().Single().Focus();
+            Keyboard.Press(form, "^a");
+            Assert.True(Pump(() => details.AreAllReprintsChecked == true));
             Assert.Equal(new[] { 4, 5, 6, 7, 8 }, ((List<int>)enumerate.Invoke(details, null)).OrderBy(i => i));
 
             Call(details, "OnClearAllButtonItemClick", null, null);
             Assert.False(details.IsAnyReprintChecked);
-            labels.FocusedRowHandle = 0;
-            labels.ClearSelection();
-            labels.SelectRow(0);
-            typeof(ReprintDetails).GetMethod("CheckSelected", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(details, new object[] { true });
-            Assert.Equal(new[] { 4, 5 }, ((List<int>)enumerate.Invoke(details, null)).OrderBy(i => i));
+            // Shift+Down selects both rows; Ctrl+C copies them, and Check Selected of the right-click menu checks both.
+            Keyboard.Press(form, "+{DOWN}");
+            Assert.True(Pump(() => labels.GetSelectedRows().Length == 2));
+            Keyboard.Press(form, "^c");
+            Assert.True(Pump(() => Clipboard.GetText().Split('\n').Length == 2), Clipboard.GetText());
+            RightClickMenuItem(labels, 0, BtStrings.IDS_CHECK_SELECTED);
+            Assert.Equal(new[] { 4, 5, 6, 7, 8 }, ((List<int>)enumerate.Invoke(details, null)).OrderBy(i => i));
+        }
+
+        [Fact]
+        public void TheReprintPanesSearchNarrowsTheFocusedLabelsObjects()
+        {
+            ReprintPlugin plugin = m_fixture.Reprint;
+            GridView objects = Field<GridView>(Field<ReprintDetails>(plugin, "m_details"), "m_objectGridView2");
+            FocusJob(plugin, 2);
+            Assert.True(Pump(() => objects.DataRowCount == 4));
+            // As the host's Search does, with criteria and then with none.
+            try
+            {
+                plugin.ObjectCriteria = "[ObjectString] Like '%BT%'";
+                plugin.SearchMode = true;
+                plugin.Populate();
+                FocusJob(plugin, 2);
+                Assert.True(Pump(() => objects.DataRowCount == 2 && ((string)objects.GetRowCellValue(1, "ObjectString")).Contains("BT")));
+            }
+            finally
+            {
+                plugin.ObjectCriteria = "";
+                plugin.SearchMode = false;
+                plugin.Populate();
+            }
+            FocusJob(plugin, 2);
+            Assert.True(Pump(() => objects.DataRowCount == 4));
         }
 
         [Fact]
@@ -296,6 +378,7 @@ namespace Seagull.DataViewer.BarTender.Tests
             Assert.Equal(0, ((GridView)Field<DevExpress.XtraGrid.GridControl>(plugin.MainControl, "m_grid").MainView).DataRowCount);
             m_fixture.Connect();
             plugin.Populate();
+            m_fixture.Reprint.Populate();
         }
 
         [Fact]
