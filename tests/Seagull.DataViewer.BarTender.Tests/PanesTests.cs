@@ -310,11 +310,14 @@ namespace Seagull.DataViewer.BarTender.Tests
 
             Call(details, "OnClearAllButtonItemClick", null, null);
             Assert.False(details.IsAnyReprintChecked);
-            // Shift+Down selects both rows; Ctrl+C copies them, and Check Selected of the right-click menu checks both.
+            // Shift+Down selects both rows; Ctrl+C copies them.
             Keyboard.Press(form, "+{DOWN}");
             Assert.True(Pump(() => labels.GetSelectedRows().Length == 2));
             Keyboard.Press(form, "^c");
             Assert.True(Pump(() => Clipboard.GetText().Split('\n').Length == 2), Clipboard.GetText());
+            // Copy Row of the right-click menu copies both rows under a header line.
+            RightClickMenuItem(labels, 0, BtStrings.IDS_COPY_ROW);
+            Assert.Equal(3, Clipboard.GetText().Split('\n').Length);
             RightClickMenuItem(labels, 0, BtStrings.IDS_CHECK_SELECTED);
             Assert.Equal(new[] { 4, 5, 6, 7, 8 }, ((List<int>)enumerate.Invoke(details, null)).OrderBy(i => i));
         }

@@ -97,8 +97,8 @@ namespace Seagull.BtSystem.DevExpressUtil
             GridView view = sender as GridView;
             if (view == null || menu == null)
                 return;
-            menu.Items.Add(new DXMenuItem(BtStrings.IDS_COPY_CELL, (s, a) => Copy(false, view)));
-            menu.Items.Add(new DXMenuItem(BtStrings.IDS_COPY_ROW, (s, a) => Copy(true, view)));
+            menu.Items.Add(new DXMenuItem(BtStrings.IDS_COPY_CELL, (s, a) => Copy(true, view)));
+            menu.Items.Add(new DXMenuItem(BtStrings.IDS_COPY_ROW, (s, a) => Copy(false, view)));
         }
 
         /// <summary>Groups expanded (also those made later), so that the grouped rows show.</summary>
