@@ -1,11 +1,12 @@
 // The history viewer's host part, which is not in the tree: a window with a tab per plug-in (its main
 // screen above its details pane), XPO connected to the system database that the data service names,
-// the plug-in's view selector, Refresh, a language menu, and the plug-ins' state saved on close.
+// the plug-in's view selector, Refresh, a language menu, and the plug-ins' state and views saved on close.
 using System;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Seagull.BtSystem.Client;
 using Seagull.BtSystem.DataAccess;
 using Seagull.DataViewer;
@@ -25,6 +26,7 @@ namespace HistoryExplorer
         private readonly ToolStripComboBox m_views = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 260 };
         private readonly ToolStripStatusLabel m_status = new ToolStripStatusLabel();
         private bool m_showingViews;
+        private readonly string m_viewsKey;
 
         private readonly ToolStripComboBox m_search = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDown, Width = 300, ToolTipText = "Criteria of the label objects searched for, e.g. [ObjectString] Like '%42%'; empty ends search mode" };
 
@@ -35,6 +37,12 @@ namespace HistoryExplorer
             Size = new Size(1200, 800);
             m_plugins = reprint ? new IViewerPlugin[] { new ReprintPlugin() }
                 : new IViewerPlugin[] { new PrinterEventsPlugin(), new MaestroJobsPlugin(), new InventoryEventsPlugin(), new Seagull.DataViewer.UserActions.ViewerPlugin(), new Seagull.DataViewer.BarTender.ViewerPlugin() };
+            // Each plug-in's view of the last close.
+            m_viewsKey = reprint ? @"SOFTWARE\BrivaTia\System\ReprintConsole\Views" : @"SOFTWARE\BrivaTia\System\HistoryViewer\Views";
+            using (RegistryKey views = Registry.CurrentUser.CreateSubKey(m_viewsKey))
+                foreach (IViewerPlugin plugin in m_plugins)
+                    if (views.GetValue(plugin.GetType().FullName) is int last && last >= 0 && last < plugin.ViewNames.Length)
+                        plugin.CurrentView = last;
             foreach (IViewerPlugin plugin in m_plugins)
             {
                 TabPage page = new TabPage(plugin.Name);
@@ -124,8 +132,12 @@ namespace HistoryExplorer
             Shown += (s, e) => ConnectAndPopulate();
             FormClosing += (s, e) =>
             {
-                foreach (IViewerPlugin plugin in m_plugins)
-                    plugin.SaveState();
+                using (RegistryKey views = Registry.CurrentUser.CreateSubKey(m_viewsKey))
+                    foreach (IViewerPlugin plugin in m_plugins)
+                    {
+                        plugin.SaveState();
+                        views.SetValue(plugin.GetType().FullName, plugin.CurrentView);
+                    }
                 XpoDatabaseConnection.Instance.Disconnect();
             };
         }

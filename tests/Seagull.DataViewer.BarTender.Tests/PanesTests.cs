@@ -35,6 +35,7 @@ namespace Seagull.DataViewer.BarTender.Tests
         public PanesFixture()
         {
             Environment.SetEnvironmentVariable("BARTENDER_STANDIN", StandIn);
+            Registry.CurrentUser.DeleteSubKeyTree(ReprintPlugin.RegistryPath, false);
             Seed(SystemDatabase.ConnectionString(Db.Name));
             Viewer = Show(new ViewerPlugin());
             Reprint = Show(new ReprintPlugin());
@@ -187,6 +188,10 @@ namespace Seagull.DataViewer.BarTender.Tests
             Assert.True(Pump(() => image.Image != null), preview.PreviewName);
             Assert.Equal(300, image.Image.Width);
             Assert.Contains("Database", preview.PreviewName);
+
+            Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 1;
+            System.Windows.Forms.Label statuses = Field<DevExpress.XtraGrid.GridControl>(details, "m_jobStatus").Controls.OfType<System.Windows.Forms.Label>().Single();
+            Assert.True(Pump(() => statuses.Text == "Record 1 of 1"), statuses.Text);
         }
 
         [Fact]
@@ -243,6 +248,8 @@ namespace Seagull.DataViewer.BarTender.Tests
             ReprintDetails details = Field<ReprintDetails>(plugin, "m_details");
             GridView labels = Field<GridView>(details, "m_labelGridView");
             Assert.True(Pump(() => labels.DataRowCount == 2));
+            // No "Side" column: the designer leaves the Back column hidden.
+            Assert.Equal(new[] { "Page", "Page Label", "Label", "Reprint", "ID" }, Field<DevExpress.XtraGrid.GridControl>(details, "m_labelGrid").Controls.OfType<DataGridView>().Single().Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
             // The pane loads in the background; what is still queued lands first.
             Pump(() => false, 1500);
             // The focused label's objects are those of both its sides, merge fields left out.

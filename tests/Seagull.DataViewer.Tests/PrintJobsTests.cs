@@ -149,22 +149,60 @@ namespace Seagull.DataViewer.Tests
             Assert.Equal(3, states.Items.Cast<ImageComboBoxItem>().Single(i => i.Value.Equals(Jobs.GetRowCellValue(0, "CurrentStateId"))).ImageIndex);
         }
 
+        private string Title { get { return All<ToolStrip>(m_plugin.MainControl).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text.StartsWith("Print Jobs")).Text; } }
+
+        private string Navigator { get { return All<SGridControl>(m_plugin.MainControl).Single().Controls.OfType<Label>().Single().Text; } }
+
         [Fact]
-        public void TheErrorAndWarningViewsListTheirJobs()
+        public void TheErrorAndWarningViewsListTheirJobsAndAGroupingViewListsAll()
         {
             ViewCombo.SelectedIndex = 1;
             Pump();
             Assert.Equal(new[] { "Pallet.btw" }, Documents());
+            Assert.Equal("Print Jobs - Jobs with Errors", Title);
 
             ViewCombo.SelectedIndex = 2;
             Pump();
             Assert.Equal(new[] { "Bins.btw" }, Documents());
+            Assert.Equal("Record 1 of 1", Navigator);
+
+            m_plugin.CurrentView = 3;
+            m_plugin.Populate();
+            Pump();
+            Assert.Equal("All", ViewCombo.EditValue);
+            Assert.Equal(3, Documents().Count);
+            Assert.Equal("Print Jobs - Jobs by Computer", Title);
 
             m_plugin.CurrentView = 1;
             m_plugin.Populate();
             Pump();
             Assert.Equal("Jobs with errors", ViewCombo.EditValue);
             Assert.Equal(new[] { "Pallet.btw" }, Documents());
+        }
+
+        [Fact]
+        public void TheViewsChosenInTheHostComeBackAtTheNextStart()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\BrivaTia\System\HistoryViewer\Views", false);
+            // The hosts stay: their plug-ins follow the connection for the life of the program.
+            HistoryExplorer.HistoryExplorerForm host = new HistoryExplorer.HistoryExplorerForm(false);
+            host.Show();
+            HostViews(host).SelectedItem = "Events by Computer and Printer";
+            host.Controls.OfType<TabControl>().Single().SelectedIndex = 1;
+            HostViews(host).SelectedItem = "Jobs by Computer";
+            host.FormClosing += (s, e) => e.Cancel = true;
+            ((ToolStripMenuItem)host.MainMenuStrip.Items[0]).DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "E&xit").PerformClick();
+
+            host = new HistoryExplorer.HistoryExplorerForm(false);
+            host.Show();
+            Assert.Equal("Events by Computer and Printer", HostViews(host).SelectedItem);
+            host.Controls.OfType<TabControl>().Single().SelectedIndex = 1;
+            Assert.Equal("Jobs by Computer", HostViews(host).SelectedItem);
+        }
+
+        private static ToolStripComboBox HostViews(Form host)
+        {
+            return host.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripComboBox>()).First();
         }
 
         [Fact]

@@ -24,13 +24,14 @@ namespace Seagull.DataViewer.UserActions.Tests
     /// </summary>
     public class UserActionsTests : IClassFixture<SystemDatabase>, IDisposable
     {
-        private readonly ViewerPlugin m_plugin;
+        private ViewerPlugin m_plugin;
+        private readonly string m_connection;
         private readonly Dictionary<string, int> m_events = new Dictionary<string, int>();
 
         public UserActionsTests(SystemDatabase db)
         {
             Registry.CurrentUser.DeleteSubKeyTree(ViewerPlugin.RegistryPath, false);
-            string connection = SystemDatabase.ConnectionString(db.Name);
+            string connection = m_connection = SystemDatabase.ConnectionString(db.Name);
             SystemDatabase.Run(connection, "DELETE FROM ScSecurityEvents", "DELETE FROM Users", "DELETE FROM Servers",
                 "INSERT INTO Users (UserID, Name) VALUES (1, N'alice'), (2, N'bob'), (3, N'supervisor')",
                 "INSERT INTO Servers (ServerID, ServerDescription, Domain) VALUES (1, N'PRINTHOST', N'factory.local'), (2, N'OFFICE-PC', NULL)");
@@ -88,6 +89,20 @@ namespace Seagull.DataViewer.UserActions.Tests
             Assert.Equal(new[] { "override" }, ShowView(1));
             Assert.Equal(new[] { "signature" }, ShowView(2));
             Assert.Equal(new[] { "denied" }, ShowView(3));
+        }
+
+        [Fact]
+        public void TheSavedAccessDeniedViewShowsItsEventsAtTheNextStart()
+        {
+            ShowView(3);
+            m_plugin.SaveState();
+            XpoDatabaseConnection.Instance.Disconnect();
+
+            // As the host starts: the plug-in loads its state, then the database connects and it populates.
+            m_plugin = new ViewerPlugin();
+            XpoDatabaseConnection.Instance.Connect(EntityFactory.DbFactory, m_connection);
+            m_plugin.Populate();
+            Assert.Equal(new[] { "denied" }, Shown());
         }
 
         [Fact]

@@ -96,7 +96,9 @@ namespace Seagull.DataViewer
                 _mainGrid.MainView.RestoreLayoutFromRegistry(FilterIsCustom(current) ? RegistryPathLastCustomGrid : RegistryPathLastGrid);
             }
             string previous = _filterString;
-            _filterString = CreateFilterString() ?? string.Empty;
+            // A filter may look values up in the database: it is built once the database is there.
+            if (XpoDatabaseConnection.Instance.Connected)
+                _filterString = CreateFilterString() ?? string.Empty;
             _previousFilterType = current;
             if (FilterIsCustom(current))
                 AllowCustomFilterControls(true);

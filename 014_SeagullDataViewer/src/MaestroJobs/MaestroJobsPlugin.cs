@@ -90,12 +90,25 @@ namespace Seagull.DataViewer.MaestroJobs
 
     internal partial class PrintJobsMain
     {
-        /// <summary>The filter panel shows the view the host chose, where the panel has it.</summary>
+        private static readonly MaestroJobFilterTypes[] PanelViews = { MaestroJobFilterTypes.All, MaestroJobFilterTypes.JobsWithErrors, MaestroJobFilterTypes.JobsWithWarnings, MaestroJobFilterTypes.Custom };
+
+        /// <summary>The filter panel's view of a view of the host: the grouping views list all jobs.</summary>
+        private static int PanelIndex(MaestroJobFilterTypes view)
+        {
+            return Math.Max(0, Array.IndexOf(PanelViews, view));
+        }
+
+        /// <summary>The filter panel shows the view the host chose.</summary>
         internal void ShowView(MaestroJobFilterTypes view)
         {
-            int index = Array.IndexOf(new[] { MaestroJobFilterTypes.All, MaestroJobFilterTypes.JobsWithErrors, MaestroJobFilterTypes.JobsWithWarnings, MaestroJobFilterTypes.Custom }, view);
-            if (index >= 0)
-                m_view.SelectedIndex = index;
+            m_view.SelectedIndex = PanelIndex(view);
+        }
+
+        /// <summary>A view chosen in the filter panel becomes the plug-in's (its title's).</summary>
+        private void TakePanelView()
+        {
+            if (m_view.SelectedIndex >= 0 && m_view.SelectedIndex != PanelIndex(Plugin.CurrentFilterType))
+                Plugin.CurrentFilterType = PanelViews[m_view.SelectedIndex];
         }
     }
 }

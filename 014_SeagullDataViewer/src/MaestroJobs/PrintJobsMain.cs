@@ -431,6 +431,7 @@ namespace Seagull.DataViewer.MaestroJobs
         /// </summary>
         private void OnFilterManagerViewChanged(object sender, EventArgs e)
         {
+            TakePanelView();
             if (_filterManager.IsCustomFilterMode)
             {
                 emptySpace.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;

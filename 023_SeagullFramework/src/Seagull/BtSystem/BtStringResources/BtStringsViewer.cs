@@ -18,9 +18,9 @@ namespace Seagull.BtSystem.BtStringResources
         public static string IDS_NOMESSAGESVIEW { get { return "There are no events for this view."; } }
         public static string IDS_NOT_AVAILABLE { get { return "Not available"; } }
         /// <summary>{0} record number, {1} record count.</summary>
-        public static string IDS_MESSAGE_TEXT_STRING_FORMAT { get { return "Event {0} of {1}"; } }
+        public static string IDS_MESSAGE_TEXT_STRING_FORMAT { get { return "Record {0} of {1}"; } }
         /// <summary>{0} record number, {1} record count.</summary>
-        public static string IDS_STATUS_TEXT_STRING_FORMAT { get { return "Job {0} of {1}"; } }
+        public static string IDS_STATUS_TEXT_STRING_FORMAT { get { return "Record {0} of {1}"; } }
         public static string IDS_PRINT { get { return "Print"; } }
         public static string IDS_PRINT_DETAIL_TOOLTIP { get { return "Prints the report."; } }
     }
