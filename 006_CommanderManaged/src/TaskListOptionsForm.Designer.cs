@@ -69,6 +69,7 @@ namespace Commander.Managed {
 			this.m_dataGridViewVariables.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.m_dataGridViewVariables_UserDeletingRow);
 			this.m_dataGridViewVariables.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.m_dataGridViewVariables_CellMouseClick);
 			this.m_dataGridViewVariables.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.m_dataGridViewVariables_CellEndEdit);
+			this.m_dataGridViewVariables.UserAddedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.m_dataGridViewVariables_UserAddedRow);
 			// 
 			// m_columnName
 			// 

@@ -418,13 +418,15 @@ namespace Commander.Managed {
 			/*The grid has an additional row below the content rows*/
 			if (e.RowIndex <= LastGridContentRowIndex()) {
 				UpdateDataRow(e.RowIndex, e.ColumnIndex);
-			} else {
-				// Mono commits an edited blank row, with its value, only after this handler.
-				BeginInvoke((MethodInvoker)delegate {
-					if (e.RowIndex <= LastGridContentRowIndex()) {
-						UpdateDataRow(e.RowIndex, e.ColumnIndex);
-					}
-				});
+			}
+		}
+
+		private void m_dataGridViewVariables_UserAddedRow(object sender, DataGridViewRowEventArgs e) {
+			// Mono commits an edited blank row, with its values, only after CellEndEdit, and then
+			// raises this for the next blank row.
+			if (e.Row.Index - 1 == m_taskListParam.listVariables.Count) {
+				UpdateDataRow(e.Row.Index - 1, 0);
+				UpdateDataRow(e.Row.Index - 1, 1);
 			}
 		}
 

@@ -50,14 +50,30 @@ namespace Commander.Managed.Tests
             return result;
         }
 
-        /// <summary>Types into the cell as the user does: through the grid's editing control, then leaves the cell.</summary>
-        static void Type(DataGridView grid, int row, int column, string text)
+        /// <summary>Types into the cell as the user does: on its tab, through the grid's editing control.</summary>
+        static void Edit(DataGridView grid, int row, int column, string text)
         {
+            ((TabControl)grid.Parent.Parent).SelectedTab = (TabPage)grid.Parent;
+            grid.Focus();
             grid.CurrentCell = grid.Rows[row].Cells[column];
             grid.BeginEdit(true);
             grid.EditingControl.Text = text;
+        }
+
+        /// <summary>Types into the cell, then leaves it.</summary>
+        static void Type(DataGridView grid, int row, int column, string text)
+        {
+            Edit(grid, row, column, text);
             grid.EndEdit();
-            Application.DoEvents();
+        }
+
+        /// <summary>Clicks as the mouse does: button down and up posted to the message loop (Mono's XplatUI).</summary>
+        static void Click(Control control)
+        {
+            MethodInfo post = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage",
+                BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(IntPtr), typeof(Control).Assembly.GetType("System.Windows.Forms.Msg"), typeof(IntPtr), typeof(IntPtr) }, null);
+            foreach (int message in new[] { 0x201, 0x202 })   // WM_LBUTTONDOWN, WM_LBUTTONUP
+                post.Invoke(null, new object[] { control.Handle, Enum.ToObject(post.GetParameters()[1].ParameterType, message), (IntPtr)(message & 1), (IntPtr)(5 << 16 | 5) });
         }
 
         static void RightClick(DataGridView grid, int row)
@@ -86,15 +102,15 @@ namespace Commander.Managed.Tests
                     Field<ContextMenuStrip>(form, "m_menustripAdd").Close();
                     Assert.Null(grid.Rows[2].Cells[0].Value);
                     Type(grid, 2, 0, "Tray");
-                    Field<Button>(form, "m_buttonOK").PerformClick();
-                    Assert.False(form.Visible, "the variables were refused");
+                    Edit(grid, 3, 0, "Bin");   // the blank row again, then OK at once
+                    Click(Field<Button>(form, "m_buttonOK"));
                 });
                 Assert.Equal(DialogResult.OK, result);
                 TaskListOptionsForm.TaskListParam output = null;
                 form.DataOut(ref output);
                 Assert.Equal("Use roll 2", output.sTaskListComments);
                 Assert.Equal(CheckState.Checked, output.cbPopup);
-                Assert.Equal(new[] { "Printer=Office", "Copies=2", "Tray=" }, output.listVariables.ConvertAll(v => v.sName + "=" + v.sValue));
+                Assert.Equal(new[] { "Printer=Office", "Copies=2", "Tray=", "Bin=" }, output.listVariables.ConvertAll(v => v.sName + "=" + v.sValue));
             }
         }
 
@@ -119,21 +135,28 @@ namespace Commander.Managed.Tests
         [Theory]
         [InlineData("A", "1", "A", "2")]   // duplicate name
         [InlineData("A", "1", "", "2")]    // value without a name
+        [InlineData("A", "1", null, "2")]  // value typed alone into the blank row, then OK at once
         public void TaskListOptions_InvalidVariablesKeepTheDialogOpenOnTheVariablesTab(string name1, string value1, string name2, string value2)
         {
             using (TaskListOptionsForm form = new TaskListOptionsForm())
             {
-                form.DataIn(Param(Row(name1, value1), Row(name2, value2)));
+                form.DataIn(name2 == null ? Param(Row(name1, value1)) : Param(Row(name1, value1), Row(name2, value2)));
                 bool stayedOpen = false;
                 int tab = -1;
                 DataGridViewCell current = null;
                 ShowDialog(form, delegate
                 {
-                    Field<Button>(form, "m_buttonOK").PerformClick();
-                    stayedOpen = form.Visible;
-                    tab = Field<TabControl>(form, "m_tabControlMain").SelectedIndex;
-                    current = Field<DataGridView>(form, "m_dataGridViewVariables").CurrentCell;
-                    Field<Button>(form, "m_buttonCancel").PerformClick();
+                    DataGridView grid = Field<DataGridView>(form, "m_dataGridViewVariables");
+                    if (name2 == null)
+                        Edit(grid, 1, 1, value2);
+                    Click(Field<Button>(form, "m_buttonOK"));
+                    form.BeginInvoke((MethodInvoker)delegate
+                    {
+                        stayedOpen = form.Visible;
+                        tab = Field<TabControl>(form, "m_tabControlMain").SelectedIndex;
+                        current = grid.CurrentCell;
+                        Field<Button>(form, "m_buttonCancel").PerformClick();
+                    });
                 });
                 Assert.True(stayedOpen);
                 Assert.Equal(1, tab);
