@@ -755,7 +755,7 @@ namespace EventSystem.Configuration
             // 
             resources.ApplyResources(this.emailPortNumericUpDown, "emailPortNumericUpDown");
             this.emailPortNumericUpDown.Maximum = new decimal(new int[] {
-            9999,
+            65535,
             0,
             0,
             0});

@@ -1388,7 +1388,7 @@ namespace EventSystem.Configuration
                 emailServerText.Text = emailSettings.Server;
                 
                 decimal port;
-                // An empty or non-numeric port shows 25. The control's Maximum is 9999, and
+                // An empty or non-numeric port shows 25. The control's Maximum is 65535, and
                 // NumericUpDown throws when Value is set outside Minimum..Maximum.
                 emailPortNumericUpDown.Value = Decimal.TryParse(emailSettings.Port, out port) ? port : 25;
 

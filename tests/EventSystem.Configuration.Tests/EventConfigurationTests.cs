@@ -367,15 +367,22 @@ namespace EventSystem.Configuration.Tests
         }
 
         [Fact]
-        public void CodePages_ReloadAsWritten()
+        public void CodePagesAndPorts_ReloadAsWritten()
         {
             XmlDocument sample = Sample();
             ((XmlElement)Saved(sample, Mail).SelectSingleNode(".//Mail")).SetAttribute("Encoding", "GB18030");
+            ((XmlElement)Saved(sample, Mail).SelectSingleNode(".//SMTP")).SetAttribute("Port", "25000");
             using (EventConfigurationForm form = Open(sample))
             using (EventConfigurationForm again = Open(Xml(Ok(form))))
             {
                 Select(again, Mail);
                 Assert.EndsWith("(GB18030)", Get<ComboBox>(again, "emailEncodingComboBox").Text);
+                NumericUpDown port = Get<NumericUpDown>(again, "emailPortNumericUpDown");
+                Assert.Equal("25000", port.Text);
+                port.Focus();
+                port.Text = "65535";
+                Get<TextBox>(again, "emailServerText").Focus();
+                Assert.Equal("65535", ((XmlElement)Saved(Xml(Ok(again)), Mail).SelectSingleNode(".//SMTP")).GetAttribute("Port"));
             }
             Assert.Equal(14, CodePageVariables.CodePageToIndex("iso-8859-13"));
         }
