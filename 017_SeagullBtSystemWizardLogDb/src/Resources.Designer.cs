@@ -186,7 +186,7 @@ namespace Seagull.BtSystem.Wizard.LogDb {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Version prior to {0} is not supported by the wizard. Choose &quot;Older but compatible with existing client applications&quot; to continue the upgrade, or cancel..
+        ///   Looks up a localized string similar to The database is upgraded to the schema of this version and stays compatible with existing client applications..
         /// </summary>
         internal static string IDS_OLDER_COMPATIBLE {
             get {

@@ -342,7 +342,8 @@ namespace Seagull.BtSystem.Wizard.LogDb
 
 		/// <summary>
 		/// SQL Server's BACKUP DATABASE has no stand-in: the stand-in's own dump tool writes the
-		/// database to a file in the default log folder. Returns null on success, else the reason.
+		/// database to a file in the default log folder (made when missing, as when /Log= names
+		/// another place). Returns null on success, else the reason.
 		/// </summary>
 		private string Backup(string db)
 		{
@@ -354,6 +355,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
 			start.EnvironmentVariables["MYSQL_PWD"] = Env("MARIADB_PASSWORD", "btsystem");
 			try
 			{
+				Directory.CreateDirectory(WizardConfiguration.DefaultLogPath);
 				using (Process dump = Process.Start(start))
 				{
 					string error = dump.StandardError.ReadToEnd();

@@ -271,6 +271,54 @@ namespace Seagull.BtSystem.Wizard.LogDb.Tests
             AssertSchemaVersion(name);
         }
 
+        [Fact]
+        public void WizardFormUpgradesAnOlderDatabaseAfterBackingItUpIntoTheLogFolderMadeForIt()
+        {
+            string old = NewName();
+            Run("", "CREATE DATABASE [" + old + "]");
+            Run(old, "CREATE TABLE [MessageLog] ([Id] int)", "CREATE PROCEDURE [SpGetDBVersion]() SELECT N'15.0.0.0' AS [DBVersion]");
+            // The log folder does not exist yet: the log goes elsewhere (/Log=).
+            string folder = Path.Combine(Path.GetTempPath(), old) + Path.DirectorySeparatorChar;
+            FieldInfo logPath = typeof(WizardConfiguration).GetField("m_defaultLogPath", BindingFlags.NonPublic | BindingFlags.Static);
+            object before = logPath.GetValue(null);
+            logPath.SetValue(null, folder);
+            m_config.Initialize();
+            try
+            {
+                using (FrmSDSetupWizard form = new FrmSDSetupWizard())
+                {
+                    form.EnableVisibleMessages(false);
+                    form.Show();
+                    Pump(() => Page(form) != null);
+                    Next(form);
+                    Control<RadioButton>(Page(form), "m_rbExistingInstance").Checked = true;
+                    Next(form);
+                    Control<ComboBox>(Page(form), "m_cbxServer").Text = "localhost";
+                    Next(form);
+                    Control<ListBox>(Page(form), "m_lbxAvailableDB").SelectedItem = old;
+                    Next(form);
+                    UpgradePage upgrade = Assert.IsType<UpgradePage>(Page(form));
+                    Assert.Equal(Resources.IDS_OLDER_COMPATIBLE, Control<Label>(upgrade, "m_lblUpgrade").Text);
+                    Assert.DoesNotContain("{", Control<Label>(upgrade, "m_lblUpgrade").Text);
+                    Control<RadioButton>(upgrade, "m_rbUpgrade").Checked = true;
+                    Pump(() => true, form);
+                    Next(form);
+                    Next(form);
+                    Pump(() => m_config.SetupAttempted);
+                    Pump(() => Control<Button>(form, "m_btnCancel").Enabled, form);
+                    Assert.Contains(Resources.IDS_BACKUP_PASSED, Control<TextBox>(Page(form), "m_txtCreateDB").Text);
+                    Assert.Contains("CREATE TABLE `MessageLog`", File.ReadAllText(Assert.Single(Directory.GetFiles(folder, old + "_*.sql"))));
+                    Control<Button>(form, "m_btnCancel").PerformClick();
+                }
+            }
+            finally
+            {
+                logPath.SetValue(null, before);
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
+
         /// <summary>Whether each of the control's parents shows the whole control.</summary>
         private static bool Uncut(Control control)
         {
