@@ -159,6 +159,11 @@ namespace PrintStation
                     site.SiteDeleted += (s, e) => { _sites.Remove((Site)s); GoHome(); };
                     site.InitalizeRootPath();
                     _sites.Add(site);
+                    SiteData root = _appData.OpenDocumentsOnStartup ? site.GetDataForPath(site.RootFolder, false) : null;
+                    if (root != null)
+                    {
+                        root.FilesChanged += Document_FilesChanged;
+                    }
                 }
                 catch (ArgumentException)
                 {
@@ -286,12 +291,16 @@ namespace PrintStation
 
         private void Data_FilesChanged(object sender, FilesChangedEventArgs e)
         {
-            // Documents opened at startup are read again by the engine when their file changes.
-            if (_appData.OpenDocumentsOnStartup && e.File != null && e.File.TargetName.EndsWith(".btw", StringComparison.OrdinalIgnoreCase))
+            Dispatcher.BeginInvoke(new Action(ShowData));
+        }
+
+        /// <summary>Documents opened at startup (a library's top folder) are read again by the engine when their file changes, whichever folder is shown.</summary>
+        private void Document_FilesChanged(object sender, FilesChangedEventArgs e)
+        {
+            if (e.File != null && e.File.TargetName.EndsWith(".btw", StringComparison.OrdinalIgnoreCase))
             {
                 BarTenderTaskHelper.RefreshBarTenderDocument(e.File.FullName, null);
             }
-            Dispatcher.BeginInvoke(new Action(ShowData));
         }
 
         private void Site_FolderChanged(object sender, FoldersChangedEventArgs e)

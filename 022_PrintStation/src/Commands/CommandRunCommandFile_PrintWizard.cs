@@ -177,6 +177,11 @@ namespace PrintStation.Commands
                     SerializedCopies = _printPage.SerializedCopies
                 });
             }
+            if (page != null)
+            {
+                // The printer the page shows: one set before its panel was loaded queued no BtTask_SetPrinter.
+                taskManager.TaskQueue.QueueTask(new BtTask_SetPrinter(_printPage.PrinterName, _fileName));
+            }
             task.Completed += (s, e) => Report(page, task.Messages, task.Status == TaskStatus.Successful);
             taskManager.TaskQueue.QueueTask(task);
         }
