@@ -60,7 +60,7 @@ namespace HistoryExplorer
                     split.Panel1.Controls.Add(plugin.MainControl);
                     split.Panel2.Controls.Add(plugin.DetailsControl);
                     page.Controls.Add(split);
-                    page.Layout += (s, e) => split.SplitterDistance = Math.Max(50, page.ClientSize.Height * 2 / 3);
+                    page.Layout += (s, e) => split.SplitterDistance = Math.Max(50, page.ClientSize.Height / 2);
                 }
                 m_tabs.TabPages.Add(page);
                 // The panes follow the connection from other threads (Invoke), so they get their windows now, shown or not.
@@ -70,6 +70,8 @@ namespace HistoryExplorer
             }
             m_tabs.SelectedIndexChanged += (s, e) => ShowViews();
             m_views.SelectedIndexChanged += OnViewSelected;
+            // A view chosen in the plug-in's own filter panel shows here when the list opens, so any other can be chosen.
+            m_views.DropDown += (s, e) => { if (m_views.SelectedIndex != CurrentPlugin.CurrentView) ShowViews(); };
 
             MenuStrip menu = new MenuStrip();
             ToolStripMenuItem file = new ToolStripMenuItem("&File");
