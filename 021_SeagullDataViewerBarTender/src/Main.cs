@@ -27,7 +27,7 @@ namespace Seagull.DataViewer.BarTender {
 		internal event Action<DxPrintJobInfo> FocusedRowChanged;
 
 		/// <summary>The job list of a plug-in (ViewerPlugin or ReprintPlugin), whose CurrentFilterType picks the view.</summary>
-		internal Main(IViewerPlugin plugin) {
+		internal Main(PrintJobsPlugin plugin) {
 			_plugin = plugin;
 			_populatorEngine = new GridPopulatorEngine(this);
 			InitializeComponent();
@@ -79,14 +79,11 @@ namespace Seagull.DataViewer.BarTender {
 		}
 
 		protected override string RegistryPath {
-			get { return (_plugin is ViewerPlugin ? ViewerPlugin.RegistryPath : Reprint.ReprintPlugin.RegistryPath) + "\\Main"; }
+			get { return ((PrintJobsPlugin)_plugin).PluginRegistryPath + "\\Main"; }
 		}
 
 		private PrintJobFilterTypes FilterType {
-			get {
-				ViewerPlugin viewer = _plugin as ViewerPlugin;
-				return viewer != null ? viewer.CurrentFilterType : ((Reprint.ReprintPlugin)_plugin).CurrentFilterType;
-			}
+			get { return ((PrintJobsPlugin)_plugin).CurrentFilterType; }
 		}
 
 		protected override int CurrentFilterType {

@@ -83,15 +83,12 @@ namespace Seagull.DataViewer.BarTender
     /// job's details (overview, status history, messages, label objects) beside the label image. In search
     /// mode the host answers the label criteria (SearchCriteria).
     /// </summary>
-    public class ViewerPlugin : IViewerPlugin
+    public class ViewerPlugin : PrintJobsPlugin
     {
-        private readonly Main m_main;
         private readonly Details m_details;
-        private readonly Preview m_preview;
-        private readonly PluginPanes m_panes;
         private int m_jobId = int.MinValue;
 
-        public ViewerPlugin()
+        public ViewerPlugin() : base(RegistryPath)
         {
             m_main = new Main(this);
             m_details = new Details(this);
@@ -106,8 +103,6 @@ namespace Seagull.DataViewer.BarTender
 
         public static string RegistryPath { get { return @"SOFTWARE\BrivaTia\System\HistoryViewer\LabelPrintJobs"; } }
 
-        public PrintJobFilterTypes CurrentFilterType { get; set; } = PrintJobFilterTypes.All;
-
         /// <summary>Whether the grids are being read again (Refresh).</summary>
         public bool IsRefreshing { get; private set; }
 
@@ -121,21 +116,9 @@ namespace Seagull.DataViewer.BarTender
         /// <summary>The criteria of the label objects searched for, in the criteria language.</summary>
         public string SearchCriteria { get; set; }
 
-        public string Name { get { return BtStrings.IDS_LABEL_PRINT_JOBS; } }
-        public Control MainControl { get { return m_main; } }
-        public Control DetailsControl { get { return m_panes; } }
-        public IPluginControl MyPluginControl { get { return m_panes; } }
-        public string[] ViewNames { get { return new[] { BtStrings.IDS_ALL_JOBS, BtStrings.IDS_JOBS_WITH_ERRORS }; } }
+        public override string Name { get { return BtStrings.IDS_LABEL_PRINT_JOBS; } }
 
-        public int CurrentView
-        {
-            get { return (int)CurrentFilterType - 1; }
-            set { CurrentFilterType = (PrintJobFilterTypes)(value + 1); }
-        }
-
-        public void Populate() { m_main.PopulateGrid(); }
-
-        public void RefreshGrid()
+        public override void RefreshGrid()
         {
             IsRefreshing = true;
             try
@@ -148,15 +131,10 @@ namespace Seagull.DataViewer.BarTender
             }
         }
 
-        public void SaveState()
+        public override void SaveState()
         {
             m_main.SaveState();
             m_details.SaveState();
-        }
-
-        public void UpdatePanelNames()
-        {
-            if (m_panes != null) m_panes.UpdateNames();
         }
 
         private void OnFocusedJobChanged(DxPrintJobInfo job)

@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using Seagull.BtSystem.BtStringResources;
 
 namespace Seagull.DataViewer.BarTender.Reprint
@@ -8,14 +7,11 @@ namespace Seagull.DataViewer.BarTender.Reprint
     /// to tick for a reprint, with their objects, beside the label image. In search mode the host answers
     /// the label and object criteria (LabelCriteria, ObjectCriteria).
     /// </summary>
-    public class ReprintPlugin : IViewerPlugin
+    public class ReprintPlugin : PrintJobsPlugin
     {
-        private readonly Main m_main;
         private readonly ReprintDetails m_details;
-        private readonly Preview m_preview;
-        private readonly PluginPanes m_panes;
 
-        public ReprintPlugin()
+        public ReprintPlugin() : base(RegistryPath)
         {
             m_main = new Main(this);
             m_details = new ReprintDetails(this);
@@ -32,8 +28,6 @@ namespace Seagull.DataViewer.BarTender.Reprint
 
         public static string RegistryPath { get { return @"SOFTWARE\BrivaTia\System\ReprintConsole\LabelPrintJobs"; } }
 
-        public PrintJobFilterTypes CurrentFilterType { get; set; } = PrintJobFilterTypes.All;
-
         public bool SearchMode
         {
             get { return m_details.SearchMode; }
@@ -46,35 +40,18 @@ namespace Seagull.DataViewer.BarTender.Reprint
         /// <summary>The criteria of the label objects searched for, in the criteria language.</summary>
         public string ObjectCriteria { get; set; }
 
-        public string Name { get { return BtStrings.IDS_REPRINT; } }
-        public Control MainControl { get { return m_main; } }
-        public Control DetailsControl { get { return m_panes; } }
-        public IPluginControl MyPluginControl { get { return m_panes; } }
-        public string[] ViewNames { get { return new[] { BtStrings.IDS_ALL_JOBS, BtStrings.IDS_JOBS_WITH_ERRORS }; } }
+        public override string Name { get { return BtStrings.IDS_REPRINT; } }
 
-        public int CurrentView
-        {
-            get { return (int)CurrentFilterType - 1; }
-            set { CurrentFilterType = (PrintJobFilterTypes)(value + 1); }
-        }
-
-        public void Populate() { m_main.PopulateGrid(); }
-
-        public void RefreshGrid()
+        public override void RefreshGrid()
         {
             m_main.RefreshGrid();
             m_details.RefreshGrids();
         }
 
-        public void SaveState()
+        public override void SaveState()
         {
             m_main.SaveState();
             m_details.SaveState();
-        }
-
-        public void UpdatePanelNames()
-        {
-            if (m_panes != null) m_panes.UpdateNames();
         }
 
         private void OnFocusedJobChanged(DxPrintJobInfo job)
