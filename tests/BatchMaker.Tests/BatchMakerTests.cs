@@ -11,6 +11,7 @@ using Seagull.BarTender.PrintServer;
 using Seagull.BtSystem.UI;
 using Xunit;
 using static BatchMaker.Tests.Ui;
+using static Members;
 
 namespace BatchMaker.Tests
 {

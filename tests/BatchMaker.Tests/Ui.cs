@@ -1,31 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
+using static Members;
 
 namespace BatchMaker.Tests
 {
     /// <summary>Reaches the program's private parts, and makes label formats of the engine stand-in.</summary>
     static class Ui
     {
-        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-
-        public static T Get<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); ; type = type.BaseType)
-                if (type.GetField(name, Any) != null)
-                    return (T)type.GetField(name, Any).GetValue(owner);
-        }
-
-        public static object Call(object owner, string name, params object[] args)
-        {
-            for (Type type = owner as Type ?? owner.GetType(); ; type = type.BaseType)
-                foreach (MethodInfo method in type.GetMethods(Any))
-                    if (method.Name == name && method.GetParameters().Length == args.Length)
-                        return method.Invoke(owner is Type ? null : owner, args);
-        }
-
         /// <summary>A new folder that is also the engine stand-in's (its printer Shipping is there).</summary>
         public static string NewFolder()
         {

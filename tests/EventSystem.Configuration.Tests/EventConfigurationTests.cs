@@ -10,6 +10,7 @@ using System.Xml;
 using EventSystem.Router;
 using Xunit;
 using static EventSystem.Configuration.Tests.Ui;
+using static Members;
 using R = EventSystem.Configuration.Properties.Resources;
 
 namespace EventSystem.Configuration.Tests

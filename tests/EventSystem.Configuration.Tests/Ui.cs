@@ -5,14 +5,13 @@ using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using System.Xml;
+using static Members;
 
 namespace EventSystem.Configuration.Tests
 {
     /// <summary>Opens the dialog as its caller does, and reaches its private parts.</summary>
     static class Ui
     {
-        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-
         public static readonly ResourceManager Messages = new ResourceManager("EventConfig.Messages", Assembly.Load("EventConfig"));
 
         public static XmlDocument Sample()
@@ -28,21 +27,6 @@ namespace EventSystem.Configuration.Tests
             form.Show();
             Application.DoEvents();
             return form;
-        }
-
-        public static T Get<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); ; type = type.BaseType)
-                if (type.GetField(name, Any) != null)
-                    return (T)type.GetField(name, Any).GetValue(owner);
-        }
-
-        public static object Call(object owner, string name, params object[] args)
-        {
-            for (Type type = owner.GetType(); ; type = type.BaseType)
-                foreach (MethodInfo method in type.GetMethods(Any))
-                    if (method.Name == name && method.GetParameters().Length == args.Length)
-                        return method.Invoke(owner, args);
         }
 
         public static void Click(object owner, string handler)

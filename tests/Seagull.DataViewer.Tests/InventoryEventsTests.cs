@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
@@ -15,6 +14,7 @@ using Seagull.BtSystem.DevExpressUtil;
 using Seagull.DataViewer.InventoryEvents;
 using Seagull.XpoDataAccess;
 using Xunit;
+using static Seagull.DataViewer.Tests.Ui;
 
 namespace Seagull.DataViewer.Tests
 {
@@ -50,26 +50,6 @@ namespace Seagull.DataViewer.Tests
         {
             m_form.Dispose();
             XpoDatabaseConnection.Instance.Disconnect();
-        }
-
-        private static void Pump()
-        {
-            for (int i = 0; i < 20; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
-        private static IEnumerable<T> All<T>(Control parent) where T : class
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is T found)
-                    yield return found;
-                foreach (T inner in All<T>(child))
-                    yield return inner;
-            }
         }
 
         private SGridView View { get { return (SGridView)All<SGridControl>(m_plugin.MainControl).Single().MainView; } }

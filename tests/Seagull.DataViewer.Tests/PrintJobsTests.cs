@@ -19,6 +19,7 @@ using Seagull.BtSystem.Server;
 using Seagull.DataViewer.MaestroJobs;
 using Seagull.XpoDataAccess;
 using Xunit;
+using static Seagull.DataViewer.Tests.Ui;
 
 namespace Seagull.DataViewer.Tests
 {
@@ -78,26 +79,6 @@ namespace Seagull.DataViewer.Tests
             plugin.Populate();
             Pump();
             return plugin;
-        }
-
-        private static void Pump()
-        {
-            for (int i = 0; i < 20; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
-        private static IEnumerable<T> All<T>(Control parent) where T : class
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is T found)
-                    yield return found;
-                foreach (T inner in All<T>(child))
-                    yield return inner;
-            }
         }
 
         private SGridView Jobs { get { return (SGridView)All<SGridControl>(m_plugin.MainControl).Single().MainView; } }

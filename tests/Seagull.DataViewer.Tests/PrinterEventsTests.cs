@@ -14,6 +14,7 @@ using Seagull.BtSystem.DevExpressUtil;
 using Seagull.DataViewer.PrinterEvents;
 using Seagull.XpoDataAccess;
 using Xunit;
+using static Seagull.DataViewer.Tests.Ui;
 
 namespace Seagull.DataViewer.Tests
 {
@@ -70,23 +71,6 @@ namespace Seagull.DataViewer.Tests
             plugin.Populate();
             Pump();
             return plugin;
-        }
-
-        private static void Pump()
-        {
-            for (int i = 0; i < 20; i++)
-                Application.DoEvents();
-        }
-
-        private static IEnumerable<T> All<T>(Control parent) where T : class
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is T found)
-                    yield return found;
-                foreach (T inner in All<T>(child))
-                    yield return inner;
-            }
         }
 
         private SGridView View { get { return (SGridView)All<SGridControl>(m_plugin.MainControl).Single().MainView; } }

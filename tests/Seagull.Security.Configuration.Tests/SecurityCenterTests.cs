@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Seagull.BtSystem.Support;
 using Xunit;
 using static Seagull.Security.Configuration.Tests.Ui;
+using static Members;
 
 namespace Seagull.Security.Configuration.Tests
 {

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using AxXtremeReportControl;
 using XtremeReportControl;
+using static Members;
 
 namespace Seagull.Security.Configuration.Tests
 {
@@ -13,21 +14,6 @@ namespace Seagull.Security.Configuration.Tests
     static class Ui
     {
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-
-        public static T Get<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); ; type = type.BaseType)
-                if (type.GetField(name, Any) != null)
-                    return (T)type.GetField(name, Any).GetValue(owner);
-        }
-
-        public static object Call(object owner, string name, params object[] args)
-        {
-            for (Type type = owner.GetType(); ; type = type.BaseType)
-                foreach (MethodInfo method in type.GetMethods(Any))
-                    if (method.Name == name && method.GetParameters().Length == args.Length)
-                        return method.Invoke(owner, args);
-        }
 
         /// <summary>A new folder for the local settings file; returns the file's path.</summary>
         public static string NewLocalFile(string xml = null)
