@@ -182,8 +182,12 @@ case "${1:-test}" in
     install_missing
     build
     db_start
-    trap db_stop EXIT
-    xvfb-run -a dotnet test "$SOLUTION" -c $CONFIG --no-build -nologo -v:q
+    # Mono keeps HKEY_CURRENT_USER under $HOME/.mono and HKEY_LOCAL_MACHINE where MONO_REGISTRY_PATH
+    # says: the tests get both in a temporary folder, so they leave the user's settings as they were.
+    TEST_HOME=$(mktemp -d)
+    trap 'db_stop; rm -rf "$TEST_HOME"' EXIT
+    DOTNET_CLI_HOME="$HOME" NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}" HOME="$TEST_HOME" MONO_REGISTRY_PATH="$TEST_HOME/registry" \
+      xvfb-run -a dotnet test "$SOLUTION" -c $CONFIG --no-build -nologo -v:q
     ;;
   build) install_missing; build ;;
   stop)

@@ -55,6 +55,7 @@ namespace Seagull.DataViewer.BarTender {
 			this.m_grid.Dock = DockStyle.Fill;
 			this.m_grid.MainView = this.m_jobsView;
 			this.m_grid.Name = "m_grid";
+			this.m_grid.UseEmbeddedNavigator = true;
 			this.m_grid.ViewCollection.Add(this.m_jobsView);
 			this.m_jobsView.GridControl = this.m_grid;
 			this.m_jobsView.Name = "m_jobsView";

@@ -1425,6 +1425,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (m_filling || m_table.CurrentCell == null || m_table.CurrentCell.RowIndex >= m_visible.Count)
                 return;
+            FocusColumnAt(m_table.CurrentCell.ColumnIndex);
             SetFocused(m_visible[m_table.CurrentCell.RowIndex]);
             SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
@@ -1465,6 +1466,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridControl?.RaiseMouseDown(new MouseEventArgs(e.Button, e.Clicks, point.X, point.Y, e.Delta));
             if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.RowIndex < m_visible.Count && !m_table.Rows[e.RowIndex].Selected)
                 FocusedRowHandle = m_visible[e.RowIndex];
+            if (e.RowIndex >= 0)
+                FocusColumnAt(e.ColumnIndex);
+        }
+
+        /// <summary>The column of the cell clicked or made current is the focused column (the one Copy Cell copies).</summary>
+        private void FocusColumnAt(int index)
+        {
+            if (index >= 0 && index < m_shownColumns.Count)
+                FocusedColumn = m_shownColumns[index];
         }
 
         private void OnTableMouseUp(object sender, MouseEventArgs e)

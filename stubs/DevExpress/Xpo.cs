@@ -350,7 +350,8 @@ namespace DevExpress.Xpo
 
     /// <summary>
     /// The base of the server-mode sources: the rows of ObjectType that fit FixedFilterCriteria and
-    /// FilterCriteria, loaded when the list is first asked for and anew after Reload.
+    /// FilterCriteria, loaded when the list is first asked for and anew after Reload; no rows while
+    /// the filters cannot be read.
     /// </summary>
     public abstract class XPServerModeSourceBase : Component, IListSource
     {
@@ -392,7 +393,15 @@ namespace DevExpress.Xpo
             {
                 if (m_list == null)
                 {
-                    m_list = new XPServerModeList(Session, ObjectType, GroupOperator.And(m_fixedFilter, m_filter));
+                    try
+                    {
+                        m_list = new XPServerModeList(Session, ObjectType, GroupOperator.And(m_fixedFilter, m_filter));
+                    }
+                    catch (Exception e) when (e is InvalidOperationException || e is NotSupportedException)
+                    {
+                        // A filter that names no field of the class (or takes a form the SQL cannot say) fits no row.
+                        m_list = new XPServerModeList(null, ObjectType, null);
+                    }
                 }
                 return m_list;
             }

@@ -199,6 +199,10 @@ namespace Seagull.DataViewer.BarTender.Tests
             Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 1;
             System.Windows.Forms.Label statuses = Field<DevExpress.XtraGrid.GridControl>(details, "m_jobStatus").Controls.OfType<System.Windows.Forms.Label>().Single();
             Assert.True(Pump(() => statuses.Text == "Record 1 of 1"), statuses.Text);
+            // The job list has its navigator too.
+            System.Windows.Forms.Label jobs = Field<DevExpress.XtraGrid.GridControl>(plugin.MainControl, "m_grid").Controls.OfType<System.Windows.Forms.Label>().Single();
+            Assert.True(jobs.Visible);
+            Assert.Matches("^Record [123] of 3$", jobs.Text);
         }
 
         [Fact]
@@ -275,11 +279,11 @@ namespace Seagull.DataViewer.BarTender.Tests
             Assert.Contains("print job 2\tlabels " + string.Join(",", (List<int>)args[0]), File.ReadAllText(Path.Combine(m_fixture.StandIn, "reprinted.txt")));
         }
 
-        /// <summary>Right-clicks a row of a grid (the table the view draws in) and clicks the item of its menu.</summary>
-        private static void RightClickMenuItem(GridView view, int row, string item)
+        /// <summary>Right-clicks a cell of a grid (the table the view draws in) and clicks the item of its menu.</summary>
+        private static void RightClickMenuItem(GridView view, int row, string item, int column = 0)
         {
             DataGridView table = view.GridControl.Controls.OfType<DataGridView>().Single();
-            Rectangle cell = table.GetCellDisplayRectangle(0, row, false);
+            Rectangle cell = table.GetCellDisplayRectangle(column, row, false);
             MouseEventArgs click = new MouseEventArgs(MouseButtons.Right, 1, cell.X + 5, cell.Y + 5, 0);
             DevExpress.Utils.Menu.DXPopupMenu menu = null;
             PopupMenuShowingEventHandler shown = (s, e) => { menu = e.Menu; e.Allow = false; };
@@ -325,6 +329,9 @@ namespace Seagull.DataViewer.BarTender.Tests
             // Copy Row of the right-click menu copies both rows under a header line.
             RightClickMenuItem(labels, 0, BtStrings.IDS_COPY_ROW);
             Assert.Equal(3, Clipboard.GetText().Split('\n').Length);
+            // Copy Cell copies the column clicked (ID), of both rows.
+            RightClickMenuItem(labels, 0, BtStrings.IDS_COPY_CELL, 4);
+            Assert.Equal("4" + Environment.NewLine + "6", Clipboard.GetText());
             RightClickMenuItem(labels, 0, BtStrings.IDS_CHECK_SELECTED);
             Assert.Equal(new[] { 4, 5, 6, 7, 8 }, ((List<int>)enumerate.Invoke(details, null)).OrderBy(i => i));
         }
@@ -353,6 +360,20 @@ namespace Seagull.DataViewer.BarTender.Tests
             }
             FocusJob(plugin, 2);
             Assert.True(Pump(() => objects.DataRowCount == 4));
+
+            // Criteria that name no field find nothing; once they are cleared, the objects follow the focused label again.
+            plugin.ObjectCriteria = "[Nope] = 1";
+            plugin.SearchMode = true;
+            plugin.Populate();
+            FocusJob(plugin, 2);
+            Assert.True(Pump(() => objects.DataRowCount == 0));
+            plugin.ObjectCriteria = "";
+            plugin.SearchMode = false;
+            plugin.Populate();
+            FocusJob(plugin, 2);
+            Assert.True(Pump(() => objects.DataRowCount == 4));
+            Field<GridView>(Field<ReprintDetails>(plugin, "m_details"), "m_labelGridView").FocusedRowHandle = 1;
+            Assert.True(Pump(() => ((string)objects.GetRowCellValue(0, "ObjectString")).StartsWith("J2L2")), (string)objects.GetRowCellValue(0, "ObjectString"));
         }
 
         [Fact]

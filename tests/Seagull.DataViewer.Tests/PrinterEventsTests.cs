@@ -217,6 +217,15 @@ namespace Seagull.DataViewer.Tests
             Assert.Equal("Last 7 days", Combo("Date range").EditValue);
             Assert.Equal(222, View.Columns["Text"].Width);
             Assert.False(((ToolStripButton)ToolItem("Warnings")).Checked);
+
+            // A restored Custom view hides the severity toggles and lists what they would leave out, as when chosen.
+            Combo("Custom").SelectedIndex = 1;
+            Pump();
+            Assert.Equal(5, View.DataRowCount);
+            m_plugin.SaveState();
+            m_plugin = Open();
+            Assert.False(ToolItem("Errors").Visible);
+            Assert.Equal(5, View.DataRowCount);
         }
 
         [Fact]

@@ -160,7 +160,8 @@ namespace Seagull.DataViewer
 
         /// <summary>
         /// Reads View, TimeSpan, the range (QWORD FILETIMEs "DateFromFT", ..., else the texts
-        /// "DateFrom", ...) and FilterExpanded; what is missing keeps its value.
+        /// "DateFrom", ...) and FilterExpanded; what is missing keeps its value. A restored view is
+        /// raised as ViewChanged, as a chosen one is.
         /// </summary>
         public void LoadFromRegistry(RegistryKey key)
         {
@@ -190,6 +191,8 @@ namespace Seagull.DataViewer
             {
                 m_loading = false;
             }
+            if (key.GetValue("View") is int && ViewChanged != null)
+                ViewChanged(this, EventArgs.Empty);
         }
 
         private static bool ReadTime(RegistryKey key, string name, out DateTime value)
