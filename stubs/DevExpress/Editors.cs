@@ -367,6 +367,14 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        /// <summary>Lays the text box out anew when shown: it fills the control sized while hidden.</summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible)
+                PerformLayout();
+        }
+
         /// <summary>Takes the typed expression as the filter and says so.</summary>
         public void ApplyFilter()
         {
