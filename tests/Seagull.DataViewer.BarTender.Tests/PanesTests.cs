@@ -133,16 +133,6 @@ namespace Seagull.DataViewer.BarTender.Tests
             GeneralPreferences.LabelImageSource = GeneralPreferences.LabelImageSources.DatabaseOrGeneratedPreview;
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static object Call(object owner, string name, params object[] args)
-        {
-            return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
-        }
-
         /// <summary>Runs the message loop until the condition holds (or thirty seconds pass).</summary>
         private static bool Pump(Func<bool> condition, int milliseconds = 30000)
         {
@@ -158,14 +148,14 @@ namespace Seagull.DataViewer.BarTender.Tests
 
         private static void FocusJob(IViewerPlugin plugin, int printJobId)
         {
-            GridView jobs = (GridView)Field<DevExpress.XtraGrid.GridControl>(plugin.MainControl, "m_grid").MainView;
+            GridView jobs = (GridView)Members.Get<DevExpress.XtraGrid.GridControl>(plugin.MainControl, "m_grid").MainView;
             Assert.True(Pump(() => jobs.RowCount == 3));
             jobs.FocusedRowHandle = Enumerable.Range(0, 3).Single(h => (int)jobs.GetRowCellValue(h, "PrintJobID") == printJobId);
         }
 
         private static string Overview(Details details)
         {
-            return Field<DevExpress.XtraRichEdit.RichEditControl>(details, "m_richEditOverview").HtmlText ?? "";
+            return Members.Get<DevExpress.XtraRichEdit.RichEditControl>(details, "m_richEditOverview").HtmlText ?? "";
         }
 
         private static void WaitForOverview(Details details, string text)
@@ -181,26 +171,26 @@ namespace Seagull.DataViewer.BarTender.Tests
         public void FocusingAJobShowsItsOverviewAndItsLabelImageFromTheDatabase()
         {
             ViewerPlugin plugin = m_fixture.Viewer;
-            Details details = Field<Details>(plugin, "m_details");
-            Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 0;
+            Details details = Members.Get<Details>(plugin, "m_details");
+            Members.Get<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 0;
             FocusJob(plugin, 1);
-            Preview preview = Field<Preview>(plugin, "m_preview");
+            Preview preview = Members.Get<Preview>(plugin, "m_preview");
             WaitForOverview(details, "Job1.btw");
             string html = Overview(details);
             Assert.Contains("Document Name", html);
             Assert.Contains(GeneralPreferences.GetUnitString(2000), html);
             Assert.Contains("Set by data source", html);
             Assert.Contains("Sent", html);
-            PreviewEdit image = Field<PreviewEdit>(preview, "m_image");
+            PreviewEdit image = Members.Get<PreviewEdit>(preview, "m_image");
             Assert.True(Pump(() => image.Image != null), preview.PreviewName);
             Assert.Equal(300, image.Image.Width);
             Assert.Contains("Database", preview.PreviewName);
 
-            Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 1;
-            System.Windows.Forms.Label statuses = Field<DevExpress.XtraGrid.GridControl>(details, "m_jobStatus").Controls.OfType<System.Windows.Forms.Label>().Single();
+            Members.Get<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 1;
+            System.Windows.Forms.Label statuses = Members.Get<DevExpress.XtraGrid.GridControl>(details, "m_jobStatus").Controls.OfType<System.Windows.Forms.Label>().Single();
             Assert.True(Pump(() => statuses.Text == "Record 1 of 1"), statuses.Text);
             // The job list has its navigator too.
-            System.Windows.Forms.Label jobs = Field<DevExpress.XtraGrid.GridControl>(plugin.MainControl, "m_grid").Controls.OfType<System.Windows.Forms.Label>().Single();
+            System.Windows.Forms.Label jobs = Members.Get<DevExpress.XtraGrid.GridControl>(plugin.MainControl, "m_grid").Controls.OfType<System.Windows.Forms.Label>().Single();
             Assert.True(jobs.Visible);
             Assert.Matches("^Record [123] of 3$", jobs.Text);
         }
@@ -209,12 +199,12 @@ namespace Seagull.DataViewer.BarTender.Tests
         public void CtrlPInTheOverviewShowsItsTextOnPreviewPages()
         {
             ViewerPlugin plugin = m_fixture.Viewer;
-            Details details = Field<Details>(plugin, "m_details");
-            Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 0;
+            Details details = Members.Get<Details>(plugin, "m_details");
+            Members.Get<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 0;
             FocusJob(plugin, 1);
             WaitForOverview(details, "Job1.btw");
-            Assert.True(Pump(() => Field<DevExpress.XtraBars.BarItem>(details, "m_printToolbarButton").Enabled));
-            Field<DevExpress.XtraRichEdit.RichEditControl>(details, "m_richEditOverview").Controls[0].Focus();
+            Assert.True(Pump(() => Members.Get<DevExpress.XtraBars.BarItem>(details, "m_printToolbarButton").Enabled));
+            Members.Get<DevExpress.XtraRichEdit.RichEditControl>(details, "m_richEditOverview").Controls[0].Focus();
             int pages = 0, inked = 0;
             using (new Dialogs().On<PrintPreviewFormEx>(preview =>
             {
@@ -238,7 +228,7 @@ namespace Seagull.DataViewer.BarTender.Tests
         {
             ViewerPlugin plugin = m_fixture.Viewer;
             FocusJob(plugin, 3);
-            PreviewEdit image = Field<PreviewEdit>(Field<Preview>(plugin, "m_preview"), "m_image");
+            PreviewEdit image = Members.Get<PreviewEdit>(Members.Get<Preview>(plugin, "m_preview"), "m_image");
             // 2 x 1 inches at 96 dpi.
             Assert.True(Pump(() => image.Image != null && image.Image.Width == 192 && image.Image.Height == 96));
         }
@@ -247,9 +237,9 @@ namespace Seagull.DataViewer.BarTender.Tests
         public void LabelObjectsLeaveOutMergeFieldsAndGroupByPageOnlyForMultiUpJobs()
         {
             ViewerPlugin plugin = m_fixture.Viewer;
-            Details details = Field<Details>(plugin, "m_details");
-            Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 3;
-            GridView objects = Field<GridView>(details, "m_labelGridView");
+            Details details = Members.Get<Details>(plugin, "m_details");
+            Members.Get<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 3;
+            GridView objects = Members.Get<GridView>(details, "m_labelGridView");
             FocusJob(plugin, 3);
             Assert.True(Pump(() => objects.DataRowCount == 12 && objects.Columns["PrintedPageNumber"].GroupIndex == 0), objects.DataRowCount + " " + objects.Columns["PrintedPageNumber"].GroupIndex);
             FocusJob(plugin, 1);
@@ -263,10 +253,10 @@ namespace Seagull.DataViewer.BarTender.Tests
         {
             ViewerPlugin plugin = m_fixture.Viewer;
             FocusJob(plugin, 2);
-            Preview preview = Field<Preview>(plugin, "m_preview");
-            Assert.True(Pump(() => Field<Seagull.DataViewer.DataAccess.Label>(preview, "m_currentLabel") != null));
+            Preview preview = Members.Get<Preview>(plugin, "m_preview");
+            Assert.True(Pump(() => Members.Get<Seagull.DataViewer.DataAccess.Label>(preview, "m_currentLabel") != null));
             preview.ChangeLabel(6);
-            Assert.True(Pump(() => Field<Seagull.DataViewer.DataAccess.Label>(preview, "m_currentLabel").PrintedLabelID == 6));
+            Assert.True(Pump(() => Members.Get<Seagull.DataViewer.DataAccess.Label>(preview, "m_currentLabel").PrintedLabelID == 6));
             List<int> ids = new List<int>();
             object[] args = { ids };
             typeof(Preview).GetMethod("GetReprintLabels", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(preview, args);
@@ -274,7 +264,7 @@ namespace Seagull.DataViewer.BarTender.Tests
             Assert.Equal(new[] { 6, 7, 8, 8 }, ((List<int>)args[0]).OrderBy(i => i));
 
             ReprintJob job = new ReprintJob(null);
-            job.AddReprint(Field<Seagull.DataViewer.DataAccess.Label>(preview, "m_currentLabel"), ((List<int>)args[0]).ToArray());
+            job.AddReprint(Members.Get<Seagull.DataViewer.DataAccess.Label>(preview, "m_currentLabel"), ((List<int>)args[0]).ToArray());
             Assert.Contains("4 label(s) of print job 2", job.Send().Single().Text);
             Assert.Contains("print job 2\tlabels " + string.Join(",", (List<int>)args[0]), File.ReadAllText(Path.Combine(m_fixture.StandIn, "reprinted.txt")));
         }
@@ -288,8 +278,8 @@ namespace Seagull.DataViewer.BarTender.Tests
             DevExpress.Utils.Menu.DXPopupMenu menu = null;
             PopupMenuShowingEventHandler shown = (s, e) => { menu = e.Menu; e.Allow = false; };
             view.PopupMenuShowing += shown;
-            Call(table, "OnMouseDown", click);
-            Call(table, "OnMouseUp", click);
+            Members.Call(table, "OnMouseDown", click);
+            Members.Call(table, "OnMouseUp", click);
             view.PopupMenuShowing -= shown;
             menu.Items.Single(i => i.Caption == item).PerformClick();
         }
@@ -299,15 +289,15 @@ namespace Seagull.DataViewer.BarTender.Tests
         {
             ReprintPlugin plugin = m_fixture.Reprint;
             FocusJob(plugin, 2);
-            ReprintDetails details = Field<ReprintDetails>(plugin, "m_details");
-            GridView labels = Field<GridView>(details, "m_labelGridView");
+            ReprintDetails details = Members.Get<ReprintDetails>(plugin, "m_details");
+            GridView labels = Members.Get<GridView>(details, "m_labelGridView");
             Assert.True(Pump(() => labels.DataRowCount == 2));
             // No "Side" column: the designer leaves the Back column hidden.
-            Assert.Equal(new[] { "Page", "Page Label", "Label", "Reprint", "ID" }, Field<DevExpress.XtraGrid.GridControl>(details, "m_labelGrid").Controls.OfType<DataGridView>().Single().Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+            Assert.Equal(new[] { "Page", "Page Label", "Label", "Reprint", "ID" }, Members.Get<DevExpress.XtraGrid.GridControl>(details, "m_labelGrid").Controls.OfType<DataGridView>().Single().Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
             // The pane loads in the background; what is still queued lands first.
             Pump(() => false, 1500);
             // The focused label's objects are those of both its sides, merge fields left out.
-            GridView objects = Field<GridView>(details, "m_objectGridView2");
+            GridView objects = Members.Get<GridView>(details, "m_objectGridView2");
             Assert.True(Pump(() => objects.DataRowCount == 4));
             MethodInfo enumerate = typeof(ReprintDetails).GetMethod("EnumerateCheckedLabels", BindingFlags.NonPublic | BindingFlags.Instance);
             Form form = plugin.MainControl.FindForm();
@@ -319,7 +309,7 @@ namespace Seagull.DataViewer.BarTender.Tests
             Assert.True(Pump(() => details.AreAllReprintsChecked == true));
             Assert.Equal(new[] { 4, 5, 6, 7, 8 }, ((List<int>)enumerate.Invoke(details, null)).OrderBy(i => i));
 
-            Call(details, "OnClearAllButtonItemClick", null, null);
+            Members.Call(details, "OnClearAllButtonItemClick", null, null);
             Assert.False(details.IsAnyReprintChecked);
             // Shift+Down selects both rows; Ctrl+C copies them.
             Keyboard.Press(form, "+{DOWN}");
@@ -340,7 +330,7 @@ namespace Seagull.DataViewer.BarTender.Tests
         public void TheReprintPanesSearchNarrowsTheFocusedLabelsObjects()
         {
             ReprintPlugin plugin = m_fixture.Reprint;
-            GridView objects = Field<GridView>(Field<ReprintDetails>(plugin, "m_details"), "m_objectGridView2");
+            GridView objects = Members.Get<GridView>(Members.Get<ReprintDetails>(plugin, "m_details"), "m_objectGridView2");
             FocusJob(plugin, 2);
             Assert.True(Pump(() => objects.DataRowCount == 4));
             // As the host's Search does, with criteria and then with none.
@@ -372,7 +362,7 @@ namespace Seagull.DataViewer.BarTender.Tests
             plugin.Populate();
             FocusJob(plugin, 2);
             Assert.True(Pump(() => objects.DataRowCount == 4));
-            Field<GridView>(Field<ReprintDetails>(plugin, "m_details"), "m_labelGridView").FocusedRowHandle = 1;
+            Members.Get<GridView>(Members.Get<ReprintDetails>(plugin, "m_details"), "m_labelGridView").FocusedRowHandle = 1;
             Assert.True(Pump(() => ((string)objects.GetRowCellValue(0, "ObjectString")).StartsWith("J2L2")), (string)objects.GetRowCellValue(0, "ObjectString"));
         }
 
@@ -380,9 +370,9 @@ namespace Seagull.DataViewer.BarTender.Tests
         public void InSearchModeTheObjectsAreThoseTheHostsCriteriaFind()
         {
             ViewerPlugin plugin = m_fixture.Viewer;
-            Details details = Field<Details>(plugin, "m_details");
-            Field<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 3;
-            GridView objects = Field<GridView>(details, "m_labelGridView");
+            Details details = Members.Get<Details>(plugin, "m_details");
+            Members.Get<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 3;
+            GridView objects = Members.Get<GridView>(details, "m_labelGridView");
             plugin.SearchCriteria = "[ObjectString] = 'J1L2FT1'";
             plugin.SearchMode = true;
             FocusJob(plugin, 1);
@@ -401,12 +391,12 @@ namespace Seagull.DataViewer.BarTender.Tests
         {
             ViewerPlugin plugin = m_fixture.Viewer;
             FocusJob(plugin, 1);
-            Preview preview = Field<Preview>(plugin, "m_preview");
-            PreviewEdit image = Field<PreviewEdit>(preview, "m_image");
+            Preview preview = Members.Get<Preview>(plugin, "m_preview");
+            PreviewEdit image = Members.Get<PreviewEdit>(preview, "m_image");
             Assert.True(Pump(() => image.Image != null));
             XpoDatabaseConnection.Instance.Disconnect();
             Assert.True(Pump(() => image.Image == null));
-            Assert.Equal(0, ((GridView)Field<DevExpress.XtraGrid.GridControl>(plugin.MainControl, "m_grid").MainView).DataRowCount);
+            Assert.Equal(0, ((GridView)Members.Get<DevExpress.XtraGrid.GridControl>(plugin.MainControl, "m_grid").MainView).DataRowCount);
             m_fixture.Connect();
             plugin.Populate();
             m_fixture.Reprint.Populate();
@@ -420,7 +410,7 @@ namespace Seagull.DataViewer.BarTender.Tests
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(ReprintPlugin.RegistryPath + @"\Details"))
                 Assert.NotNull(key.GetValue("SplitterPosition"));
             ViewerPlugin viewer = m_fixture.Viewer;
-            Field<DevExpress.XtraTab.XtraTabControl>(Field<Details>(viewer, "m_details"), "m_tabs").SelectedTabPageIndex = 2;
+            Members.Get<DevExpress.XtraTab.XtraTabControl>(Members.Get<Details>(viewer, "m_details"), "m_tabs").SelectedTabPageIndex = 2;
             viewer.SaveState();
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(ViewerPlugin.RegistryPath + @"\Details"))
                 Assert.Equal(2, key.GetValue("CurrentTab"));

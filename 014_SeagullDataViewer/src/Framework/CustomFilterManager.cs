@@ -165,10 +165,10 @@ namespace Seagull.DataViewer
         /// </summary>
         public void LoadFromRegistry(RegistryKey key)
         {
+            object view = key.GetValue("View");
             m_loading = true;
             try
             {
-                object view = key.GetValue("View");
                 if (view is int)
                     m_view.SelectedIndex = (int)view;
                 object span = key.GetValue("TimeSpan");
@@ -191,7 +191,7 @@ namespace Seagull.DataViewer
             {
                 m_loading = false;
             }
-            if (key.GetValue("View") is int && ViewChanged != null)
+            if (view is int && ViewChanged != null)
                 ViewChanged(this, EventArgs.Empty);
         }
 
