@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress ASP.NET spin editor (DevExpress.Web.ASPxEditors.ASPxSpinEdit): a plain
-// WebForms number box; its value is posted under the control's UniqueID, brought into MinValue..MaxValue
-// when the box is left.
+// WebForms number box; its value is posted under the control's UniqueID, brought to a whole number in
+// MinValue..MaxValue when the box is left.
 using System.Globalization;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -28,8 +28,9 @@ namespace DevExpress.Web.ASPxEditors
             writer.AddAttribute(HtmlTextWriterAttribute.Value, Number.ToString(CultureInfo.InvariantCulture));
             writer.AddAttribute("min", MinValue.ToString(CultureInfo.InvariantCulture));
             writer.AddAttribute("max", MaxValue.ToString(CultureInfo.InvariantCulture));
-            // A value outside the range is brought into it when the box is left, so the form always posts.
-            writer.AddAttribute("onchange", "if (this.value === '' || +this.value < +this.min) this.value = this.min; else if (+this.value > +this.max) this.value = this.max;");
+            // The box holds whole numbers: a fraction or a value outside the range is brought to a whole number
+            // in it when the box is left, so the form always posts.
+            writer.AddAttribute("onchange", "this.value = this.value === '' ? this.min : Math.min(Math.max(Math.round(+this.value), +this.min), +this.max);");
             base.AddAttributesToRender(writer);
         }
     }

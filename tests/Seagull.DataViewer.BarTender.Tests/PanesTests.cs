@@ -23,8 +23,9 @@ namespace Seagull.DataViewer.BarTender.Tests
     /// <summary>
     /// A system database made from CreateDB.sql with three logged jobs: 1, single-sided, three labels, the
     /// first with its image; 2, duplex, two labels with backs and a blank page; 3, two by two on a sheet,
-    /// six labels. Each label has a Serial, a Barcode and a merge field. The history viewer's and the
-    /// reprint console's plug-ins are shown on forms as the example host shows them, for all tests.
+    /// six labels. Each label has a Serial, a Barcode and a merge field; the second and third labels of job 1
+    /// have a Picture too. The history viewer's and the reprint console's plug-ins are shown on forms as the
+    /// example host shows them, for all tests.
     /// </summary>
     public sealed class PanesFixture : IDisposable
     {
@@ -77,7 +78,7 @@ namespace Seagull.DataViewer.BarTender.Tests
             List<string> sql = new List<string>
             {
                 "INSERT INTO Servers (ServerDescription) VALUES (N'WS1')",
-                "INSERT INTO BtObjectNames (Name) VALUES (N'Serial'), (N'Barcode'), (N'DataField')",
+                "INSERT INTO BtObjectNames (Name) VALUES (N'Serial'), (N'Barcode'), (N'Picture'), (N'DataField')",
                 "INSERT INTO BtMessageTypes (MessageDescription) VALUES (N'Printer')",
             };
             int[][] jobs = { new[] { 1, 1, 0 }, new[] { 1, 1, 1 }, new[] { 2, 2, 0 } };
@@ -101,9 +102,9 @@ namespace Seagull.DataViewer.BarTender.Tests
                 string image = i == 0 ? "0x" + BitConverter.ToString(Png(300, 150)).Replace("-", "") : "NULL";
                 sql.Add(string.Format("INSERT INTO BtLabels (PrintJobID, Back, PageNumber, PageLabelNumber, LabelNumber, Blank, Image) VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {6})", l[0], l[1], l[2], l[3], l[4], l[5], image));
                 if (l[4] == 0) continue;
-                for (int type = 1; type <= 4; type += type == 2 ? 2 : 1)
+                for (int type = 1; type <= 4; type += type == 2 && i != 1 && i != 2 ? 2 : 1)
                     sql.Add(string.Format("INSERT INTO BtLabelObjects (PrintJobID, PrintedLabelID, PageLabelNumber, PrintedPageNumber, JobLabelNumber, Back, ObjectString, ObjectNameID, TypeID) " +
-                                          "VALUES ({0}, {1}, {2}, {3}, {4}, {5}, N'J{0}L{4}{6}T{7}', {8}, {7})", l[0], i + 1, l[3], l[2], l[4], l[1], l[1] == 1 ? "B" : "F", type, Math.Min(type, 3)));
+                                          "VALUES ({0}, {1}, {2}, {3}, {4}, {5}, N'J{0}L{4}{6}T{7}', {7}, {7})", l[0], i + 1, l[3], l[2], l[4], l[1], l[1] == 1 ? "B" : "F", type));
             }
             sql.Add("INSERT INTO BtPrintMessages (PrintJobID, SeverityID, Text, Number, MessageTypeID, ServerID) VALUES (3, 2, N'Low on labels', 7, 1, 1)");
             SystemDatabase.Run(connection, sql.ToArray());
@@ -243,7 +244,7 @@ namespace Seagull.DataViewer.BarTender.Tests
             FocusJob(plugin, 3);
             Assert.True(Pump(() => objects.DataRowCount == 12 && objects.Columns["PrintedPageNumber"].GroupIndex == 0), objects.DataRowCount + " " + objects.Columns["PrintedPageNumber"].GroupIndex);
             FocusJob(plugin, 1);
-            Assert.True(Pump(() => objects.DataRowCount == 6 && objects.Columns["PrintedPageNumber"].GroupIndex == -1));
+            Assert.True(Pump(() => objects.DataRowCount == 8 && objects.Columns["PrintedPageNumber"].GroupIndex == -1));
             for (int row = 0; row < objects.DataRowCount; row++)
                 Assert.NotEqual("DataField", objects.GetRowCellValue(row, "unboundObjectNameId"));
         }
@@ -269,17 +270,23 @@ namespace Seagull.DataViewer.BarTender.Tests
             Assert.Contains("print job 2\tlabels " + string.Join(",", (List<int>)args[0]), File.ReadAllText(Path.Combine(m_fixture.StandIn, "reprinted.txt")));
         }
 
-        /// <summary>Right-clicks a cell of a grid (the table the view draws in) and clicks the item of its menu.</summary>
-        private static void RightClickMenuItem(GridView view, int row, string item, int column = 0)
+        /// <summary>Clicks a cell of a grid (the table the view draws in).</summary>
+        private static void Click(GridView view, int row, MouseButtons button = MouseButtons.Left, int column = 0)
         {
             DataGridView table = view.GridControl.Controls.OfType<DataGridView>().Single();
             Rectangle cell = table.GetCellDisplayRectangle(column, row, false);
-            MouseEventArgs click = new MouseEventArgs(MouseButtons.Right, 1, cell.X + 5, cell.Y + 5, 0);
+            MouseEventArgs click = new MouseEventArgs(button, 1, cell.X + 5, cell.Y + 5, 0);
+            Members.Call(table, "OnMouseDown", click);
+            Members.Call(table, "OnMouseUp", click);
+        }
+
+        /// <summary>Right-clicks a cell of a grid and clicks the item of its menu.</summary>
+        private static void RightClickMenuItem(GridView view, int row, string item, int column = 0)
+        {
             DevExpress.Utils.Menu.DXPopupMenu menu = null;
             PopupMenuShowingEventHandler shown = (s, e) => { menu = e.Menu; e.Allow = false; };
             view.PopupMenuShowing += shown;
-            Members.Call(table, "OnMouseDown", click);
-            Members.Call(table, "OnMouseUp", click);
+            Click(view, row, MouseButtons.Right, column);
             view.PopupMenuShowing -= shown;
             menu.Items.Single(i => i.Caption == item).PerformClick();
         }
@@ -324,6 +331,31 @@ namespace Seagull.DataViewer.BarTender.Tests
             Assert.Equal("4" + Environment.NewLine + "6", Clipboard.GetText());
             RightClickMenuItem(labels, 0, BtStrings.IDS_CHECK_SELECTED);
             Assert.Equal(new[] { 4, 5, 6, 7, 8 }, ((List<int>)enumerate.Invoke(details, null)).OrderBy(i => i));
+        }
+
+        [Fact]
+        public void TheReprintPanesImageFollowsTheLabelClickedAfterAnObjectRowThatLabelLacks()
+        {
+            ReprintPlugin plugin = m_fixture.Reprint;
+            ReprintDetails details = Members.Get<ReprintDetails>(plugin, "m_details");
+            GridView labels = Members.Get<GridView>(details, "m_labelGridView");
+            GridView objects = Members.Get<GridView>(details, "m_objectGridView2");
+            Preview preview = Members.Get<Preview>(plugin, "m_preview");
+            Func<int> shown = () => Members.Get<Seagull.DataViewer.DataAccess.Label>(preview, "m_currentLabel").PrintedLabelID;
+            FocusJob(plugin, 1);
+            Assert.True(Pump(() => labels.DataRowCount == 3));
+            Pump(() => false, 1500);
+            // Labels 2 and 3 have three objects, label 1 two. The third object of label 2 is focused.
+            Click(labels, 1);
+            Assert.True(Pump(() => objects.DataRowCount == 3 && shown() == 2));
+            Click(objects, 2);
+            Assert.True(Pump(() => objects.FocusedRowHandle == 2));
+            // Label 3 has that row: it stays focused.
+            Click(labels, 2);
+            Assert.True(Pump(() => objects.DataRowCount == 3 && shown() == 3 && objects.FocusedRowHandle == 2), shown() + " " + objects.FocusedRowHandle);
+            // Label 1 lacks it: its first object is focused, and the image is label 1's.
+            Click(labels, 0);
+            Assert.True(Pump(() => objects.DataRowCount == 2 && shown() == 1 && objects.FocusedRowHandle == 0), shown() + " " + objects.FocusedRowHandle);
         }
 
         [Fact]
@@ -373,8 +405,10 @@ namespace Seagull.DataViewer.BarTender.Tests
             Details details = Members.Get<Details>(plugin, "m_details");
             Members.Get<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 3;
             GridView objects = Members.Get<GridView>(details, "m_labelGridView");
+            // As the host's Search does.
             plugin.SearchCriteria = "[ObjectString] = 'J1L2FT1'";
             plugin.SearchMode = true;
+            plugin.Populate();
             FocusJob(plugin, 1);
             try
             {
@@ -383,6 +417,7 @@ namespace Seagull.DataViewer.BarTender.Tests
             finally
             {
                 plugin.SearchMode = false;
+                plugin.Populate();
             }
         }
 

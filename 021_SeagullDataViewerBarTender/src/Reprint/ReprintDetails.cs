@@ -1848,9 +1848,10 @@ namespace Seagull.DataViewer.BarTender.Reprint
 				m_loadingObjects = false;
 
 				int iObjRow = System.Int32.MinValue;
-				// A saved row for this PageLabelNumber wins over side-based focus. LabelNumber is
-				// 0 when the state was built without a label.
-				if (rss.LabelID.HasValue && m_lastFocusedObjectRowHandle.ContainsKey(rss.LabelNumber))
+				// A saved row for this PageLabelNumber wins over side-based focus when the label has
+				// that row. LabelNumber is 0 when the state was built without a label.
+				if (rss.LabelID.HasValue && m_lastFocusedObjectRowHandle.ContainsKey(rss.LabelNumber)
+					&& m_lastFocusedObjectRowHandle[rss.LabelNumber] < m_objectGridView2.RowCount)
 				{
 					// See if a saved row exists for this new reference label
 					iObjRow = m_lastFocusedObjectRowHandle[rss.LabelNumber];
