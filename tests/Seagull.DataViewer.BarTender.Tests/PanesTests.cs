@@ -154,6 +154,14 @@ namespace Seagull.DataViewer.BarTender.Tests
             jobs.FocusedRowHandle = Enumerable.Range(0, 3).Single(h => (int)jobs.GetRowCellValue(h, "PrintJobID") == printJobId);
         }
 
+        /// <summary>Shows a tab of the history pane's details (0 Overview, 1 Status History, 2 Messages, 3 Label Objects).</summary>
+        private static Details ShowTab(ViewerPlugin plugin, int tab)
+        {
+            Details details = Members.Get<Details>(plugin, "m_details");
+            Members.Get<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = tab;
+            return details;
+        }
+
         private static string Overview(Details details)
         {
             return Members.Get<DevExpress.XtraRichEdit.RichEditControl>(details, "m_richEditOverview").HtmlText ?? "";
@@ -172,8 +180,7 @@ namespace Seagull.DataViewer.BarTender.Tests
         public void FocusingAJobShowsItsOverviewAndItsLabelImageFromTheDatabase()
         {
             ViewerPlugin plugin = m_fixture.Viewer;
-            Details details = Members.Get<Details>(plugin, "m_details");
-            Members.Get<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 0;
+            Details details = ShowTab(plugin, 0);
             FocusJob(plugin, 1);
             Preview preview = Members.Get<Preview>(plugin, "m_preview");
             WaitForOverview(details, "Job1.btw");
@@ -187,7 +194,7 @@ namespace Seagull.DataViewer.BarTender.Tests
             Assert.Equal(300, image.Image.Width);
             Assert.Contains("Database", preview.PreviewName);
 
-            Members.Get<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 1;
+            ShowTab(plugin, 1);
             System.Windows.Forms.Label statuses = Members.Get<DevExpress.XtraGrid.GridControl>(details, "m_jobStatus").Controls.OfType<System.Windows.Forms.Label>().Single();
             Assert.True(Pump(() => statuses.Text == "Record 1 of 1"), statuses.Text);
             // The job list has its navigator too.
@@ -200,8 +207,7 @@ namespace Seagull.DataViewer.BarTender.Tests
         public void CtrlPInTheOverviewShowsItsTextOnPreviewPages()
         {
             ViewerPlugin plugin = m_fixture.Viewer;
-            Details details = Members.Get<Details>(plugin, "m_details");
-            Members.Get<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 0;
+            Details details = ShowTab(plugin, 0);
             FocusJob(plugin, 1);
             WaitForOverview(details, "Job1.btw");
             Assert.True(Pump(() => Members.Get<DevExpress.XtraBars.BarItem>(details, "m_printToolbarButton").Enabled));
@@ -238,8 +244,7 @@ namespace Seagull.DataViewer.BarTender.Tests
         public void LabelObjectsLeaveOutMergeFieldsAndGroupByPageOnlyForMultiUpJobs()
         {
             ViewerPlugin plugin = m_fixture.Viewer;
-            Details details = Members.Get<Details>(plugin, "m_details");
-            Members.Get<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 3;
+            Details details = ShowTab(plugin, 3);
             GridView objects = Members.Get<GridView>(details, "m_labelGridView");
             FocusJob(plugin, 3);
             Assert.True(Pump(() => objects.DataRowCount == 12 && objects.Columns["PrintedPageNumber"].GroupIndex == 0), objects.DataRowCount + " " + objects.Columns["PrintedPageNumber"].GroupIndex);
@@ -402,8 +407,7 @@ namespace Seagull.DataViewer.BarTender.Tests
         public void InSearchModeTheObjectsAreThoseTheHostsCriteriaFind()
         {
             ViewerPlugin plugin = m_fixture.Viewer;
-            Details details = Members.Get<Details>(plugin, "m_details");
-            Members.Get<DevExpress.XtraTab.XtraTabControl>(details, "m_tabs").SelectedTabPageIndex = 3;
+            Details details = ShowTab(plugin, 3);
             GridView objects = Members.Get<GridView>(details, "m_labelGridView");
             // As the host's Search does.
             plugin.SearchCriteria = "[ObjectString] = 'J1L2FT1'";
@@ -445,7 +449,7 @@ namespace Seagull.DataViewer.BarTender.Tests
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(ReprintPlugin.RegistryPath + @"\Details"))
                 Assert.NotNull(key.GetValue("SplitterPosition"));
             ViewerPlugin viewer = m_fixture.Viewer;
-            Members.Get<DevExpress.XtraTab.XtraTabControl>(Members.Get<Details>(viewer, "m_details"), "m_tabs").SelectedTabPageIndex = 2;
+            ShowTab(viewer, 2);
             viewer.SaveState();
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(ViewerPlugin.RegistryPath + @"\Details"))
                 Assert.Equal(2, key.GetValue("CurrentTab"));
