@@ -455,10 +455,14 @@ namespace Seagull.Security.Encryptor
         string GetPasswordString(int encryption)
         {
             // The rule is 0 → no key and n → _keys[n - 1]; for example, 3 gives _keys[2]. Values
-            // above _keys.Count make the indexer throw.
+            // with no loaded key show as unknown.
             if (encryption == 0)
             {
                 return String.Format(PasswordBrackets, BtStrings.IDS_NONE);
+            }
+            else if (_keys == null || encryption < 0 || encryption > _keys.Count)
+            {
+                return String.Format(PasswordBrackets, BtStrings.IDS_UNKNOWN);
             }
             else
             {

@@ -81,10 +81,11 @@ namespace Seagull.Security.Encryptor.Tests
                 {
                     Label("formats/a.btw", "LABEL FORMAT\nEncryption=2\n"),
                     Label("formats/b.btw", "LABEL FORMAT\n"),
-                    Label("formats/c.btw", "just text\n")
+                    Label("formats/c.btw", "just text\n"),
+                    Label("formats/d.btw", "LABEL FORMAT\nEncryption=3\n")
                 };
                 program.Driver.Click("buttonAdd");
-                Assert.Equal(new[] { "a.btw: Plant", "b.btw: <None>", "c.btw: <Unknown>" }, program.Driver.RowsWhenDone());
+                Assert.Equal(new[] { "a.btw: Plant", "b.btw: <None>", "c.btw: <Unknown>", "d.btw: <Unknown>" }, program.Driver.RowsWhenDone());
                 // The folder is kept for the next Add.
                 Assert.Equal(Path.Combine(_dir, "formats"), program.Driver.UserRegistryValue(FolderKey, FolderValue));
             }
