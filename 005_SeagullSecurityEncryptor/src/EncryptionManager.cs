@@ -90,7 +90,7 @@ namespace Seagull.Security.Encryptor
                     poolsize = BtMemoryLimit;
                     if (_settings.TasksPerBt > 0)
                     {
-                        // _tasksQueued must already hold the count for this round, so
+                        // _tasksQueued must already include the count for this round, so
                         // QueueAllPendingTasks sets it before reading this property.
                         int temp = _tasksQueued / _settings.TasksPerBt;
 
@@ -303,7 +303,7 @@ namespace Seagull.Security.Encryptor
                     }
 
                     // Set before BtPoolSize is read, because the pool size depends on this count.
-                    _tasksQueued = _pendingTasks.Count;
+                    _tasksQueued += _pendingTasks.Count;
 
                     // _isRunning becomes true only when engines are started here.
                     if (_manager.TaskEngines.AliveCount == 0)
