@@ -42,10 +42,12 @@ namespace Commander.Managed
                             file = new FileStream(strName, FileMode.CreateNew, FileAccess.Write, FileShare.None);
                             bAvailable = file.CanWrite;
                         }
-                        // if cannot be open, I consider that the file is supposed to not be available. 
+                        // if cannot be open because the file now exists, I consider that the file is not available. 
                         // Then I buil a new one and repeat the process
                         catch (System.Exception)
                         {
+                            if (!File.Exists(strName))
+                                throw;
                             bAvailable = false;
                         }
                     }
