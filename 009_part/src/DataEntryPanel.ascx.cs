@@ -190,7 +190,7 @@ using Seagull.Repository;
 
          if (!bFound)
          {
-            Session["ErrorString"] = String.Format(Resources.resource.Error_FormatFileNotFound, sName);
+            Session["ErrorString"] = String.Format(Resources.resource.Error_FormatFileNotFound, Server.HtmlEncode(sName));
             Response.Redirect(this.ErrorURL);
             return;
          }
