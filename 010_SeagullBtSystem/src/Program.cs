@@ -125,6 +125,9 @@ namespace Seagull.BtSystem
                         }
                         catch
                         {
+                            // The elevated process is gone or was never started; stop polling.
+                            continueInParentProcess = false;
+                            break;
                         }
                         finally
                         {
