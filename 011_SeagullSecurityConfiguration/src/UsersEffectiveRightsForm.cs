@@ -94,6 +94,8 @@ namespace Seagull.Security.Configuration
         /// <param name="e">The <see cref="System.ComponentModel.DoWorkEventArgs"/> instance containing the event data.</param>
         void LoadAutoCompleteData(object sender, DoWorkEventArgs e)
         {
+            Dictionary<string, AccountInfo> loaded = new Dictionary<string, AccountInfo>();
+            e.Result = loaded;
             try
             {
                 if (ActiveDirectoryManager.CanConnect() == true)
@@ -109,9 +111,9 @@ namespace Seagull.Security.Configuration
 
                         // Directory accounts are added before local ones, so if both have the same
                         // name the SID lookup is kept.
-                        if (_userNameToLookupValueCollection.ContainsKey(account.Name) == false)
+                        if (loaded.ContainsKey(account.Name) == false)
                         {
-                            _userNameToLookupValueCollection.Add(account.Name, new AccountInfo(account.SID, true));
+                            loaded.Add(account.Name, new AccountInfo(account.SID, true));
                         }
                     }
                 }
@@ -120,9 +122,9 @@ namespace Seagull.Security.Configuration
                 {
                     _autoCompleteUserList.Add(account.Name);
 
-                    if (_userNameToLookupValueCollection.ContainsKey(account.Name) == false)
+                    if (loaded.ContainsKey(account.Name) == false)
                     {
-                        _userNameToLookupValueCollection.Add(account.Name, new AccountInfo(account.Name, false));
+                        loaded.Add(account.Name, new AccountInfo(account.Name, false));
                     }
                 }
             }
@@ -144,6 +146,13 @@ namespace Seagull.Security.Configuration
             // Setup the autocomplete feature.
             if (e.Cancelled == false)
             {
+                foreach (KeyValuePair<string, AccountInfo> pair in (Dictionary<string, AccountInfo>)e.Result)
+                {
+                    if (_userNameToLookupValueCollection.ContainsKey(pair.Key) == false)
+                    {
+                        _userNameToLookupValueCollection.Add(pair.Key, pair.Value);
+                    }
+                }
                 groupUserNameComboBox.AutoCompleteCustomSource = _autoCompleteUserList;
                 groupUserNameComboBox.AutoCompleteMode = AutoCompleteMode.Suggest;
                 groupUserNameComboBox.AutoCompleteSource = AutoCompleteSource.CustomSource;
@@ -266,6 +275,10 @@ namespace Seagull.Security.Configuration
 
         private void groupUserNameComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (groupUserNameComboBox.SelectedIndex < 0)
+            {
+                return;
+            }
             string userName = groupUserNameComboBox.Items[groupUserNameComboBox.SelectedIndex] as string;
             
             LoadEffectivePermissionsForUser(userName);
