@@ -813,7 +813,13 @@ namespace Seagull.DataViewer.InventoryEvents
          }
          catch (Exception)
          {
-            Invoke(new DelegateString(ConfigureReportControl), new object[] { NoDataText });
+            try
+            {
+               Invoke(new DelegateString(ConfigureReportControl), new object[] { NoDataText });
+            }
+            catch
+            {
+            }
          }
       }
 
