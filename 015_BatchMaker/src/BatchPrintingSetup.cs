@@ -86,10 +86,9 @@ namespace BatchMaker
         /// </summary>
         private void Unregister()
         {
-            // The single-argument DeleteSubKeyTree throws when the key does not exist, so this
-            // needs both keys to be present.
-            Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(FileExtension);
-            Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(FileType);
+            // A key that does not exist is skipped, so each key is removed even if the other is missing.
+            Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(FileExtension, false);
+            Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(FileType, false);
         }
 
         /// <summary>
@@ -156,11 +155,11 @@ namespace BatchMaker
                 {
                     // %L expands to the document's long path; the quotes keep paths with spaces as
                     // one argument.
-                    RegisterDdeCommand(fileTypeId, "open", fullBatchMakerPath + " \"%L\"");
+                    RegisterDdeCommand(fileTypeId, "open", "\"" + fullBatchMakerPath + "\" \"%L\"");
                 }
                 if ((ddeCommands & DDECommand.Print) != 0)
                 {
-                    RegisterDdeCommand(fileTypeId, "print", fullBatchMakerPath + " /P \"%L\"");
+                    RegisterDdeCommand(fileTypeId, "print", "\"" + fullBatchMakerPath + "\" /P \"%L\"");
                 }
 
                 //Register the default DDE command

@@ -276,7 +276,7 @@ namespace BatchMaker.Tests
             using (RegistryKey shell = Registry.ClassesRoot.OpenSubKey(@"BarTender.Batch\shell"))
             {
                 Assert.Equal("BarTender.Batch", extension.GetValue(""));
-                Assert.Equal(typeof(MainForm).Assembly.Location + " /P \"%L\"", print.GetValue(""));
+                Assert.Equal("\"" + typeof(MainForm).Assembly.Location + "\" /P \"%L\"", print.GetValue(""));
                 Assert.Equal("Print", shell.GetValue(""));
             }
             installer.Uninstall(new Hashtable());
