@@ -244,10 +244,16 @@ namespace Seagull.BtSystem.DataAccess
                 _command.CommandText = string.Format(cnsSqlExistsFormat, Name == null ? null : Name.Replace("'", "''"));
 
                 // Open the connection and execute the command and get the scalar
-                Connection.Open();
+                if (!ShareConnection)
+                {
+                    Connection.Open();
+                }
                 // The query yields 1 when the procedure exists and 0 when it does not.
                 object res = _command.ExecuteScalar();
-                Connection.Close();
+                if (!ShareConnection)
+                {
+                    Connection.Close();
+                }
 
                 // If there is no scalar, default to false.
                 if (res == null || res == DBNull.Value)
