@@ -78,6 +78,7 @@ namespace Seagull.BtSystem.DataAccess
             {
                 m_cacheLock.AcquireWriterLock(-1);
                 m_cache.Clear();
+                m_overwrite = -1;
             }
             catch
             {
@@ -95,8 +96,14 @@ namespace Seagull.BtSystem.DataAccess
         {
             TItem item = null;
             m_cacheLock.AcquireReaderLock(-1);
-            item = m_cache.Find(match);
-            m_cacheLock.ReleaseReaderLock();
+            try
+            {
+                item = m_cache.Find(match);
+            }
+            finally
+            {
+                m_cacheLock.ReleaseReaderLock();
+            }
             return item;
         }
 
