@@ -190,11 +190,11 @@ namespace Seagull.BtSystem.DataAccess
         }
 
         /// <summary>
-        /// Wraps the text in single quotes with no other change. For example, abc gives 'abc'.
+        /// Wraps the text in single quotes, doubling any quote inside it. For example, abc gives 'abc'.
         /// </summary>
         public override string QuoteValue(string value)
         {
-            return cnsQuote + value + cnsQuote;
+            return cnsQuote + (value ?? String.Empty).Replace(cnsQuote, cnsQuoteQuote) + cnsQuote;
         }
 
         /// <summary>
