@@ -209,7 +209,7 @@ namespace Seagull.BtSystem.DataAccess.SqlClient
             + "   UNION\r\n"
             + "   SELECT N'GlobalDataFields' as Category, sum(Used) as UsedBytes, sum(Reserved) as ReservedBytes\r\n"
             + "   from SizeCTE \r\n"
-            + "   WHERE Name Like N'BtGlobalDat%'\r\n"
+            + "   WHERE Name Like N'BtGlobalDat%' OR Name = N'BtGlobalIndex'\r\n"
             + "   UNION\r\n"
             + "   SELECT N'Documents' as Category, sum(Used) as UsedBytes, sum(Reserved) as ReservedBytes\r\n"
             + "   from SizeCTE \r\n"
