@@ -313,14 +313,17 @@ namespace Seagull.BtSystem.Wizard.LogDb {
 
       /// <summary>
       /// Appends 1, 2, ... until no compatible database has the name. Example: with "Log" and
-      /// "Log1" taken, "Log" becomes "Log2". An empty configured name or missing facets gives the
-      /// default resource name.
+      /// "Log1" taken, "Log" becomes "Log2". Missing facets give the default resource name, and an
+      /// empty configured name starts from the default resource name.
       /// </summary>
       private String GetNewDatabaseName() {
          String sDbName = m_config.NewDatabaseName;
 
-         if (String.IsNullOrEmpty(sDbName) || m_config.Facets == null) {
+         if (m_config.Facets == null) {
             return BTS.IDS_BARTENDER;
+         }
+         if (String.IsNullOrEmpty(sDbName)) {
+            sDbName = BTS.IDS_BARTENDER;
          }
 
          List<string> btDbs = m_config.Facets.GetBtCompatibleDatabases();
