@@ -133,6 +133,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
             m_MessageType = args.m_MessageType;
             m_Message = args.Message;
             m_DetailMessage = args.DetailMessage;
+            m_MessageID = args.MessageID;
             m_PID = args.m_PID;
             m_TID = args.m_TID;
         }
