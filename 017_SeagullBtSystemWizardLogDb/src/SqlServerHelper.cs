@@ -330,6 +330,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
 					// On failure, cleanup rolls back any transaction and disposes the command and
 					// connection.
 					CleanupConnection(Conn, command, false);
+					Conn = null;
 				}
 			}
 
@@ -409,7 +410,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
 				// In silent mode the script text is not written to the log.
 				if (!progress.SilentMode)
 				{
-					Logger.Instance.Info(string.Format(BtStrings.IDS_EXECUTESQLSCRIPT + BtStrings.IDS_LINEBLOCK + "\r\n" + command.CommandText, iBlockStart, iBlockEnd));
+					Logger.Instance.Info(string.Format(BtStrings.IDS_EXECUTESQLSCRIPT + BtStrings.IDS_LINEBLOCK, iBlockStart, iBlockEnd) + "\r\n" + command.CommandText);
 				}
 				// execute the database command
 				command.ExecuteNonQuery();
