@@ -74,7 +74,10 @@ namespace Seagull.BtSystem.Wizard.LogDb
             // Only forward entry resets the choice. Coming back to this page keeps whatever was
             // selected.
             if (direction !=  ENavigation.Forward)
+            {
+                UpdateButtons();
                 return true;
+            }
             
             // Flipping the no-upgrade button twice leaves it as it was but raises CheckedChanged
             // each time, so the handlers re-sync the backup checkbox. Radio buttons in the same
@@ -357,6 +360,11 @@ namespace Seagull.BtSystem.Wizard.LogDb
             m_lnkDownloadSqlExpress.LinkVisited = true;
         }
 
+        private void m_txtSqlExpressFile_TextChanged(object sender, EventArgs e)
+        {
+            UpdateButtons();
+        }
+
         private void m_btnBrowseSqlExpressFile_Click(object sender, EventArgs e)
         {
             OpenFileDialog dialog = new OpenFileDialog();
@@ -511,6 +519,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
             this.m_txtSqlExpressFile.AutoCompleteSource = AutoCompleteSource.FileSystem;
             resources.ApplyResources(this.m_txtSqlExpressFile, "m_txtSqlExpressFile");
             this.m_txtSqlExpressFile.Name = "m_txtSqlExpressFile";
+            this.m_txtSqlExpressFile.TextChanged += new EventHandler(this.m_txtSqlExpressFile_TextChanged);
             // 
             // m_btnBrowseSqlExpressFile
             // 
