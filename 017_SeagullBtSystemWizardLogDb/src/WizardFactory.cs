@@ -35,6 +35,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
   /// Steps already built, at most one per lookup match, reused until ClearCache.
   /// </summary>
   private List<IWizardStep> m_steps = new List<IWizardStep>();
+  private IWizardStep m_upgraderStep;
   protected WizardFactory()
   {
   }
@@ -112,7 +113,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
   /// </summary>
   public IWizardStep CreateStep(EWizardSteps stepType)
   {
-   IWizardStep ws = FindStep(stepType);
+   IWizardStep ws = stepType == EWizardSteps.UnprivilegedUpgrader ? m_upgraderStep : FindStep(stepType);
    if(ws != null)
    {
     return ws;
@@ -236,7 +237,14 @@ namespace Seagull.BtSystem.Wizard.LogDb
    }
    if(ws != null)
    {
-    m_steps.Add(ws);
+    if(stepType == EWizardSteps.UnprivilegedUpgrader)
+    {
+     m_upgraderStep = ws;
+    }
+    else
+    {
+     m_steps.Add(ws);
+    }
    }
    return ws;
   }
@@ -248,6 +256,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
   public void ClearCache()
   {
    m_steps.Clear();
+   m_upgraderStep = null;
   }
 
   #endregion
