@@ -111,13 +111,15 @@ namespace Seagull.BtSystem.Server
 			#region event hook up
 
 			/// <summary>
-			/// No Completed status row is written. The job is only finalized, so the last recorded
-			/// state stays whatever came before.
+			/// A Completed status row is written, then the job is finalized.
 			/// </summary>
 			public void OnJobCompleted(JobEventInfo eventInfo)
 			{
 				try
 				{
+					//Submit the status to the database
+					SubmitStatus(PrintEventsMonitor.JobState.Completed, null);
+
 					//Indicate that the print job thread can be closed.
 					OnJobFinalized();
 
@@ -657,9 +659,11 @@ namespace Seagull.BtSystem.Server
 			catch (Exception ex)
 			{
 				// Drops a partial registration, including an empty printer collection just
-				// created. The job thread is not released here.
+				// created. The job gets an Unknown row and its thread is released.
 				RemovePrintJob(printerName, spoolerId);
 				DataServiceTrace.TraceError(MsgNum.IDS_CANNOT_ADD_PRINT_JOB, DataServiceTrace.CategoryBtSystemService, BtStrings.IDS_CANNOT_ADD_NEW_PRINT_JOB + ": ", ex);
+				this.SubmitStatus(printJobSubmissionGuid, PrintEventsMonitor.JobState.Unknown, BtStrings.IDS_UNKNOWN_INVALID_JOB);
+				m_jobThreadManager.Release(printJobSubmissionGuid);
 			}
 		} 
 

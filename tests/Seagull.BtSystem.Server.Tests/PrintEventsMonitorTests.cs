@@ -97,7 +97,7 @@ namespace Seagull.BtSystem.Server.Tests
             Raise("Zebra", id, JobEvent.Completed);
             WaitFor(() => !m_jobs.IsHeld(guid));
             WaitFor(() => m_jobs.PrintEventsMonitor.EventMonitor.SubscriptionCount == 0);
-            Assert.Equal("SPOO:,PRIN:", Rows(guid));
+            Assert.Equal("SPOO:,PRIN:,COMP:", Rows(guid));
         }
 
         [Fact]

@@ -125,7 +125,7 @@ namespace Seagull.DataViewer.Tests
             Pump();
 
             Assert.Equal("Labels.btw", Documents().First());
-            Assert.Equal("Sent (Printing Verified)", Jobs.GetRowCellDisplayText(0, "CurrentStateId"));
+            Assert.Equal("Sent", Jobs.GetRowCellDisplayText(0, "CurrentStateId"));
             RepositoryItemImageComboBox states = (RepositoryItemImageComboBox)Jobs.Columns["CurrentStateId"].ColumnEdit;
             Assert.Equal(3, states.Items.Cast<ImageComboBoxItem>().Single(i => i.Value.Equals(Jobs.GetRowCellValue(0, "CurrentStateId"))).ImageIndex);
         }
