@@ -1025,8 +1025,9 @@ namespace Seagull.BtSystem.Setup
         {
             lock (m_stateLock)
             {
-                // PrepareRun is returned as it stands, without querying the service.
-                if (m_runState == ERunState.PrepareRun)
+                // Outside a commanded operation, PrepareRun is returned as it stands, without
+                // querying the service.
+                if (m_runState == ERunState.PrepareRun && !m_bCommanded)
                 {
                     return m_runState;
                 }
@@ -1531,7 +1532,7 @@ namespace Seagull.BtSystem.Setup
 
             string sXmlSettings = XmlDataService.Serialize(props);
 
-			if(!String.IsNullOrEmpty(sXmlSettings))
+			if(!String.IsNullOrEmpty(sXmlSettings) && m_ClientHelper.DataServiceConnection != null)
 			{
 				Exception exception = null;
 				m_ClientHelper.DataServiceConnection.SetServiceProperties(sXmlSettings, null, 1);
