@@ -151,8 +151,8 @@ namespace EventSystem.Configuration
         }
 
         /// <summary>
-        /// Set only by user checks, not by UpdateView. Value is rebuilt on MouseLeave, so it
-        /// reflects the checks made before the pointer last left the list.
+        /// Set only by user checks, not by UpdateView. Value is rebuilt on MouseLeave and when OK
+        /// is accepted, so it reflects the checks made before then.
         /// </summary>
         bool _categoryCheckedStateChanged;
         private void categoryCheckedListBox_MouseEnter(object sender, EventArgs e)
