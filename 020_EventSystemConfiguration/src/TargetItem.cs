@@ -120,6 +120,7 @@ namespace EventSystem.Configuration
         {
             Name = name;
             Enabled = enabled;
+            Type = type;
 
             // None, EventLog, SystemDatabase and any other value get no configuration object, so
             // callers must allow a null Configuration.
