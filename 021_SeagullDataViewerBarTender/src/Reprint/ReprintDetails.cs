@@ -1732,10 +1732,10 @@ namespace Seagull.DataViewer.BarTender.Reprint
 				}
 
 				IList list = XpoCollectionUtility.GetIList(m_labelGridView.DataSource);
-				LabelDetails label = list[0] as LabelDetails;
+				LabelDetails label = (list != null && list.Count > 0) ? list[0] as LabelDetails : null;
 
 				// Called explicitly -- should tell us to ignore any merge fields.
-				string userFilterCriteria = QueryLabelCriteria(label.PrintJobID);
+				string userFilterCriteria = QueryLabelCriteria(label != null ? label.PrintJobID : m_currentPrintJobID);
 
 				// Both parts are parenthesized before joining. For example, filter A and user
 				// criteria B become "(A) And (B)".
