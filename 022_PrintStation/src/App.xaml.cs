@@ -58,7 +58,7 @@ namespace PrintStation {
             string myAssemblyDir = Path.GetDirectory(Assembly.GetEntryAssembly().Location);
             using (RegistryKey key =
                 Registry.LocalMachine.OpenSubKey(@"Software\Seagull Scientific\BarTender")) {
-                string regDir = key.GetValue("Last Execution Directory", "") as string;
+                string regDir = key == null ? "" : key.GetValue("Last Execution Directory", "") as string;
                 register = myAssemblyDir != regDir;
             }
             if (register) {
