@@ -202,9 +202,10 @@ namespace PrintStation.DocumentLibrary
                if (!String.IsNullOrEmpty(args.Path))
                {
                   SiteData data = GetSiteData(args.Path, args.UseFilter);
-                  if (data != null)
+                  RepositoryWatcher currentWatcher = watcher;
+                  if (data != null && currentWatcher != null)
                   {
-                     watcher.EnableRaisingEvents = true;
+                     currentWatcher.EnableRaisingEvents = true;
                   }
                }
             }
@@ -427,31 +428,37 @@ namespace PrintStation.DocumentLibrary
          ThreadPool.QueueUserWorkItem(
             o =>
             {
-               lock (_data)
+               Dictionary<string, SiteData> cache = _data;
+               if (cache == null)
+               {
+                  return;
+               }
+
+               lock (cache)
                {
                   // Keys are copied because the loop writes and removes entries, which would break
                   // enumeration of the live key collection.
-                  string[] keys = new string[_data.Keys.Count];
-                  _data.Keys.CopyTo(keys, 0);
+                  string[] keys = new string[cache.Keys.Count];
+                  cache.Keys.CopyTo(keys, 0);
 
                   foreach (string key in keys)
                   {
                      // Marks the entry as being rebuilt while the new data is constructed.
-                     _data[key] = null;
+                     cache[key] = null;
 
                      try
                      {
                         SiteData siteData = new SiteData(this, key);
 
-                        _data[key] = siteData;
+                        cache[key] = siteData;
                      }
                      catch
                      {
-                        _data.Remove(key);
+                        cache.Remove(key);
                      }
                   }
 
-                  if (_data.Count == 0)
+                  if (cache.Count == 0)
                   {
                      OnSiteDeleted();
                   }
@@ -475,6 +482,7 @@ namespace PrintStation.DocumentLibrary
          if (e != null)
          {
             string fileDir = Seagull.Repository.Path.GetDirectory(e.FullPath);
+            bool folderRemoved = false;
 
             lock (_data)
             {
@@ -484,7 +492,7 @@ namespace PrintStation.DocumentLibrary
                   {
                      if (_data[fileDir].RemoveFolderByName(Seagull.Repository.Path.GetFileName(e.FullPath)))
                      {
-                        OnFolderChange(new FoldersChangedEventArgs(LibraryChangeAction.Delete, e.FullPath));
+                        folderRemoved = true;
                      }
                   }
                }
@@ -494,6 +502,11 @@ namespace PrintStation.DocumentLibrary
                {
                   OnSiteDeleted();
                }
+            }
+
+            if (folderRemoved)
+            {
+               OnFolderChange(new FoldersChangedEventArgs(LibraryChangeAction.Delete, e.FullPath));
             }
          }
       }
