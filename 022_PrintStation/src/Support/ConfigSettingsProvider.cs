@@ -192,12 +192,12 @@ namespace PrintStation.Support
                     if (setting.SerializeAs == SettingsSerializeAs.String)
                     {
                         // String settings take the element's text. Xml settings take the whole
-                        // element, tag included. Other serialization kinds get no value set here.
+                        // element, under the serializer's root name. Other serialization kinds get no value set here.
                         returnValue.SerializedValue = propertyNode.InnerText;
                     }
                     else if (setting.SerializeAs == SettingsSerializeAs.Xml)
                     {
-                        returnValue.SerializedValue = propertyNode.OuterXml;
+                        returnValue.SerializedValue = GetSerializerXml(propertyNode, setting.PropertyType);
                     }
                 }
                 else
@@ -235,6 +235,22 @@ namespace PrintStation.Support
             }
 
             return isUserSetting;
+        }
+
+        /// <summary>
+        /// Returns the stored element's content under the root name the serializer expects.
+        /// </summary>
+        private static string GetSerializerXml(XmlNode propertyNode, Type type)
+        {
+            XmlTypeMapping mapping = new XmlReflectionImporter().ImportTypeMapping(type);
+            XmlDocument val = new Seagull.Framework.Utility.SafeXmlDocument();
+            XmlElement element = val.CreateElement(mapping.ElementName, mapping.Namespace);
+            foreach (XmlAttribute attrib in propertyNode.Attributes)
+            {
+                element.SetAttribute(attrib.Name, attrib.Value);
+            }
+            element.InnerXml = propertyNode.InnerXml;
+            return element.OuterXml;
         }
 
         /// <summary>
@@ -289,13 +305,18 @@ namespace PrintStation.Support
                     if (node == null && !String.IsNullOrEmpty(rootName))
                     {
                         node = doc.CreateElement(rootName);
-                        doc.SelectSingleNode(RootNode).AppendChild(node);
+                        XmlNode settingsRoot = doc.SelectSingleNode(RootNode);
+                        if (settingsRoot == null)
+                        {
+                            settingsRoot = doc.AppendChild(doc.CreateElement(RootNode));
+                        }
+                        settingsRoot.AppendChild(node);
                     }
 
                     if (theSetting.Property.SerializeAs == SettingsSerializeAs.String)
                     {
                         // String values replace the element's whole content with text.
-                        node.InnerText = theSetting.SerializedValue.ToString();
+                        node.InnerText = theSetting.SerializedValue == null ? String.Empty : theSetting.SerializedValue.ToString();
                     }
                     else if (theSetting.Property.SerializeAs == SettingsSerializeAs.Xml)
                     {
