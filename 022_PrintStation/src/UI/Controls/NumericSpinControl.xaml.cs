@@ -258,7 +258,7 @@ namespace PrintStation.UI.Controls
                 if (newValue >= MinimumValue && newValue <= MaximumValue)
                 {
                     Value = newValue;
-                    _skipValueChangeEvent = true;
+                    _skipValueChangeEvent = this._spinner.Value != Value;
                     SpinnerValue = Value;
                 }
                 else
