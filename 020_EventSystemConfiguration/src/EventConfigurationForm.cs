@@ -3328,10 +3328,10 @@ namespace EventSystem.Configuration
 
             try
             {
-                Assembly temp2 = Assembly.LoadFrom(fileName);
+                Assembly channelAssembly = Assembly.LoadFrom(fileName);
 
                 // Keep a reference so the timer can close the channel when done instead of closing it here.
-                _channelInterface = Activator.CreateInstance(temp2.GetType(className)) as EventSystem.Router.IEventChannel;
+                _channelInterface = Activator.CreateInstance(channelAssembly.GetType(className)) as EventSystem.Router.IEventChannel;
                 _channelInterface.Open(configurationString, null);
 
                 // Send a dummy event - will throw exception if not operational
@@ -3345,9 +3345,9 @@ namespace EventSystem.Configuration
             }
 
             // Was a Connection Exception thrown?
-            catch (ChannelsConnectionException e3)
+            catch (ChannelsConnectionException connectionException)
             {
-                switch (e3.Reason)
+                switch (connectionException.Reason)
                 {
                     case ChannelsConnectionException.Status.Unknown:   // -1
                         MessageBox.Show(EventSystem.Configuration.Properties.Resources.testAccountUnknownError, EventSystem.Configuration.Properties.Resources.testAccountCaption, MessageBoxButtons.OK);
@@ -3357,7 +3357,7 @@ namespace EventSystem.Configuration
                             // must first be registered and the process lacks the rights. The
                             // failure is swallowed so the message already shown stands.
                             EventLog log = new EventLog("Application", ".", "Printer Maestro");
-                            log.WriteEntry(e3.Message, EventLogEntryType.Warning);
+                            log.WriteEntry(connectionException.Message, EventLogEntryType.Warning);
                         }
                         catch (Exception) { }
                         break;

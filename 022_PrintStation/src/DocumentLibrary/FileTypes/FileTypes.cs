@@ -97,15 +97,15 @@ namespace PrintStation.DocumentLibrary.FileTypes
         internal BitmapSource CreateImage(string fullPath, Thumbnail.FileType typeOfThumbnail, out bool usingDefaultImage, out Exception exception)
         {
             exception = null;
-            BitmapSource bitmap1 = DefaultImage;
+            BitmapSource result = DefaultImage;
             usingDefaultImage = true;
 
             try
             {
                 // The thumbnail is rendered as a square of ImageCreateSize pixels per side.
-                using (System.Drawing.Image bitmap2 = Thumbnail.Create(fullPath, typeOfThumbnail, System.Drawing.Color.FromArgb(115, 115, 115), new System.Drawing.Size(ImageCreateSize, ImageCreateSize), null))
+                using (System.Drawing.Image thumbnail = Thumbnail.Create(fullPath, typeOfThumbnail, System.Drawing.Color.FromArgb(115, 115, 115), new System.Drawing.Size(ImageCreateSize, ImageCreateSize), null))
                 {
-                    if (bitmap2 == null)
+                    if (thumbnail == null)
                     {
                         // A null thumbnail is reported through the exception out parameter, and
                         // the default image is kept.
@@ -113,14 +113,14 @@ namespace PrintStation.DocumentLibrary.FileTypes
                     }
                     else
                     {
-                        using (System.Drawing.Bitmap bitmap3 = new System.Drawing.Bitmap(bitmap2))
+                        using (System.Drawing.Bitmap thumbnailBitmap = new System.Drawing.Bitmap(thumbnail))
                         {
                             try
                             {
-                                if (bitmap3 != null)
+                                if (thumbnailBitmap != null)
                                 {
-                                    BitmapImage image = ImageHelper.GetBitmapImage(bitmap3, System.Drawing.Imaging.ImageFormat.Png, ImageDecodeSize);
-                                    bitmap1 = image;
+                                    BitmapImage image = ImageHelper.GetBitmapImage(thumbnailBitmap, System.Drawing.Imaging.ImageFormat.Png, ImageDecodeSize);
+                                    result = image;
                                     usingDefaultImage = false;
                                 }
                             }
@@ -128,21 +128,21 @@ namespace PrintStation.DocumentLibrary.FileTypes
                             {
                                 // A conversion failure keeps the default image but leaves the
                                 // exception out parameter null.
-                                bitmap1 = DefaultImage;
+                                result = DefaultImage;
                             }
                         }
                     }
                 }
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
                 // A failure inside Thumbnail.Create is returned to the caller and traced, and the
                 // default image is still returned.
-                exception = exception1;
-                System.Diagnostics.Trace.WriteLine("FileTypeBase exception: " + exception1.Message);
+                exception = ex;
+                System.Diagnostics.Trace.WriteLine("FileTypeBase exception: " + ex.Message);
             }
 
-            return bitmap1;
+            return result;
         } //CreateImage
     }
 
