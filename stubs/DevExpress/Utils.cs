@@ -218,8 +218,7 @@ namespace DevExpress.Utils.Menu
                     continue;
                 if (item.BeginGroup && strip.Items.Count > 0)
                     strip.Items.Add(new ToolStripSeparator());
-                DXMenuItem source = item;
-                ToolStripMenuItem shown = new ToolStripMenuItem(item.Caption, item.Image, (s, e) => source.PerformClick());
+                ToolStripMenuItem shown = new ToolStripMenuItem(item.Caption, item.Image, (s, e) => item.PerformClick());
                 shown.Enabled = item.Enabled;
                 strip.Items.Add(shown);
             }

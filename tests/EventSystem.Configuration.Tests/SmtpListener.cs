@@ -7,7 +7,7 @@ using System.Threading;
 namespace EventSystem.Configuration.Tests
 {
     /// <summary>
-    /// An SMTP server on 127.0.0.1, on a free port up to 9999 (the dialog's highest), for one session: it takes one mail (Data holds
+    /// An SMTP server on 127.0.0.1, on a free port from 2000 up, for one session: it takes one mail (Data holds
     /// its text), or, with RefuseLogin, offers AUTH LOGIN and refuses any user with 535.
     /// </summary>
     sealed class SmtpListener : IDisposable

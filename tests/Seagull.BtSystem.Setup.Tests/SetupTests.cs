@@ -298,8 +298,7 @@ namespace Seagull.BtSystem.Setup.Tests
         public void TheDatabaseSizeIsShownByKindOfData()
         {
             string[] rows = null;
-            var info = new Seagull.BtSystem.DataAccess.SqlClient.DatabaseSizeInfo();
-            Assert.True(new Seagull.BtSystem.DataAccess.SqlClient.SqlClassifier(Db).ReadDbSizeInfo(info));
+            Assert.True(new Seagull.BtSystem.DataAccess.SqlClient.SqlClassifier(Db).ReadDbSizeInfo(new Seagull.BtSystem.DataAccess.SqlClient.DatabaseSizeInfo()));
             Ui.Run(() =>
             {
                 using (Ui.Dialogs dialogs = new Ui.Dialogs(f => DialogResult.OK, f =>
