@@ -131,7 +131,7 @@ namespace Seagull.BtSystem
 			try
 			{
 				BinaryServerFormatterSinkProvider tcpChannelProvider = new BinaryServerFormatterSinkProvider();
-				tcpChannelProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+				tcpChannelProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
 				IDictionary tcpProperties = new Hashtable();
 				tcpProperties["name"] = "tcp data service";
 				tcpProperties["port"] = ServiceProperties.DataServiceSettings.TcpPortDataService;
@@ -148,7 +148,7 @@ namespace Seagull.BtSystem
 			try
 			{
 				BinaryServerFormatterSinkProvider ipcChannelProvider = new BinaryServerFormatterSinkProvider();
-				ipcChannelProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+				ipcChannelProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
 				IDictionary ipcProperties = new Hashtable();
 				ipcProperties["name"] = "ipc data service";
 				ipcProperties["priority"] = "20";
