@@ -159,7 +159,10 @@ namespace Commander.Managed
 				{
 					// An HTTP error status such as 404 still returns its code, with the exception
 					// message in place of the status description.
-					return new SendHttpRequestResult(((HttpWebResponse)ex.Response).StatusCode, ex.Message);
+					using (HttpWebResponse response = (HttpWebResponse)ex.Response)
+					{
+						return new SendHttpRequestResult(response.StatusCode, ex.Message);
+					}
 				}
 				/// A connection level error has occured, e.g. if the response from the server 
 				/// doesn't conform to the HTTP protocol
