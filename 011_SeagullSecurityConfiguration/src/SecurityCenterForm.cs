@@ -335,7 +335,8 @@ namespace Seagull.Security.Configuration
 
         /// <summary>
         /// The storage dialog receives this form and the document. If security ends up disabled,
-        /// the change is saved at once and this dialog closes with OK.
+        /// the change is saved at once and this dialog closes with OK; if the save fails, it stays
+        /// open with the edits.
         /// </summary>
         private void buttonModifySecurityStorage_Click( object sender, EventArgs e )
         {
@@ -347,8 +348,11 @@ namespace Seagull.Security.Configuration
                 if ( !_xmlDoc.Security.SecurityEnabled )
                 {
                     Apply();
-                    DialogResult = DialogResult.OK;
-                    Close();
+                    if ( _newHashCode == _oldHashCode )
+                    {
+                        DialogResult = DialogResult.OK;
+                        Close();
+                    }
                 }
             }
         }

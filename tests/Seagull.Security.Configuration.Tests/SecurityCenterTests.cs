@@ -214,7 +214,7 @@ namespace Seagull.Security.Configuration.Tests
         {
             Directory.CreateDirectory(NewLocalFile());   // a folder where the file should go
             using (SecurityCenterForm form = new SecurityCenterForm(new SecurityXmlDoc(), BtEdition.None))
-            using (Dialogs dialogs = new Dialogs())
+            using (Dialogs dialogs = new Dialogs().On<ModifyStorageSecurityForm>(f => { Get<CheckBox>(f, "checkBoxEnableSecurity").Checked = false; Click(f, "buttonOK"); }))
             {
                 form.Show();
                 Get<CheckBox>(Page(form), "checkBoxLoginOverride").Checked = true;
@@ -222,6 +222,12 @@ namespace Seagull.Security.Configuration.Tests
                 Assert.StartsWith("The security settings could not be saved", Assert.Single(dialogs.Messages));
                 Assert.Equal(DialogResult.None, form.DialogResult);
                 Assert.True(Get<Button>(form, "buttonApply").Enabled);
+
+                // Disabling security saves at once; that save fails too, and the console stays.
+                Click(form, "buttonModifySecurityStorage");
+                Assert.Equal(2, dialogs.Messages.Count);
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+                Assert.True(form.Visible);
             }
         }
 
