@@ -198,7 +198,11 @@ namespace Seagull.BtSystem.DataAccess
             catch(Exception exc)
             {
                 // Every failure, including a failed commit, reaches the caller as EntityException
-                // with the original as inner exception.
+                // with the original as inner exception. A transaction begun here is rolled back.
+                if (bOwnTransaction)
+                {
+                    Connection.RollbackTransaction();
+                }
                 throw new EntityException("Stored Procedure Failed", exc);                
             }
             finally

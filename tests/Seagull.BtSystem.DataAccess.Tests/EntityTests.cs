@@ -250,6 +250,11 @@ namespace Seagull.BtSystem.DataAccess.Tests
                 DbCommandHelper.CreateAddParam(proc, "@NewId", ParameterDirection.Output, null, DbType.Int32, 4);
                 proc.Execute();
                 Assert.True(connection.RollbackTransaction());
+
+                // A procedure that fails in a transaction of its own leaves none open behind it.
+                DbStoredProcedure failing = new DbStoredProcedure(connection, true) { ShareConnection = true, Name = "SpNoSuchProcedure" };
+                Assert.Throws<EntityException>(() => failing.Execute());
+                Assert.True(connection.BeginTransaction());
             }
             StringResourceCategoriesEntity check = Entity<StringResourceCategoriesEntity>();
             check.Name = "rolled back";
