@@ -12,7 +12,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
 		private static readonly string cnsMessage = "message";
 		//Any statements matching this pattern have to be nopped since the server doesn't support the command.
 		private static readonly Regex cnDefaultNoOps = new Regex(
-			@"(^begin tran|\s+commit|^IF\s+\@\@ERROR\<\>0\s+|^drop database)", RegexOptions.IgnoreCase);
+			@"(^begin tran|(^|\s+)commit|^IF\s+\@\@ERROR\<\>0\s+|^drop database)", RegexOptions.IgnoreCase);
 		/// <summary>
 		/// NoOp, Use and Message expressions may be set to null to turn that check off. Procedure
 		/// and End expressions are matched directly, so they must not be null.
