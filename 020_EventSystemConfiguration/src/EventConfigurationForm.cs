@@ -627,7 +627,7 @@ namespace EventSystem.Configuration
                             {
                                 value += ", ";
                             }
-                            value += child.InnerXml;
+                            value += child.InnerText;
                         }
                     }
                     filter.Value = value;
@@ -2496,6 +2496,10 @@ namespace EventSystem.Configuration
 
         private void deleteTargetMenuItem_Click(object sender, EventArgs e)
         {
+            if (_targets.Count == 0)
+            {
+                return;
+            }
             string msg = string.Format(EventSystem.Configuration.Properties.Resources.targetDeleteConfirmation, _targets[_currentTargetIndex].Name);
             string caption = EventSystem.Configuration.Properties.Resources.targetDeleteConfirmationTitle;
             // The default button is No.
@@ -2521,6 +2525,10 @@ namespace EventSystem.Configuration
         /// </summary>
         private void copyTargetMenuItem_Click(object sender, EventArgs e)
         {
+            if (_targets.Count == 0)
+            {
+                return;
+            }
             TargetItem newTarget = _targets[_currentTargetIndex];
 
             TargetItem copy = new TargetItem(newTarget);
@@ -3069,8 +3077,8 @@ namespace EventSystem.Configuration
         }
 
         /// <summary>
-        /// With nothing selected, a paste lands only in an empty tree, where it becomes the root.
-        /// With a node selected, it becomes that node's last child.
+        /// With nothing selected, a paste becomes the root of an empty tree, or the root group's
+        /// last child. With a node selected, it becomes that node's last child.
         /// </summary>
         private void pasteMenuItem_Click(object sender, EventArgs e)
         {
@@ -3081,6 +3089,10 @@ namespace EventSystem.Configuration
                if (eventFilterTreeView.Nodes.Count == 0)
                {
                     groupNodes = eventFilterTreeView.Nodes;
+               }
+               else
+               {
+                    groupNodes = eventFilterTreeView.Nodes[0].Nodes;
                }
             }
             else
@@ -3104,7 +3116,7 @@ namespace EventSystem.Configuration
 
         /// <summary>
         /// Delete removes a group with its children, or a single criterion. Ctrl+C, Ctrl+X and
-        /// Ctrl+V act only with a node selected.
+        /// Ctrl+V act only with a node selected, and Ctrl+V only once something was cut or copied.
         /// </summary>
         private void eventFilterTreeView_KeyUp(object sender, KeyEventArgs e)
         {
@@ -3139,7 +3151,7 @@ namespace EventSystem.Configuration
             }
             else if (e.KeyCode == System.Windows.Forms.Keys.V && e.Modifiers == System.Windows.Forms.Keys.Control)
             {
-                if (eventFilterTreeView.SelectedNode != null)
+                if (eventFilterTreeView.SelectedNode != null && clipboardXML != null)
                 {
                     pasteMenuItem_Click(null, null);
                 }

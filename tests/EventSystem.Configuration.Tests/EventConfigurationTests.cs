@@ -129,6 +129,17 @@ namespace EventSystem.Configuration.Tests
                 }
                 Assert.DoesNotContain(Targets(form), t => t.Name == "Backup e-mail");
                 Assert.Equal(pagerFilter, Target(form, Pager).Filters.OuterXml);
+
+                // Once no target is left, Delete and Copy do nothing.
+                using (Dialogs dialogs = new Dialogs { Answer = "Yes" })
+                {
+                    while (Targets(form).Count > 0)
+                        Click(form, "deleteTargetMenuItem_Click");
+                    Call(form, "targetListView_KeyUp", list, new KeyEventArgs(Keys.Delete));
+                    Click(form, "copyTargetMenuItem_Click");
+                    Assert.Equal(5, dialogs.Messages.Count);
+                    Assert.Empty(Targets(form));
+                }
             }
         }
 
@@ -208,6 +219,11 @@ namespace EventSystem.Configuration.Tests
                 Assert.Equal("OR\n  Severity «is Equal to» Error\n  OR\n    Category «is Equal to» Printer, Job\n    Message ID «is Not equal to» 1003\n" +
                     "    Severity «is Not equal to» Warning\n    Location «is Equal to» Hall A, Hall B\n" +
                     "  Name «Contains» Warehouse\n  AND\n    Severity «is Equal to» Error", TreeText(form));
+
+                // With nothing selected, a paste goes into the root group.
+                tree.SelectedNode = null;
+                Click(form, "pasteMenuItem_Click");
+                Assert.Equal("Name «Contains» Warehouse", tree.Nodes[0].LastNode.Text);
 
                 Ok(form);
                 Assert.Contains("<Criteria Field=\"Printer.Location\" Condition=\"Equals\"><Value>Hall A</Value><Value>Hall B</Value></Criteria></FilterGroup>" +
@@ -329,10 +345,15 @@ namespace EventSystem.Configuration.Tests
         [Fact]
         public void Ok_WritesTheXml_WithPasswordsEncrypted_AndLoadingItAgainGivesTheSameTargets()
         {
-            using (EventConfigurationForm form = Open())
+            XmlDocument sample = Sample();
+            Saved(sample, Mail).SelectSingleNode(".//Criteria[@Field='Printer.Name']/Value").InnerText = "Hall A & B";
+            using (EventConfigurationForm form = Open(sample))
             {
                 string[] names = Names(form);
+                Select(form, Mail);
                 XmlDocument saved = Xml(Ok(form));
+                // A value with markup characters is saved as it was read, escaped once.
+                Assert.Contains("<Value>Hall A &amp; B</Value>", Saved(saved, Mail).OuterXml);
                 XmlElement smtp = (XmlElement)Saved(saved, Mail).SelectSingleNode(".//SMTP");
                 Assert.NotEqual("alertpass", smtp.GetAttribute("Password"));
                 Assert.Equal("alertpass", Encryption.Decrypt(smtp.GetAttribute("Password")));
