@@ -184,10 +184,12 @@ case "${1:-test}" in
     db_start
     # Mono keeps HKEY_CURRENT_USER under $HOME/.mono and HKEY_LOCAL_MACHINE where MONO_REGISTRY_PATH
     # says: the tests get both in a temporary folder, so they leave the user's settings as they were.
+    # -m:1 runs one test assembly at a time: on a shared display, Mono's cursor query (made with the
+    # server grabbed) loops for ever when another process's window goes meanwhile, and every window hangs.
     TEST_HOME=$(mktemp -d)
     trap 'db_stop; rm -rf "$TEST_HOME"' EXIT
     DOTNET_CLI_HOME="$HOME" NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}" HOME="$TEST_HOME" MONO_REGISTRY_PATH="$TEST_HOME/registry" \
-      xvfb-run -a dotnet test "$SOLUTION" -c $CONFIG --no-build -nologo -v:q
+      xvfb-run -a dotnet test "$SOLUTION" -c $CONFIG --no-build -nologo -v:q -m:1
     ;;
   build) install_missing; build ;;
   stop)
