@@ -5,6 +5,9 @@ using System.Reflection;
 using Seagull.Security;
 using Xunit;
 
+// One test at a time: with both classes running at once, Mono's test host crashed now and then.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Seagull.Framework.Tests
 {
     /// <summary>How SecurityManager reads the stored security settings and decides a permission.</summary>
